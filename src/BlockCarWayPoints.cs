@@ -15,6 +15,7 @@ public class BlockCarWayPoints : MonoBehaviour
 
     public void Awake()
     {
+        AddThis();
     }
 
     void AddThis()

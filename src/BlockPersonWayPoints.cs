@@ -12,6 +12,7 @@ public class BlockPersonWayPoints : MonoBehaviour
 
     public void Awake()
     {
+        AddThis();
     }
 
     void AddThis()
