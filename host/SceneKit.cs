@@ -28,10 +28,20 @@ namespace Host
             BuildUI();
             BuildMap();
             BuildPools();
+            BuildAds();
+            BuildPanels();
+            BuildMarket();
+            BuildShop();
 
             FillBlanks(Root);
             Root.SetActive(true);
         }
+
+        // The parts each job adds to the scene, wired before the blanks are filled.
+        static partial void BuildAds();
+        static partial void BuildPanels();
+        static partial void BuildMarket();
+        static partial void BuildShop();
 
         /// <summary>A new object under parent (under the root when none is given).</summary>
         public static GameObject Obj(string name, Transform parent = null)

@@ -77,6 +77,13 @@ namespace Host
                 owners[i] = Name(name, owner);
             }
             group.Player = owners[0];
+            // The player's picture shows on the top bar, the profile tab and in camera mode, and
+            // the company logo on the profile tab; the rivals' stay blank.
+            Transform profile = ((InputField)Names["PlayerNameInput"]).transform.parent;
+            owners[0].PlayerMainScreenProfile = Add<Image>("PlayerPicture", topBar);
+            owners[0].PlayerProfileScreenProfile = Add<Image>("PlayerPicture", profile);
+            owners[0].CameraProfile = Add<Image>("PlayerPicture", ((GameObject)Names["CameraMode"]).transform);
+            owners[0].CompanyProfileScreenLogo = Add<Image>("CompanyLogo", profile);
             group.Competitor = new List<PlayerInformation>(owners).GetRange(1, owners.Length - 1);
             group.DataCompany = new List<PlayerInformation>(owners);
 
@@ -91,35 +98,40 @@ namespace Host
         static void BuildTouchPanel(EventSystem eventSystem)
         {
             object found;
-            TouchPanel touch = Names.TryGetValue("TouchPanel", out found) ? (TouchPanel)found : Name("TouchPanel", Add<TouchPanel>("TouchPanel"));
+            TouchPanel touch = Names.TryGetValue("TouchPanel", out found) ? (TouchPanel)found : Name("TouchPanel", Add<TouchPanel>("TouchPanel", canvas));
             typeof(TouchPanel).GetField("eventSystem", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(touch, eventSystem);
 
-            // The building panel is MenuManager's Information_ConstructBuilding; its three views
-            // and texts are its children.
+            // The building panel is MenuManager's Information_ConstructBuilding: a construction
+            // view with the button that finishes it early, an information view, and an upgrade
+            // view whose button opens the upgrade panel of the asset tab.
             MenuManager menu = Manager<MenuManager>();
             if (menu.Information_ConstructBuilding == null)
             {
-                menu.Information_ConstructBuilding = Obj("Information_ConstructBuilding", menu.transform);
+                menu.Information_ConstructBuilding = Obj("Information_ConstructBuilding", popups);
                 menu.Information_ConstructBuilding.SetActive(false);
             }
             Transform panel = menu.Information_ConstructBuilding.transform;
-            if (touch.Construct == null) touch.Construct = Find(panel, "Construct") ?? Obj("Construct", panel);
-            if (touch.Information == null) touch.Information = Find(panel, "Information") ?? Obj("Information", panel);
-            if (touch.Upgarde == null) touch.Upgarde = Find(panel, "Upgrade") ?? Obj("Upgrade", panel);
-            if (touch.CompanyLogo == null) touch.CompanyLogo = Add<Image>("CompanyLogo", panel);
-            if (touch.CompanyName == null) touch.CompanyName = Add<Text>("CompanyName", panel);
-            if (touch.Buildinglvl == null) touch.Buildinglvl = Add<Text>("Buildinglvl", touch.Information.transform);
-            if (touch.RemainingConstruction == null) touch.RemainingConstruction = Add<Text>("RemainingConstruction", touch.Construct.transform);
-            if (touch.RemainingConstruction_FillBar == null) touch.RemainingConstruction_FillBar = Add<Image>("RemainingConstruction_FillBar", touch.Construct.transform);
-        }
+            touch.Construct = Obj("Construct", panel);
+            touch.Information = Obj("Information", panel);
+            touch.Upgarde = Obj("Upgrade", panel);
+            touch.CompanyLogo = Add<Image>("CompanyLogo", panel);
+            touch.CompanyName = Add<Text>("CompanyName", panel);
+            touch.Buildinglvl = Add<Text>("Buildinglvl", touch.Information.transform);
+            touch.RemainingConstruction = Add<Text>("RemainingConstruction", touch.Construct.transform);
+            touch.RemainingConstruction_FillBar = Add<Image>("RemainingConstruction_FillBar", touch.Construct.transform);
 
-        static GameObject Find(Transform parent, string name)
-        {
-            foreach (Transform child in parent)
+            ButtonEvent complete = Press("BuildingComplete", touch.Construct.transform);
+            complete.Close = menu.Information_ConstructBuilding;
+            // The tutorial hides the bottom menu until the first building is finished.
+            complete.OpenUI = menu.BottomPanel;
+            ButtonEvent upgrade = Press("BuildingUpgrade", touch.Upgarde.transform);
+            object assetOpen;
+            if (Names.TryGetValue("ConstructOpen", out assetOpen))
             {
-                if (child.gameObject.name == name) return child.gameObject;
+                upgrade.OpenUI = ((ButtonEvent)assetOpen).OpenUI;
+                upgrade.BuildingImage = ((ButtonEvent)assetOpen).BuildingImage;
             }
-            return null;
+            Press("BuildingClose", panel).OpenUI = menu.Information_ConstructBuilding;
         }
 
         /// <summary>
@@ -186,9 +198,9 @@ namespace Host
 
         /// <summary>
         /// The pavements: a ring round each block (its four corners and a point by its parking
-        /// road block), a path from that point to the company's door, and crossings between the
-        /// corners of neighbouring blocks. A car's passenger walks from the point by the parking to
-        /// the door.
+        /// road block), a path from that point past the company's door to the far corners, and
+        /// crossings between the corners of neighbouring blocks. A car's passenger walks from the
+        /// point by the parking to the door.
         /// </summary>
         static void BuildPavements(Transform map)
         {
@@ -214,6 +226,8 @@ namespace Host
                     Walk(tr, tl);
                     Walk(tl, bl);
                     Walk(parking, door);
+                    Walk(door, tl);
+                    Walk(door, tr);
                     corner[bx, by, 0] = bl;
                     corner[bx, by, 1] = br;
                     corner[bx, by, 2] = tr;
@@ -312,8 +326,6 @@ namespace Host
             // so the pool stands off the map, out of reach of a tap.
             pool.transform.position = new Vector3(-100 * Block, -100 * Block, 0);
             GameObject prefabs = Obj("Prefabs");
-            // Notices of the rows' buttons: a full office for hiring, too little cash for a takeover.
-            const int NoticeStaffFull = 5, NoticeNoCash = 10;
 
             // Staff and the staff rows.
             Prefab(pool, prefabs, "Staff").AddComponent<StaffInformation>();
@@ -370,7 +382,7 @@ namespace Host
             trading.BuyButton = Obj("BuyButton", trading.transform);
             ButtonEvent buy = trading.BuyButton.AddComponent<ButtonEvent>();
             buy.WhichMA = trading;
-            buy.AlarmNumber = NoticeNoCash;
+            buy.AlarmNumber = NoticeTakeoverCash;
             trading.CancelButton = Obj("CancelButton", trading.transform);
             trading.CancelButton.AddComponent<ButtonEvent>().WhichMA = trading;
 

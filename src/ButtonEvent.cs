@@ -894,7 +894,7 @@ public class ButtonEvent : MonoBehaviour
         }
         if (MenuManager.Instance.MA_GlobalViewportManager.gameObject.activeSelf)
         {
-            MenuManager.Instance.MA_LocalViewportManager.MA_GlobalMarket();
+            MenuManager.Instance.MA_GlobalViewportManager.MA_GlobalMarket();
         }
     }
 
@@ -1078,7 +1078,7 @@ public class ButtonEvent : MonoBehaviour
         {
             GroupManager.Instance.RefreshCandidate_Current = 0;
             AdManager.Instance.HowMany_HeadHunter++;
-            AcheivementManager.Instance.CurrentGoalStatus(9);
+            AcheivementManager.Instance.CurrentGoalStatus(8);
         }
     }
 

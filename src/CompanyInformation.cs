@@ -790,6 +790,7 @@ public class CompanyInformation : MonoBehaviour
 
         CompanyName = null;
         CompanyLogo = null;
+        OwnerNameIfGlobal = "";
 
 
         BuildingNumber = 0;
@@ -806,17 +807,21 @@ public class CompanyInformation : MonoBehaviour
         CompanyAdCost = 0;
         CompanyStaffCost = 0;
         CompanyMaintenanceCost = 0;
+        CompanyBuildingUpCost = 0;
+        CompanyMACost = 0;
 
         CompanyProfit = 0;
 
         CompanyTotalEducation = 0;
         CompanyTotalDownload = 0;
+        CompanyTotalMA = 0;
 
         Current_MaintenanceCost = 0;
 
         Current_Building_Price = 0;
         NextBuilding_ConstrucTime = 0;
         NextBuilding_ResetTime = 0;
+        isOnConstruction = false;
 
         CompanyStaff.Clear();
         CompanyGame.Clear();

@@ -1,9 +1,11 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// The takeover markets: companies listed locally, companies listed globally, and the company
-/// value a listing needs.
+/// value a listing needs. At the start the global market is filled with owner-less companies; while
+/// the player's company is listed, one of them buys it, and the player starts a new company.
 /// </summary>
 public class MarketManager : MonoBehaviour
 {
@@ -12,6 +14,20 @@ public class MarketManager : MonoBehaviour
     public List<CompanyInformation> MAGlobalMarket = new List<CompanyInformation>();
     public float AvailableIPOValue;
 
+    [Header("Global Market")]
+    public int GlobalCompanyNumber;
+
+    /// <summary>
+    /// Seconds the player's company stays listed before a global company with the cash buys it.
+    /// Without such a buyer the offer is looked for again after the same time.
+    /// </summary>
+    public float SellingTime;
+
+    [Header("Selling My Company UI")]
+    public GameObject SellSuccess;
+    public Animation_Number PlusPlayerAsset;
+    public GameObject NewStart;
+
     public static MarketManager Instance;
 
     void Awake()
@@ -19,11 +35,160 @@ public class MarketManager : MonoBehaviour
         Instance = this;
     }
 
-    public void GlobalCompanyBuyMyCompany(bool isOnMarket)
+    void Start()
     {
+        // The global companies wait under the pool, off the map, and never join
+        // GroupManager.CarPersonAnimation, so no car drives to them.
+        for (int i = 0; i < GlobalCompanyNumber; i++)
+        {
+            GameObject NewCompany = ObjectPool.Instance.PopFromPool("Company", null);
+            CompanyInformation CompanyScript = NewCompany.GetComponent<CompanyInformation>();
+            // Active first, so the games and the result loop it starts can run.
+            NewCompany.SetActive(true);
+            CompanyScript.CompanyOnGlobalMarket();
+            MAGlobalMarket.Add(CompanyScript);
+        }
     }
 
+    /// <summary>
+    /// True when the player lists the company: the offer countdown starts again from the full
+    /// time. False stops it.
+    /// </summary>
+    public void GlobalCompanyBuyMyCompany(bool isOnMarket)
+    {
+        StopCoroutine("GlobalCompanyBuying");
+
+        if (isOnMarket)
+        {
+            StartCoroutine("GlobalCompanyBuying");
+        }
+    }
+
+    IEnumerator GlobalCompanyBuying()
+    {
+        WaitForSeconds Delay = new WaitForSeconds(SellingTime);
+        CompanyInformation MyCompany = GroupManager.Instance.Player.MyCompany;
+
+        // A cancelled listing, a sale to a rival or a bankruptcy takes the company off the global
+        // market, and the countdown ends unsold.
+        while (MAGlobalMarket.Contains(MyCompany))
+        {
+            yield return Delay;
+
+            if (MAGlobalMarket.Contains(MyCompany) == false || GroupManager.Instance.Player.MyCompany != MyCompany)
+            {
+                yield break;
+            }
+
+            // Like every takeover, the buyer needs strictly more cash than the asking price.
+            List<CompanyInformation> Buyer = new List<CompanyInformation>();
+            for (int i = 0; i < MAGlobalMarket.Count; i++)
+            {
+                if (MAGlobalMarket[i].Owner == null && MAGlobalMarket[i].CompanyCash > MyCompany.CompanySellingNumber)
+                {
+                    Buyer.Add(MAGlobalMarket[i]);
+                }
+            }
+
+            if (Buyer.Count > 0)
+            {
+                SellMyCompany(Buyer[Random.Range(0, Buyer.Count)]);
+                yield break;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The buyer pays the price to the player and takes the fans and games; the CEO and the bought
+    /// specialists stay with the player, the other staff leave. ResetAll then gives the player a
+    /// new company, which keeps the old name and logo, and the sale panel counts the price up.
+    /// </summary>
+    void SellMyCompany(CompanyInformation Buyer)
+    {
+        PlayerInformation Player = GroupManager.Instance.Player;
+        CompanyInformation OldCompany = Player.MyCompany;
+        float Price = OldCompany.CompanySellingNumber;
+        string OldName = OldCompany.CompanyName;
+
+        // Buying
+        Buyer.CompanyCash -= Price;
+        Buyer.CompanyMACost -= Price;
+
+        // Selling
+        Player.PlayerCash += Price;
+        OldCompany.MA_AssetMove(Buyer);
+
+        for (int i = 0; i < OldCompany.CompanyGame.Count; i++)
+        {
+            OldCompany.CompanyGame[i].MyCompany = Buyer;
+            Buyer.CompanyGame.Add(OldCompany.CompanyGame[i]);
+
+            if (GroupManager.Instance.OnDeveloping.Contains(OldCompany.CompanyGame[i]))
+            {
+                GroupManager.Instance.OnDeveloping.Remove(OldCompany.CompanyGame[i]);
+            }
+        }
+        GroupManager.Instance.CheckList();
+
+        // The staff leave under the player's object, since the old company goes back to the pool
+        // and its children stop with it.
+        List<StaffInformation> StayingStaff = new List<StaffInformation>();
+        for (int i = 0; i < OldCompany.CompanyStaff.Count; i++)
+        {
+            if (OldCompany.CompanyStaff[i].isSpecialist)
+            {
+                OldCompany.CompanyStaff[i].transform.SetParent(Player.transform, false);
+                StayingStaff.Add(OldCompany.CompanyStaff[i]);
+            }
+            else
+            {
+                OldCompany.CompanyStaff[i].StopAll();
+            }
+        }
+
+        OldCompany.ResetAll();
+
+        // The new company from ResetAll
+        Player.MyCompany.CompanyName = OldName;
+        Player.MyCompany.CompanyLogo = UIAnimationManager.Instance.CompanyLogo[Player.CompanyLogo];
+        Player.MyCompany.UI_CompanyLogo.sprite = UIAnimationManager.Instance.CompanyLogo[Player.CompanyLogo];
+        Player.MyCompany.CompanyBI = UIAnimationManager.Instance.CompanyBI[Player.CompanyLogo];
+
+        for (int i = 0; i < StayingStaff.Count; i++)
+        {
+            Player.MyCompany.CompanyStaff.Add(StayingStaff[i]);
+            StayingStaff[i].Event_StaffCost();
+        }
+
+        SocialRankManager.Instance.ScoreBillionaires();
+        AcheivementManager.Instance.CurrentGoalStatus(12);
+        TranslateManager.Instance.MA_Rest();
+
+        // UI Information
+        UIAnimationManager.Instance.PlusPlayerAssetNumber = Price;
+        SellSuccess.SetActive(true);
+        PlusPlayerAsset.NextCompany.SetActive(false);
+        PlusPlayerAsset.gameObject.SetActive(true);
+        PlusPlayerAsset.SetDefault();
+        PlusPlayerAsset.SetPlusPlayerAsset();
+    }
+
+    /// <summary>
+    /// After MA_BuildNextCompany has put the invested share into the new company: its worth,
+    /// the screens and the rankings are brought up to date, and the new-start panel closes.
+    /// </summary>
     public void StartNew()
     {
+        GroupManager.Instance.Player.MyCompany.EstimatedAsset();
+
+        SocialRankManager.Instance.ScoreBillionaires();
+        SocialRankManager.Instance.ScoreBestGameCompany();
+
+        GroupManager.Instance.CheckList();
+
+        TranslateManager.Instance.MA_Rest();
+        AcheivementManager.Instance.CurrentGoalStatus(0);
+
+        NewStart.SetActive(false);
     }
 }

@@ -66,8 +66,8 @@ public class UIObjectBar : MonoBehaviour
         isWorking = Staff.isWorking;
         isEducation = Staff.isEducation;
 
-        // On the staff screen a working or studying member has both Education and Fire hidden,
-        // overriding the specialist rule above.
+        // On the staff screen a working or studying member has both Education and Fire hidden; a
+        // free specialist still keeps Fire hidden.
         if (ObjectName == "StaffUI")
         {
             if (isWorking || isEducation)
@@ -78,7 +78,7 @@ public class UIObjectBar : MonoBehaviour
             else
             {
                 EducationButton.SetActive(true);
-                Fire.SetActive(true);
+                Fire.SetActive(!Staff.isSpecialist);
             }
         }
 

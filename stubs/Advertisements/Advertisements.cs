@@ -17,18 +17,6 @@ namespace UnityEngine.Advertisements
     public class ShowOptions
     {
         public Action<ShowResult> resultCallback { get; set; }
-        public string gamerSid { get; set; }
-    }
-
-    public enum BannerPosition
-    {
-        TOP_LEFT,
-        TOP_CENTER,
-        TOP_RIGHT,
-        BOTTOM_LEFT,
-        BOTTOM_CENTER,
-        BOTTOM_RIGHT,
-        CENTER
     }
 
     public static class Advertisement
@@ -65,11 +53,6 @@ namespace UnityEngine.Advertisements
         public static bool isInitialized
         {
             get { return initialized; }
-        }
-
-        public static bool isSupported
-        {
-            get { return true; }
         }
 
         public static bool isShowing { get; private set; }
@@ -145,7 +128,6 @@ namespace UnityEngine.Advertisements
             static bool loaded;
             static bool showing;
             static string placement;
-            static BannerPosition position = BannerPosition.BOTTOM_CENTER;
 
             /// <summary>A banner is loaded (Load or Show) and not destroyed.</summary>
             public static bool isLoaded
@@ -163,16 +145,6 @@ namespace UnityEngine.Advertisements
             public static string placementId
             {
                 get { return placement; }
-            }
-
-            public static BannerPosition Position
-            {
-                get { return position; }
-            }
-
-            public static void SetPosition(BannerPosition bannerPosition)
-            {
-                position = bannerPosition;
             }
 
             public static void Load(string placementId)
@@ -199,7 +171,6 @@ namespace UnityEngine.Advertisements
                 loaded = false;
                 showing = false;
                 placement = null;
-                position = BannerPosition.BOTTOM_CENTER;
             }
         }
     }

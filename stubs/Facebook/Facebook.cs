@@ -6,10 +6,6 @@ using UnityEngine;
 
 namespace Facebook.Unity
 {
-    public delegate void InitDelegate();
-
-    public delegate void HideUnityDelegate(bool isUnityShown);
-
     /// <summary>One logged app event.</summary>
     public class LoggedEvent
     {
@@ -25,25 +21,6 @@ namespace Facebook.Unity
                 foreach (var pair in Parameters) s += " " + pair.Key + "=" + pair.Value;
             return s;
         }
-    }
-
-    public static class AppEventName
-    {
-        public const string ActivatedApp = "fb_mobile_activate_app";
-        public const string AchievedLevel = "fb_mobile_level_achieved";
-        public const string CompletedTutorial = "fb_mobile_tutorial_completion";
-        public const string CompletedRegistration = "fb_mobile_complete_registration";
-        public const string Purchased = "fb_mobile_purchase";
-        public const string UnlockedAchievement = "fb_mobile_achievement_unlocked";
-    }
-
-    public static class AppEventParameterName
-    {
-        public const string ContentID = "fb_content_id";
-        public const string ContentType = "fb_content_type";
-        public const string Description = "fb_description";
-        public const string Level = "fb_level";
-        public const string Success = "fb_success";
     }
 
     public static class FB
@@ -76,7 +53,7 @@ namespace Facebook.Unity
         }
 
         /// <summary>Initialises at once and calls onInitComplete.</summary>
-        public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null, string authResponse = null)
+        public static void Init(Action onInitComplete = null, Action<bool> onHideUnity = null, string authResponse = null)
         {
             initialized = true;
             if (onInitComplete != null) onInitComplete();
@@ -84,13 +61,13 @@ namespace Facebook.Unity
 
         public static void ActivateApp()
         {
-            if (!initialized) throw new InvalidOperationException("Facebook object is not yet loaded.  Did you call FB.Init() ?");
+            if (!initialized) throw new NullReferenceException("Facebook object is not yet loaded. Did you call FB.Init() ?");
             activated = true;
         }
 
         public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
         {
-            if (!initialized) throw new InvalidOperationException("Facebook object is not yet loaded.  Did you call FB.Init() ?");
+            if (!initialized) throw new NullReferenceException("Facebook object is not yet loaded. Did you call FB.Init() ?");
             LoggedEvents.Add(new LoggedEvent
             {
                 Name = logEvent,

@@ -75,8 +75,9 @@ namespace UnityEngine
             resetHooks.Add(hook);
         }
 
-        /// <summary>Runs one frame of 1/60 s: Start of newly woken behaviours, Update, the coroutines
-        /// that are due, the Invoke calls that are due, LateUpdate, and the 2D bodies.</summary>
+        /// <summary>Runs one frame of 1/60 s: Start of newly woken behaviours, the outside services'
+        /// pending answers, Update, the coroutines that are due, the Invoke calls that are due,
+        /// LateUpdate, and the 2D bodies.</summary>
         public static void Step()
         {
             frames++;

@@ -182,7 +182,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
 
         /// <summary>The first enabled camera on an active object.</summary>
         public static Camera main
@@ -205,10 +204,6 @@ namespace UnityEngine
             return position;
         }
 
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            return position;
-        }
     }
 
     /// <summary>Layers by name: the engine's built-in ones and the project's "Information" layer (8).</summary>
@@ -400,7 +395,6 @@ namespace UnityEngine
         public Sprite sprite;
         public Color color = Color.white;
         public bool flipX;
-        public bool flipY;
     }
 
     public class TextAsset : Object
@@ -455,14 +449,6 @@ namespace UnityEngine
             playing = false;
         }
 
-        public void Pause()
-        {
-            playing = false;
-        }
-
-        public void PlayOneShot(AudioClip oneShot)
-        {
-        }
     }
 
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]

@@ -175,7 +175,19 @@ namespace UnityEngine
                 if (comp != null && !(comp is Transform)) Remap(comp, map);
             }
             clone.name = original.name + "(Clone)";
-            if (parent != null) clone.transform.SetParent(parent, worldStays);
+            if (parent != null)
+            {
+                // linked without activation work: the caller wakes the clone once, afterwards
+                var t = clone.transform;
+                Vector3 wp = t.localPositionField;
+                Quaternion wr = t.localRotationField;
+                t.AttachTo(parent);
+                if (worldStays)
+                {
+                    t.position = wp;
+                    t.rotation = wr;
+                }
+            }
             return clone;
         }
 

@@ -1,0 +1,134 @@
+using Host;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// AdManager: the free review and subsidy panels (job 21) and the rewarded videos of the other
+/// jobs' buttons.
+/// </summary>
+public class AdTests
+{
+    static ButtonEvent B(string name)
+    {
+        return (ButtonEvent)Scene.Names[name];
+    }
+
+    static PlayerInformation Player { get { return (PlayerInformation)Scene.Names["Player"]; } }
+
+    // A player past the tutorial: named (which founds the companies), with cash in the company.
+    static void Start(int seed)
+    {
+        Scene.Build(seed);
+        Engine.Step();
+        ((InputField)Scene.Names["PlayerNameInput"]).text = "Ann";
+        B("NameConfirm").Player_ChangeName();
+        B("Reward").Player_ProfileSelect_Reward();
+        ((Slider)Scene.Names["InvestSlider"]).value = 1;
+        B("Invest").Player_InvestToCompany();
+        DataManager.Instance.isNew = false;
+    }
+
+    [Fact]
+    public void Job21_ReviewAndSubsidyPanelsPayAfterTheirVideos()
+    {
+        Start(21);
+        // A game in development, its team drawn from the candidates.
+        GameInformation draft = MenuManager.Instance.GameOnDevelopement;
+        draft.GameName = "Hit";
+        draft.GameGenre = Scene.Genres[0];
+        draft.TimeToDevelpement = 100;
+        draft.Dev1 = draft.Designer1 = draft.PM1 = draft.Marketer1 = GroupManager.Instance.Candidate[0];
+        B("Launch").Game_Launch();
+        GameInformation game = Player.MyCompany.CompanyGame[0];
+
+        Ad_RewardedTrigger trigger = (Ad_RewardedTrigger)Scene.Names["FreeReview"];
+        Assert.False(trigger.FreeReview.activeSelf);
+        Engine.Run(AdManager.Instance.FreeReviewAdTime_Reset + 1);
+        Assert.True(trigger.isFreeReviewOn);
+        Assert.Equal(trigger.FreeReviewtargetPos.position, trigger.FreeReview.transform.position);
+
+        trigger.Request_FreeReview();
+        Assert.False(trigger.FreeReview_On_GameObject.gameObject.activeSelf);
+        Engine.Run(5);
+        Assert.True(trigger.FreeReview_On_GameObject.gameObject.activeSelf);
+        Assert.Same(game, AdManager.Instance.WhichGame);
+        Assert.True(game.Download > 0);
+        Assert.Equal("1 / 5", AcheivementManager.Instance.Progress_9.text);
+        Engine.Run(trigger.FreeReview_On_GameObject.FreeReview_On_Reset);
+        Assert.False(trigger.FreeReview_On_GameObject.gameObject.activeSelf);
+        Assert.False(trigger.isFreeReviewOn);
+
+        // The review put the subsidy 90 s away.
+        Engine.Run(91);
+        Assert.True(trigger.isSubsidyOn);
+        float cash = Player.MyCompany.CompanyCash;
+        ((Ad_RewardedTrigger)Scene.Names["Subsidy"]).Request_Subsidy();
+        Assert.False(((GameObject)Scene.Names["GetSubsidy"]).activeSelf);
+        Engine.Step();
+        Assert.True(((GameObject)Scene.Names["GetSubsidy"]).activeSelf);
+        B("SubsidyReward").Company_Subsidy_Reward();
+        Assert.Equal(cash + 2000, Player.MyCompany.CompanyCash, 0);
+        Assert.Equal("1 / 5", AcheivementManager.Instance.Progress_10.text);
+        Engine.Run(2);
+        Assert.False(trigger.isSubsidyOn);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    /// <summary>The name changes only when the video is finished; a skipped one drops the rename.</summary>
+    [Theory]
+    [InlineData(ShowResult.Finished, "Bea")]
+    [InlineData(ShowResult.Skipped, "Ann")]
+    public void RenameThroughAVideo_PaysOnlyWhenFinished(ShowResult result, string name)
+    {
+        Start(3);
+        string company = Player.MyCompany.CompanyName;
+        Advertisement.TestResult = result;
+        ((InputField)Scene.Names["PlayerNameInput"]).text = "Bea";
+        B("NameConfirm").Player_ChangeName();
+        Assert.True(AlarmManager.Instance.Notice[Scene.NoticeRename].activeSelf);
+        B("RenameVideo").Admanager_ChangingUserName();
+        Assert.Equal("Ann", Player.PlayerName);
+
+        Engine.Step();
+        Assert.Equal(name, Player.PlayerName);
+        Assert.Equal(company, Player.MyCompany.CompanyName);
+        Assert.False(AdManager.Instance.UserNameReady);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    /// <summary>
+    /// The head hunter's finished video rolls one candidate at once and advances goal 8; the
+    /// refresh, not the video, clears its flag.
+    /// </summary>
+    [Fact]
+    public void HeadHunterVideo_RollsOneCandidateAndAdvancesGoal8()
+    {
+        Start(8);
+        B("HeadHunter").Staff_Headhunter();
+        Engine.Step();
+        Assert.True(AdManager.Instance.HeadHunterReady);
+        Assert.Equal("1 / 5", AcheivementManager.Instance.Progress_8.text);
+
+        Engine.Run(1);
+        Assert.False(AdManager.Instance.HeadHunterReady);
+        Assert.Single(MenuManager.Instance.StaffRecruitViewportManager.UIObject);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void NoReadyVideo_ShowsNotice4AndPaysNothing()
+    {
+        Start(4);
+        Advertisement.TestReady = false;
+        Engine.Step();
+        B("StaffRetry").Staff_Retry();
+        Engine.Run(1);
+        Assert.True(AlarmManager.Instance.Notice[Scene.NoticeNoVideo].activeSelf);
+        Assert.Empty(Advertisement.Shown);
+        Assert.False(AdManager.Instance.StaffRetryReady);
+        Assert.Equal(3, MenuManager.Instance.StaffRecruitViewportManager.UIObject.Count);
+        Assert.Empty(Engine.Exceptions);
+    }
+}

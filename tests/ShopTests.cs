@@ -1,0 +1,200 @@
+using System.Collections.Generic;
+using Host;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Job 22 (the shop): purchases through the billing stand-in, paid only by a test's own call.</summary>
+public class ShopTests
+{
+    static PlayerInformation Player { get { return (PlayerInformation)Scene.Names["Player"]; } }
+
+    static IAP_Purchase Buy(string name) { return (IAP_Purchase)Scene.Names[name]; }
+
+    /// <summary>The scene with the store initialised and, when named, the player's company founded.</summary>
+    static void Build(bool named)
+    {
+        Scene.Build(3);
+        Engine.Run(0.1f);
+        if (named)
+        {
+            ((InputField)Scene.Names["PlayerNameInput"]).text = "Alice";
+            ((ButtonEvent)Scene.Names["NameConfirm"]).Player_ChangeName();
+            Player.MyCompany.BuildingNumber = 2;
+        }
+    }
+
+    /// <summary>A test's purchase: paid, then the store's answer at the next frame.</summary>
+    static void Paid(string name)
+    {
+        StandInStore.MarkPaid(Buy(name).productId);
+        Buy(name).ProductPurchase();
+        Engine.Step();
+    }
+
+    /// <summary>Hires the first candidate through its row's button.</summary>
+    static StaffInformation Hire()
+    {
+        ButtonEvent hire = MenuManager.Instance.StaffRecruitViewportManager.UIObject[0].GetComponentInChildren<ButtonEvent>();
+        StaffInformation staff = hire.ProfileInformation;
+        hire.Staff_Hiring();
+        return staff;
+    }
+
+    [Fact]
+    public void Shop_PurchaseShowsLoadingAndEndsUnpaid()
+    {
+        Build(false);
+        GameObject loading = ((EffectManager)Scene.Names["PurchaseLoading"]).gameObject;
+
+        Buy("BuyFab30").ProductPurchase();
+        Assert.True(loading.activeSelf);
+        Engine.Run(1);
+
+        Assert.False(loading.activeSelf);
+        Assert.Equal(0f, Player.PlayerCash);
+        Assert.False(IAPManager.Instance.Fab30);
+        Assert.False(((Animation_Number)Scene.Names["Animation_Fab30"]).gameObject.activeSelf);
+        Assert.True(Buy("BuyFab30").GetComponent<Button>().interactable);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Theory]
+    [InlineData("BuyFab3", "Fab3", 100000)]
+    [InlineData("BuyFab5", "Fab5", 200000)]
+    [InlineData("BuyFab10", "Fab10", 500000)]
+    [InlineData("BuyFab30", "Fab30", 2000000)]
+    public void Shop_CashPackageAddsCashCountedOnItsPanel(string button, string panel, int cash)
+    {
+        Build(false);
+        Paid(button);
+
+        Assert.Equal((float)cash, Player.PlayerCash);
+        Assert.False(((EffectManager)Scene.Names["PurchaseLoading"]).gameObject.activeSelf);
+        Assert.False(Buy(button).GetComponent<Button>().interactable);
+        Assert.True(Buy("BuyNoAds").GetComponent<Button>().interactable);
+        Animation_Number counter = (Animation_Number)Scene.Names["Animation_" + panel];
+        Assert.True(counter.gameObject.activeSelf);
+        Engine.Run(15);
+        Text count = (Text)typeof(Animation_Number).GetField(panel).GetValue(counter);
+        Assert.Equal(string.Format("+ {0:#,##0}", cash), count.text);
+        Assert.True(((GameObject)typeof(Animation_Number).GetField(panel + "_Ok").GetValue(counter)).activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Shop_SkillPackageRaisesCurrentStaffOnceAndLaterHires()
+    {
+        Build(true);
+        StaffInformation before = Hire();
+        float dev = before.Skill_Dev, design = before.Skill_Design;
+
+        Paid("BuySkillDev");
+        Assert.Equal(dev + 10, before.Skill_Dev);
+        Assert.Equal(design, before.Skill_Design);
+        Assert.True(((Animation_Number)Scene.Names["Animation_SkillDev"]).gameObject.activeSelf);
+
+        // Restoring the bought package (on a phone that restores) does not raise it again.
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        Buy("Restore").RestoreNonConsumable();
+        Engine.Step();
+        Assert.Equal(dev + 10, before.Skill_Dev);
+
+        StaffInformation candidate = MenuManager.Instance.StaffRecruitViewportManager.UIObject[0].GetComponentInChildren<ButtonEvent>().ProfileInformation;
+        float rolled = candidate.Skill_Dev;
+        Assert.Same(candidate, Hire());
+        Assert.Equal(rolled + 10, candidate.Skill_Dev);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Shop_SpecialistPackagesAddSpecialistsWhoCannotBeFired()
+    {
+        Build(true);
+        Hire();
+        Paid("BuySpecialistAll");
+        Engine.Run(20);
+        Paid("BuySpecialistDes");
+        Engine.Run(20);
+
+        List<StaffInformation> staff = Player.MyCompany.CompanyStaff;
+        Assert.Equal(7, staff.Count);
+        Assert.True(staff[1].Skill_Dev >= 80 && staff[2].Skill_Design >= 80 && staff[3].Skill_ProductManagement >= 80 && staff[4].Skill_Marketing >= 80);
+        Assert.True(staff[5].Skill_Design >= 80 && staff[6].Skill_Design >= 80);
+        Animation_Number panel = (Animation_Number)Scene.Names["Animation_SpecialDes"];
+        Assert.True(panel.OK_Special_All.activeSelf);
+        Assert.Equal(string.Format("+ {0}", staff[6].Skill_Design), panel.Special_All_Skill[1].text);
+
+        UIAnimationManager.Instance.CompanyInformationUI(7);
+        List<UIObjectBar> rows = UIAnimationManager.Instance.StaffViewportManager.UIObject;
+        Assert.True(rows[0].Fire.activeSelf);
+        for (int i = 1; i < 7; i++)
+        {
+            Assert.True(staff[i].isSpecialist);
+            Assert.False(rows[i].Fire.activeSelf);
+        }
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Shop_NoAdsRemovesBannerAndVideoButtonsRewardAtOnce()
+    {
+        Build(true);
+        AdManager.Instance.ShowBanner();
+        Assert.True(Advertisement.Banner.isShowing);
+
+        Paid("BuyNoAds");
+        Assert.False(Advertisement.Banner.isShowing);
+        Assert.True(((Animation_Number)Scene.Names["Animation_NoAds"]).gameObject.activeSelf);
+        AdManager.Instance.ShowBanner();
+        Assert.False(Advertisement.Banner.isShowing);
+
+        ((InputField)Scene.Names["PlayerNameInput"]).text = "Bob";
+        ((ButtonEvent)Scene.Names["RenameVideo"]).Admanager_ChangingUserName();
+        Assert.Equal("Bob", Player.PlayerName);
+        Assert.Empty(Advertisement.Shown);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Shop_MoreThanFivePurchasesWithinTenSecondsQuit()
+    {
+        Build(true);
+        string[] products = { "BuyFab3", "BuyFab5", "BuyFab10", "BuyFab30", "BuyNoAds", "BuySkillDev",
+            "BuySkillDes", "BuySkillPm", "BuySkillMarket", "BuySpecialistDev", "BuySpecialistPm" };
+
+        // Five, then the window of ten seconds ends: the count starts again.
+        for (int i = 0; i < 5; i++) Paid(products[i]);
+        Engine.Run(11);
+        Assert.False(Application.HasQuit);
+
+        for (int i = 5; i < 10; i++) Paid(products[i]);
+        Engine.Run(1);
+        Assert.False(Application.HasQuit);
+        Paid(products[10]);
+        Engine.Run(1);
+        Assert.True(Application.HasQuit);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Shop_NoticeShopButtonClosesNoticeAndOpensRefreshedShop()
+    {
+        Build(false);
+        Paid("BuyFab3");
+        AlarmManager.Instance.CheckAlarm(6);
+
+        ((ButtonEvent)Scene.Names["Notice6Shop"]).ShopCheck();
+
+        Assert.False(AlarmManager.Instance.Notice[6].activeSelf);
+        Assert.False(AlarmManager.Instance.Alarm.activeSelf);
+        Assert.True(((GameObject)Scene.Names["SettingMenu"]).activeSelf);
+        Assert.True(((GameObject)Scene.Names["ShopPanel"]).activeSelf);
+        Assert.False(((GameObject)Scene.Names["GoalPanel"]).activeSelf);
+        Assert.False(Buy("BuyFab3").GetComponent<Button>().interactable);
+        Assert.True(Buy("BuyFab5").GetComponent<Button>().interactable);
+        Assert.Empty(Engine.Exceptions);
+    }
+}
