@@ -97,8 +97,7 @@ namespace Host
         /// <summary>The map's touch panel and the building panel it fills.</summary>
         static void BuildTouchPanel(EventSystem eventSystem)
         {
-            object found;
-            TouchPanel touch = Names.TryGetValue("TouchPanel", out found) ? (TouchPanel)found : Name("TouchPanel", Add<TouchPanel>("TouchPanel", canvas));
+            TouchPanel touch = Name("TouchPanel", Add<TouchPanel>("TouchPanel", canvas));
             typeof(TouchPanel).GetField("eventSystem", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(touch, eventSystem);
 
             // The building panel is MenuManager's Information_ConstructBuilding: a construction
@@ -329,20 +328,18 @@ namespace Host
 
             // Staff and the staff rows.
             Prefab(pool, prefabs, "Staff").AddComponent<StaffInformation>();
-            ButtonEvent hire = Add<ButtonEvent>("Hire", StaffRow(pool, prefabs, "RecruitUI", false, true).transform);
+            ButtonEvent hire = RowButton("Hire", StaffRow(pool, prefabs, "RecruitUI", false, true).transform);
             hire.AlarmNumber = NoticeStaffFull;
             UIObjectBar project = StaffRow(pool, prefabs, "ProjectUI", false, false);
-            Add<ButtonEvent>("Select", project.transform).MyStaff = project;
-            UIObjectBar staff = StaffRow(pool, prefabs, "StaffUI", true, false);
-            staff.EducationButton.AddComponent<ButtonEvent>();
-            staff.Fire.AddComponent<ButtonEvent>();
+            RowButton("Select", project.transform).MyStaff = project;
+            StaffRow(pool, prefabs, "StaffUI", true, false);
 
             // Games and the game rows.
             Prefab(pool, prefabs, "Game").AddComponent<GameInformation>().ObjectName = "Game";
 
             UIObjectTimeBar developing = Prefab(pool, prefabs, "GameDeveloping").AddComponent<UIObjectTimeBar>();
             developing.ObjectName = "GameDeveloping";
-            Add<ButtonEvent>("Complete", developing.transform);
+            RowButton("Complete", developing.transform);
 
             UIObjectStaffEducationBar educating = Prefab(pool, prefabs, "MyStaff").AddComponent<UIObjectStaffEducationBar>();
             educating.ObjectName = "MyStaff";
@@ -354,17 +351,20 @@ namespace Host
             educating.DesignImage.sprite = new Sprite("Skill_Design");
             educating.PMImage.sprite = new Sprite("Skill_PM");
             educating.MarketingImage.sprite = new Sprite("Skill_Marketing");
-            Add<ButtonEvent>("Complete", educating.transform);
+            RowButton("Complete", educating.transform);
 
             UIObjectGameBar myGame = Prefab(pool, prefabs, "Companygame").AddComponent<UIObjectGameBar>();
             myGame.ObjectName = "Companygame";
             myGame.Rating = Stars(myGame.transform);
-            myGame.Campaign = Obj("Campaign", myGame.transform);
-            myGame.Campaign.AddComponent<ButtonEvent>();
+            // The campaign button opens the campaign panel with its budget slider at 0.
+            ButtonEvent campaign = RowButton("Campaign", myGame.transform);
+            campaign.ChangeAssetSlider = (Slider)Names["AdBudgetSlider"];
+            campaign.ButtonInteracitve = ((ButtonEvent)Names["AdBudgetAdd"]).GetComponent<Button>();
+            myGame.Campaign = campaign.gameObject;
             myGame.Number_Download = Obj("Number_Download", myGame.transform);
             myGame.Number_Revenue = Obj("Number_Revenue", myGame.transform);
             myGame.Number_Cost = Obj("Number_Cost", myGame.transform);
-            ButtonEvent numbers = Add<ButtonEvent>("Numbers", myGame.transform);
+            ButtonEvent numbers = RowButton("Numbers", myGame.transform);
             numbers.TutorialGuide1 = myGame.Number_Download;
             numbers.TutorialGuide2 = myGame.Number_Revenue;
             numbers.TutorialGuide3 = myGame.Number_Cost;
@@ -379,12 +379,13 @@ namespace Host
             // Takeover rows: buy or cancel.
             UIObjectMA trading = Prefab(pool, prefabs, "TradingCompany").AddComponent<UIObjectMA>();
             trading.ObjectName = "TradingCompany";
-            trading.BuyButton = Obj("BuyButton", trading.transform);
-            ButtonEvent buy = trading.BuyButton.AddComponent<ButtonEvent>();
+            ButtonEvent buy = RowButton("BuyButton", trading.transform);
             buy.WhichMA = trading;
             buy.AlarmNumber = NoticeTakeoverCash;
-            trading.CancelButton = Obj("CancelButton", trading.transform);
-            trading.CancelButton.AddComponent<ButtonEvent>().WhichMA = trading;
+            trading.BuyButton = buy.gameObject;
+            ButtonEvent cancel = RowButton("CancelButton", trading.transform);
+            cancel.WhichMA = trading;
+            trading.CancelButton = cancel.gameObject;
 
             // Market-share slices.
             PieGraph slice = Prefab(pool, prefabs, "PieGraph").AddComponent<PieGraph>();
@@ -430,8 +431,8 @@ namespace Host
         }
 
         /// <summary>
-        /// A staff row (UIObjectBar) with its flags; its texts and pictures are blanks. The staff
-        /// list's Fire and EducationButton objects carry that row's two buttons.
+        /// A staff row (UIObjectBar) with its flags; its texts and pictures are blanks. On the staff
+        /// list its Fire and EducationButton objects are that row's two buttons.
         /// </summary>
         static UIObjectBar StaffRow(ObjectPool pool, GameObject holder, string name, bool isStaffList, bool isRecruit)
         {
@@ -439,9 +440,20 @@ namespace Host
             row.ObjectName = name;
             row.isStaffList = isStaffList;
             row.isRecruit = isRecruit;
-            row.EducationButton = Obj("EducationButton", row.transform);
-            row.Fire = Obj("Fire", row.transform);
+            if (isStaffList)
+            {
+                row.EducationButton = RowButton("EducationButton", row.transform).gameObject;
+                row.Fire = RowButton("Fire", row.transform).gameObject;
+            }
             return row;
+        }
+
+        /// <summary>A button of a pooled row: a Button and the ButtonEvent its click calls.</summary>
+        static ButtonEvent RowButton(string name, Transform row)
+        {
+            GameObject button = Obj(name, row);
+            button.AddComponent<Button>();
+            return button.AddComponent<ButtonEvent>();
         }
 
         /// <summary>Five rating stars, as many as the best review.</summary>

@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The takeover markets: companies listed locally, companies listed globally, and the company
-/// value a listing needs. At the start the global market is filled with owner-less companies; while
-/// the player's company is listed, one of them buys it, and the player starts a new company.
+/// value a listing needs. The global market is kept filled with owner-less companies; while the
+/// player's company is listed, one of them buys it, and the player starts a new company.
 /// </summary>
 public class MarketManager : MonoBehaviour
 {
@@ -37,16 +37,41 @@ public class MarketManager : MonoBehaviour
 
     void Start()
     {
-        // The global companies wait under the pool, off the map, and never join
-        // GroupManager.CarPersonAnimation, so no car drives to them.
-        for (int i = 0; i < GlobalCompanyNumber; i++)
+        StartCoroutine("CheckGlobalMarket");
+    }
+
+    /// <summary>
+    /// Keeps GlobalCompanyNumber owner-less companies on the global market: all of them at the
+    /// start, then a new one for each that is bought or dissolves when its cash runs out. They
+    /// wait under the pool, off the map, and never join GroupManager.CarPersonAnimation, so no car
+    /// drives to them.
+    /// </summary>
+    IEnumerator CheckGlobalMarket()
+    {
+        WaitForSeconds Delay = new WaitForSeconds(10f);
+
+        while (true)
         {
-            GameObject NewCompany = ObjectPool.Instance.PopFromPool("Company", null);
-            CompanyInformation CompanyScript = NewCompany.GetComponent<CompanyInformation>();
-            // Active first, so the games and the result loop it starts can run.
-            NewCompany.SetActive(true);
-            CompanyScript.CompanyOnGlobalMarket();
-            MAGlobalMarket.Add(CompanyScript);
+            int GlobalCompany = 0;
+            for (int i = 0; i < MAGlobalMarket.Count; i++)
+            {
+                if (MAGlobalMarket[i].Owner == null)
+                {
+                    GlobalCompany++;
+                }
+            }
+
+            for (int i = GlobalCompany; i < GlobalCompanyNumber; i++)
+            {
+                GameObject NewCompany = ObjectPool.Instance.PopFromPool("Company", null);
+                CompanyInformation CompanyScript = NewCompany.GetComponent<CompanyInformation>();
+                // Active first, so the games and the result loop it starts can run.
+                NewCompany.SetActive(true);
+                CompanyScript.CompanyOnGlobalMarket();
+                MAGlobalMarket.Add(CompanyScript);
+            }
+
+            yield return Delay;
         }
     }
 
@@ -99,9 +124,10 @@ public class MarketManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The buyer pays the price to the player and takes the fans and games; the CEO and the bought
-    /// specialists stay with the player, the other staff leave. ResetAll then gives the player a
-    /// new company, which keeps the old name and logo, and the sale panel counts the price up.
+    /// The buyer pays the price to the player and takes the fans; the games stop, the CEO and the
+    /// bought specialists stay with the player and the other staff leave, as at a restart.
+    /// ResetAll then gives the player a new company, which keeps the old name and logo, and the
+    /// sale panel counts the price up.
     /// </summary>
     void SellMyCompany(CompanyInformation Buyer)
     {
@@ -118,15 +144,19 @@ public class MarketManager : MonoBehaviour
         Player.PlayerCash += Price;
         OldCompany.MA_AssetMove(Buyer);
 
+        // As at a restart, the games stop and leave the lists; the buyer keeps only the fans.
         for (int i = 0; i < OldCompany.CompanyGame.Count; i++)
         {
-            OldCompany.CompanyGame[i].MyCompany = Buyer;
-            Buyer.CompanyGame.Add(OldCompany.CompanyGame[i]);
-
             if (GroupManager.Instance.OnDeveloping.Contains(OldCompany.CompanyGame[i]))
             {
                 GroupManager.Instance.OnDeveloping.Remove(OldCompany.CompanyGame[i]);
             }
+
+            if (GroupManager.Instance.RankGame.Contains(OldCompany.CompanyGame[i]))
+            {
+                GroupManager.Instance.RankGame.Remove(OldCompany.CompanyGame[i]);
+            }
+            OldCompany.CompanyGame[i].StopAll();
         }
         GroupManager.Instance.CheckList();
 
@@ -138,6 +168,8 @@ public class MarketManager : MonoBehaviour
             if (OldCompany.CompanyStaff[i].isSpecialist)
             {
                 OldCompany.CompanyStaff[i].transform.SetParent(Player.transform, false);
+                // Their project stopped with the games, so they are free again.
+                OldCompany.CompanyStaff[i].WorkingTime = 0;
                 StayingStaff.Add(OldCompany.CompanyStaff[i]);
             }
             else

@@ -60,8 +60,8 @@ public class AdTests
         Assert.False(trigger.FreeReview_On_GameObject.gameObject.activeSelf);
         Assert.False(trigger.isFreeReviewOn);
 
-        // The review put the subsidy 90 s away.
-        Engine.Run(91);
+        // The review, 35 s ago, put the subsidy panel 90 s away.
+        Engine.Run(56);
         Assert.True(trigger.isSubsidyOn);
         float cash = Player.MyCompany.CompanyCash;
         ((Ad_RewardedTrigger)Scene.Names["Subsidy"]).Request_Subsidy();

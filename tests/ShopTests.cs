@@ -13,17 +13,14 @@ public class ShopTests
 
     static IAP_Purchase Buy(string name) { return (IAP_Purchase)Scene.Names[name]; }
 
-    /// <summary>The scene with the store initialised and, when named, the player's company founded.</summary>
-    static void Build(bool named)
+    /// <summary>The scene with the store initialised and the player's company founded, with room for eight.</summary>
+    static void Build()
     {
         Scene.Build(3);
         Engine.Run(0.1f);
-        if (named)
-        {
-            ((InputField)Scene.Names["PlayerNameInput"]).text = "Alice";
-            ((ButtonEvent)Scene.Names["NameConfirm"]).Player_ChangeName();
-            Player.MyCompany.BuildingNumber = 2;
-        }
+        ((InputField)Scene.Names["PlayerNameInput"]).text = "Alice";
+        ((ButtonEvent)Scene.Names["NameConfirm"]).Player_ChangeName();
+        Player.MyCompany.BuildingNumber = 2;
     }
 
     /// <summary>A test's purchase: paid, then the store's answer at the next frame.</summary>
@@ -46,7 +43,7 @@ public class ShopTests
     [Fact]
     public void Shop_PurchaseShowsLoadingAndEndsUnpaid()
     {
-        Build(false);
+        Build();
         GameObject loading = ((EffectManager)Scene.Names["PurchaseLoading"]).gameObject;
 
         Buy("BuyFab30").ProductPurchase();
@@ -61,6 +58,20 @@ public class ShopTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    [Fact]
+    public void Shop_NoHostCommandMarksAPurchasePaid()
+    {
+        Build();
+        Assert.StartsWith("error", Commands.Run("StandInStore.MarkPaid(cgt_fab3)"));
+        Assert.StartsWith("error", Commands.Run("StandInStore.paid.Add(cgt_fab3)"));
+        Commands.Run("BuyFab3.ProductPurchase()");
+        Commands.Run("wait 1");
+
+        Assert.False(IAPManager.Instance.Fab3);
+        Assert.Equal(0f, Player.PlayerCash);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Theory]
     [InlineData("BuyFab3", "Fab3", 100000)]
     [InlineData("BuyFab5", "Fab5", 200000)]
@@ -68,7 +79,7 @@ public class ShopTests
     [InlineData("BuyFab30", "Fab30", 2000000)]
     public void Shop_CashPackageAddsCashCountedOnItsPanel(string button, string panel, int cash)
     {
-        Build(false);
+        Build();
         Paid(button);
 
         Assert.Equal((float)cash, Player.PlayerCash);
@@ -87,7 +98,7 @@ public class ShopTests
     [Fact]
     public void Shop_SkillPackageRaisesCurrentStaffOnceAndLaterHires()
     {
-        Build(true);
+        Build();
         StaffInformation before = Hire();
         float dev = before.Skill_Dev, design = before.Skill_Design;
 
@@ -112,7 +123,7 @@ public class ShopTests
     [Fact]
     public void Shop_SpecialistPackagesAddSpecialistsWhoCannotBeFired()
     {
-        Build(true);
+        Build();
         Hire();
         Paid("BuySpecialistAll");
         Engine.Run(20);
@@ -141,7 +152,7 @@ public class ShopTests
     [Fact]
     public void Shop_NoAdsRemovesBannerAndVideoButtonsRewardAtOnce()
     {
-        Build(true);
+        Build();
         AdManager.Instance.ShowBanner();
         Assert.True(Advertisement.Banner.isShowing);
 
@@ -161,7 +172,7 @@ public class ShopTests
     [Fact]
     public void Shop_MoreThanFivePurchasesWithinTenSecondsQuit()
     {
-        Build(true);
+        Build();
         string[] products = { "BuyFab3", "BuyFab5", "BuyFab10", "BuyFab30", "BuyNoAds", "BuySkillDev",
             "BuySkillDes", "BuySkillPm", "BuySkillMarket", "BuySpecialistDev", "BuySpecialistPm" };
 
@@ -182,7 +193,7 @@ public class ShopTests
     [Fact]
     public void Shop_NoticeShopButtonClosesNoticeAndOpensRefreshedShop()
     {
-        Build(false);
+        Build();
         Paid("BuyFab3");
         AlarmManager.Instance.CheckAlarm(6);
 

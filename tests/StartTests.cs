@@ -42,15 +42,21 @@ public class StartTests
         Vector3 cloudFrom = cloud.transform.position;
         HashSet<Controller_Car> parked = new HashSet<Controller_Car>();
         Dictionary<Controller_Person, Vector3> walking = new Dictionary<Controller_Person, Vector3>();
-        int walked = 0;
+        int parkings = 0, walked = 0;
         for (int frame = 0; frame < 60 * 60; frame++)
         {
             Engine.Step();
-            foreach (Controller_Car car in ObjectPool.Instance.GetComponentsInChildren<Controller_Car>())
+            foreach (Controller_Car car in ObjectPool.Instance.GetComponentsInChildren<Controller_Car>(true))
             {
-                if (car.isArrival && parked.Add(car))
+                if (!car.isArrival)
                 {
+                    parked.Remove(car);
+                }
+                else if (parked.Add(car))
+                {
+                    parkings++;
                     Assert.Equal(car.Car_DepartureEnd.transform.position, car.transform.position);
+                    Assert.Contains(car.Car_DepartureStart, Group.StartRoad);
                     Assert.Contains(car.Finaldenstination, Group.CarPersonAnimation);
                 }
             }
@@ -68,7 +74,7 @@ public class StartTests
                 }
             }
         }
-        Assert.NotEmpty(parked);
+        Assert.True(parkings > 0);
         Assert.True(walked > 0);
         Assert.NotEmpty(Pool("SCar").PoolList);
         Assert.NotEmpty(Pool("Person").PoolList);
