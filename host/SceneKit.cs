@@ -65,7 +65,7 @@ namespace Host
         }
 
         /// <summary>
-        /// Gives each empty field of a Unity type (GameObject, Transform, Text, Image, Button, ...)
+        /// Gives each empty text field "", as Unity does, and each empty field of a Unity type (GameObject, Transform, Text, Image, Button, ...)
         /// a blank object of its own, as a child of the field's owner: art and plain UI are
         /// placeholders. Fields of the game's own types and lists are wired by the scene's parts, and
         /// so are sliders: a button reads a missing slider as "no slider here".
@@ -82,6 +82,12 @@ namespace Host
                         if (!field.IsPublic && field.GetCustomAttribute<SerializeField>() == null) continue;
                         if (field.GetValue(owner) != null) continue;
                         Type ft = field.FieldType;
+                        if (ft == typeof(string))
+                        {
+                            // Unity gives an unset text field "", and the scripts compare with "".
+                            field.SetValue(owner, "");
+                            continue;
+                        }
                         if (ft.Assembly != typeof(GameObject).Assembly || ft == typeof(UnityEngine.UI.Slider)) continue;
                         if (ft == typeof(GameObject))
                         {

@@ -90,8 +90,6 @@ namespace Host
             BuildRoads(map.transform, group);
             BuildPavements(map.transform);
             BuildClouds(map.transform, group);
-
-            UnityStrings(map);
         }
 
         /// <summary>The map's touch panel and the building panel it fills.</summary>
@@ -292,27 +290,6 @@ namespace Host
         }
 
         /// <summary>
-        /// Unity gives a serialised string field "" rather than null; the scripts compare with ""
-        /// (OwnerNameIfGlobal, PlayerName, ...). Applied to the game's behaviours under root.
-        /// </summary>
-        static void UnityStrings(GameObject root)
-        {
-            foreach (MonoBehaviour owner in root.GetComponentsInChildren<MonoBehaviour>(true))
-            {
-                if (owner.GetType().Assembly == typeof(GameObject).Assembly) continue;
-                for (Type t = owner.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                {
-                    foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    {
-                        if (field.FieldType != typeof(string)) continue;
-                        if (!field.IsPublic && field.GetCustomAttribute<SerializeField>() == null) continue;
-                        if (field.GetValue(owner) == null) field.SetValue(owner, "");
-                    }
-                }
-            }
-        }
-
-        /// <summary>
         /// Every pool's prefab, kept inactive (under the "Prefabs" object) with its children and
         /// components; ObjectPool clones it when the pool is empty. A row whose button finds its row
         /// through GetComponentInParent holds that ButtonEvent on a child; fields that point inside
@@ -417,8 +394,6 @@ namespace Host
             Controller_Cloud cloudMove = cloud.AddComponent<Controller_Cloud>();
             cloudMove.ObjectName = "Cloud";
             cloudMove.CloudSpeed = 1.5f;
-
-            UnityStrings(prefabs);
         }
 
         /// <summary>An inactive prefab under holder, listed in the pool under that name.</summary>

@@ -120,8 +120,6 @@ namespace Host
             BuildAdTrigger();
             BuildResults();
             BuildTranslations();
-
-            UnityStrings(Root);
         }
 
         // ---- The screen's bars ----

@@ -87,6 +87,7 @@ public class PanelTests
         Press("ProjectNameConfirm").Game_ChangeName();
         Press("GenreDice").Game_ChangeGenre();
         string[] slots = { "Dev1", "Designer1", "PM1", "Marketer1" };
+        System.Console.Error.WriteLine("DBG " + MyCompany.CompanyStaff.Count + " " + string.Join(",", team.Select(t => MyCompany.CompanyStaff.Contains(t))));
         for (int i = 0; i < 4; i++) Assign(slots[i], team[i]);
         Press("Launch").Game_Launch();
 
