@@ -677,9 +677,10 @@ namespace Host
             tutorial.Tutorial8HideInspector = Highlights(root, "Game tab", "Free review");
             tutorial.Tutorial10HideInspector = Highlights(root, "Training");
 
-            // Hidden during the tutorial: the main menu; hidden after it: the tutorial's cards and bar.
+            // Hidden during the tutorial: the main menu; hidden after it: the tutorial's cards, bar
+            // and guides (the last guide stays on when the tutorial ends).
             tutorial.HideDuringTutorial = new List<GameObject> { menu.BottomPanel };
-            tutorial.HideAfterTutorial = new List<GameObject> { tutorial.TutorialIntroduction, menu.TutorialProgressBar };
+            tutorial.HideAfterTutorial = new List<GameObject> { tutorial.TutorialIntroduction, menu.TutorialProgressBar, guides.gameObject };
 
             // The last guide, shown when the last training is finished; closing it ends the
             // tutorial with a celebration.

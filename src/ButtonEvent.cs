@@ -832,14 +832,14 @@ public class ButtonEvent : MonoBehaviour
                 // Assets and games are moved to the buyer before ResetAll clears the traded
                 // company, so this order has to be kept.
                 WhichMA.TradingCompany.MA_AssetMove(GroupManager.Instance.Player.MyCompany);
-                WhichMA.TradingCompany.MA_GameMove(true);
+                WhichMA.TradingCompany.MA_GameMove(GroupManager.Instance.Player.MyCompany, true);
                 WhichMA.TradingCompany.ResetAll();
                 MenuManager.Instance.MA_LocalViewportManager.MA_LocalMarket();
             }
             else
             {
                 WhichMA.TradingCompany.MA_AssetMove(GroupManager.Instance.Player.MyCompany);
-                WhichMA.TradingCompany.MA_GameMove(true);
+                WhichMA.TradingCompany.MA_GameMove(GroupManager.Instance.Player.MyCompany, true);
                 WhichMA.TradingCompany.ResetAll();
                 MenuManager.Instance.MA_GlobalViewportManager.MA_GlobalMarket();
             }
@@ -1427,7 +1427,8 @@ public class ButtonEvent : MonoBehaviour
                 if (GameOnDevelopement.Dev1 == null || GameOnDevelopement.Designer1 == null || GameOnDevelopement.PM1 == null || GameOnDevelopement.Marketer1 == null)
                 {
                     TutorialManager.Instance.TutorialNumber = 6.3f;
-                    TutorialManager.Instance.GuideImage[18].InActive();
+                    TutorialManager.Instance.GuideImage[19].InActive();
+                    TutorialManager.Instance.GuideImage[20].InActive();
                     TutorialManager.Instance.GuideImage_Open();
                 }
             }

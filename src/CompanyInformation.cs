@@ -460,7 +460,7 @@ public class CompanyInformation : MonoBehaviour
                                     // since ResetAll clears the seller's lists and returns it to
                                     // the pool.
                                     MarketManager.Instance.MALocalMarket[Selected].MA_AssetMove(this);
-                                    MarketManager.Instance.MALocalMarket[Selected].MA_GameMove(false);
+                                    MarketManager.Instance.MALocalMarket[Selected].MA_GameMove(this, false);
                                     MarketManager.Instance.MALocalMarket[Selected].ResetAll();
 
 
@@ -748,14 +748,14 @@ public class CompanyInformation : MonoBehaviour
         UIAnimationManager.Instance.PlusFanNumber = TheNumber_Fan;
     }
 
-    public void MA_GameMove(bool isPlayer)
+    public void MA_GameMove(CompanyInformation Buyer, bool isPlayer)
     {
         UIAnimationManager.Instance.PlusGameNumber = CompanyGame.Count;
         UIAnimationManager.Instance.PlusAssetNumber = CompanyValue;
 
         for (int i = 0; i < CompanyGame.Count; i++)
         {
-            CompanyGame[i].MA_GameMove(isPlayer);
+            CompanyGame[i].MA_GameMove(Buyer, isPlayer);
         }
     }
 

@@ -424,18 +424,22 @@ public class GameInformation : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves this game to the player's company. A finished game carries its totals into the new
+    /// Moves this game to the buying company. A finished game carries its totals into the new
     /// company and loses its global status and ad budget.
     /// </summary>
-    public void MA_GameMove(bool isPlayer)
+    public void MA_GameMove(CompanyInformation Buyer, bool isPlayer)
     {
-        MyCompany = GroupManager.Instance.Player.MyCompany;
-        GroupManager.Instance.Player.MyCompany.CompanyGame.Add(this);
+        MyCompany = Buyer;
+        Buyer.CompanyGame.Add(this);
 
         if (isOnDevelopement)
         {
-            GroupManager.Instance.OnDeveloping.Add(this);
-            GroupManager.Instance.CheckList();
+            // The developing list is the player's own.
+            if (isPlayer)
+            {
+                GroupManager.Instance.OnDeveloping.Add(this);
+                GroupManager.Instance.CheckList();
+            }
         }
         else
         {

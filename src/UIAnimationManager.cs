@@ -415,43 +415,52 @@ public class UIAnimationManager : MonoBehaviour
         Reward_SkillMarketer.Set_SkillMarketer();
     }
 
-    // The specialist packages: IAPManager has put the new specialists in SpecialStaff, in the order
-    // the panel's cards count them; their cards come in one by one, then OK.
+    // The specialist packages: IAPManager has put the new specialists at the end of SpecialStaff, in
+    // the order the panel's cards count them; their cards come in one by one, then OK.
     public void IAP_SpecialistAll()
     {
-        SpecialistPanel(Reward_SpecialAll);
+        SpecialistPanel(Reward_SpecialAll, 4);
         Reward_SpecialAll.Set_SpecialAll();
     }
 
     public void IAP_SpecialistDev()
     {
-        SpecialistPanel(Reward_SpecialDev);
+        SpecialistPanel(Reward_SpecialDev, 2);
         Reward_SpecialDev.Set_SpecialDev();
     }
 
     public void IAP_SpecialistDes()
     {
-        SpecialistPanel(Reward_SpecialDes);
+        SpecialistPanel(Reward_SpecialDes, 2);
         Reward_SpecialDes.Set_SpecialDes();
     }
 
     public void IAP_SpecialistPm()
     {
-        SpecialistPanel(Reward_SpecialPm);
+        SpecialistPanel(Reward_SpecialPm, 2);
         Reward_SpecialPm.Set_SpecialPm();
     }
 
     public void IAP_SpecialistMarketer()
     {
-        SpecialistPanel(Reward_SpecialMarketer);
+        SpecialistPanel(Reward_SpecialMarketer, 2);
         Reward_SpecialMarketer.Set_SpecialMarketer();
     }
 
     /// <summary>
-    /// Shows a specialist panel with its cards, skill counts and OK hidden.
+    /// Shows a specialist panel with its cards, skill counts and OK hidden. A specialist panel still
+    /// counting from an earlier purchase is closed first, and SpecialStaff keeps only the specialists
+    /// just bought, since every count reads it from index 0 and only the last one clears it.
     /// </summary>
-    void SpecialistPanel(Animation_Number Panel)
+    void SpecialistPanel(Animation_Number Panel, int Bought)
     {
+        Reward_SpecialAll.gameObject.SetActive(false);
+        Reward_SpecialDev.gameObject.SetActive(false);
+        Reward_SpecialDes.gameObject.SetActive(false);
+        Reward_SpecialPm.gameObject.SetActive(false);
+        Reward_SpecialMarketer.gameObject.SetActive(false);
+        SpecialStaff.RemoveRange(0, SpecialStaff.Count - Bought);
+
         for (int i = 0; i < Panel.Special_All.Count; i++)
         {
             Panel.Special_All[i].SetActive(false);

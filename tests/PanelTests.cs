@@ -28,10 +28,9 @@ public class PanelTests
         Press("Picture1").Player_ProfileSelect();
     }
 
-    /// <summary>Once the first office stands, hires the first candidate and returns the hire.</summary>
+    /// <summary>Hires the first candidate (once the first office stands) and returns the hire.</summary>
     static StaffInformation Hire()
     {
-        Engine.Run(125);
         UIObjectBar row = MenuManager.Instance.StaffRecruitViewportManager.UIObject[0];
         row.GetComponentInChildren<ButtonEvent>().Staff_Hiring();
         return row.Staff;
@@ -82,12 +81,16 @@ public class PanelTests
     public void Job17_MyGamesHaveBarsAgainstTheLargest()
     {
         Found(2);
+        // The starting reward, all invested, pays for the team and the campaign.
+        Press("Reward").Player_ProfileSelect_Reward();
+        ((Slider)Scene.Names["InvestSlider"]).value = 1;
+        Press("Invest").Player_InvestToCompany();
+        Engine.Run(125);
         StaffInformation[] team = { MyCompany.CompanyStaff[0], Hire(), Hire(), Hire() };
         ((InputField)Scene.Names["ProjectNameInput"]).text = "Blocks";
         Press("ProjectNameConfirm").Game_ChangeName();
         Press("GenreDice").Game_ChangeGenre();
         string[] slots = { "Dev1", "Designer1", "PM1", "Marketer1" };
-        System.Console.Error.WriteLine("DBG " + MyCompany.CompanyStaff.Count + " " + string.Join(",", team.Select(t => MyCompany.CompanyStaff.Contains(t))));
         for (int i = 0; i < 4; i++) Assign(slots[i], team[i]);
         Press("Launch").Game_Launch();
 
@@ -176,6 +179,7 @@ public class PanelTests
     {
         Found(5);
         StaffInformation ceo = MyCompany.CompanyStaff[0];
+        Engine.Run(125);
         StaffInformation hire = Hire();
         Press("Tab7").ButtonEvent_CompanyInformationUI_Inside();
         Assert.True(StaffRow(hire).Fire.activeSelf && StaffRow(hire).EducationButton.activeSelf);

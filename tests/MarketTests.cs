@@ -1,0 +1,195 @@
+using System.Linq;
+using Host;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Job 19 (takeovers) and the rules of buying, a bought rival and a cancelled listing.</summary>
+public class MarketTests
+{
+    static ButtonEvent Press(string name) { return (ButtonEvent)Scene.Names[name]; }
+    static PlayerInformation Player { get { return (PlayerInformation)Scene.Names["Player"]; } }
+    static PlayerInformation Rival(int n) { return (PlayerInformation)Scene.Names["Rival" + n]; }
+    static MarketManager Market { get { return MarketManager.Instance; } }
+    static GameObject Notice(int n) { return AlarmManager.Instance.Notice[n]; }
+
+    /// <summary>
+    /// A new player names the player (which founds the nine companies) and picks a picture (the
+    /// CEO), then plays on after the tutorial with the M&A tab open.
+    /// </summary>
+    static void Found(int seed)
+    {
+        Scene.Build(seed);
+        Engine.Run(1);
+        Press("GreetingNext").Player_TutorialGreeting_Next();
+        Press("Company").ButtonEvent_CompanyInformationUI();
+        ((InputField)Scene.Names["PlayerNameInput"]).text = "Ann";
+        Press("NameConfirm").Player_ChangeName();
+        Press("Picture1").Player_ProfileSelect();
+        DataManager.Instance.isNew = false;
+        Press("Tab5").ButtonEvent_CompanyInformationUI_Inside();
+    }
+
+    static void Invest(float cash)
+    {
+        Player.PlayerCash = cash;
+        ((Slider)Scene.Names["InvestSlider"]).value = 1;
+        Press("Invest").Player_InvestToCompany();
+    }
+
+    /// <summary>
+    /// What released games leave a company with: downloads, active users, revenue and fans, so its
+    /// value (users times profit per download) is 200,000, over the IPO value.
+    /// </summary>
+    static void Played(CompanyInformation company)
+    {
+        company.CompanyTotalDownload = 1000;
+        company.TheNumber_ActiveUser = 1000;
+        company.CompanyRevenue = 200000;
+        company.TheNumber_Fan = 300;
+    }
+
+    /// <summary>The rows of a market list: its trading companies.</summary>
+    static UIObjectMA Row(ViewportManager list, CompanyInformation company)
+    {
+        return list.MALocalMarket.Concat(list.MAGlobalMarket).FirstOrDefault(r => r.TradingCompany == company);
+    }
+
+    [Fact]
+    public void Job19_ListBuyAndSellTheCompany()
+    {
+        Found(1);
+        ViewportManager local = MenuManager.Instance.MA_LocalViewportManager;
+        ViewportManager global = MenuManager.Instance.MA_GlobalViewportManager;
+
+        // Under the IPO value: refused; no connection: notice 9.
+        Invest(50000);
+        Press("IPO").Initial_IPO();
+        Assert.True(Notice(7).activeSelf);
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Press("IPO").Initial_IPO();
+        Assert.True(Notice(9).activeSelf);
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Assert.Empty(Market.MALocalMarket);
+
+        // Two rivals with their offices built and a played history list themselves.
+        Engine.Run(125);
+        Played(Rival(1).MyCompany);
+        Played(Rival(2).MyCompany);
+        Engine.Run(2);
+        Press("MALocal").MA_Local();
+        Assert.Equal(2, local.MALocalMarket.Count);
+
+        // Buying the first moves its fans and games to the player, counts them up, advances goal 11.
+        Invest(5000000);
+        CompanyInformation bought = Rival(1).MyCompany;
+        int games = bought.CompanyGame.Count;
+        Assert.True(games > 0);
+        Row(local, bought).BuyButton.GetComponent<ButtonEvent>().MA_BuyingCompany();
+        Assert.Equal(300, Player.MyCompany.TheNumber_Fan);
+        Assert.Equal(games, Player.MyCompany.CompanyGame.Count);
+        Assert.Equal("1 / 1", AcheivementManager.Instance.Progress_11.text);
+        Engine.Run(20);
+        Assert.Equal("300", ((Animation_Number)Scene.Names["Animation_Fan"]).FanFinalNumber.text);
+        Press("BuySuccessClose").MA_BuySuccessClose();
+
+        // Listed: both markets; the local list shows the rival (buy) and the player (cancel), the
+        // global list the global companies and the player once its server check is over.
+        Played(Player.MyCompany);
+        Engine.Run(1);
+        Press("IPO").Initial_IPO();
+        Assert.True(Notice(8).activeSelf);
+        Press("MALocal").MA_Local();
+        Assert.True(Row(local, Rival(2).MyCompany).BuyButton.activeSelf);
+        Assert.True(Row(local, Player.MyCompany).CancelButton.activeSelf);
+        Press("MAGlobal").MA_Global();
+        Assert.True(global.Server.activeSelf);
+        Engine.Run(6);
+        Assert.False(global.Server.activeSelf);
+        Assert.Equal(Market.MAGlobalMarket.Count, global.MAGlobalMarket.Count);
+        Assert.NotNull(Row(global, Player.MyCompany));
+        Assert.Contains(global.MAGlobalMarket, r => r.TradingCompany.Owner == null && r.OwnerName.text == r.TradingCompany.OwnerNameIfGlobal);
+
+        // A global company buys it in time; the price is counted up, then the next company starts
+        // with half of the player's cash.
+        CompanyInformation sold = Player.MyCompany;
+        Engine.Run(Market.SellingTime + 15);
+        Assert.NotSame(sold, Player.MyCompany);
+        Assert.DoesNotContain(sold, Market.MAGlobalMarket);
+        Assert.True(Player.PlayerCash > 0);
+        Assert.Equal(string.Format("{0:#,##0}", Player.PlayerCash), Market.PlusPlayerAsset.PlayerAssetFinalNumber.text);
+        Assert.True(Market.PlusPlayerAsset.NextCompany.activeInHierarchy);
+        Press("SellSuccessClose").MA_SellSuccessClose();
+        float cash = Player.PlayerCash;
+        ((Slider)Scene.Names["NewStartSlider"]).value = 0.5f;
+        Press("NewStartSlide").Player_InvestNumberChange();
+        Press("NewStart").MA_BuildNextCompany();
+        Assert.Equal(cash / 2, Player.PlayerCash, 0);
+        Assert.Equal(cash / 2 - Player.MyCompany.Building_Price[1], Player.MyCompany.CompanyCash, 0);
+        Assert.Equal(string.Format("{0:#,##0} fab", Player.MyCompany.CompanyCash), TranslateManager.Instance.Profile_CompanyAssetNumber.text);
+        Assert.False(((GameObject)Scene.Names["NewStartPanel"]).activeSelf);
+        Assert.True(Player.MyCompany.isOnConstruction);
+        Assert.Contains(Player.MyCompany, GroupManager.Instance.CarPersonAnimation);
+        Assert.Equal("Ann", Player.MyCompany.CompanyStaff[0].StaffName);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Buying_NeedsMoreCashThanThePrice_AndTheRivalStartsAgain()
+    {
+        Found(2);
+        Engine.Run(125);
+        Played(Rival(3).MyCompany);
+        Engine.Run(2);
+        Press("MALocal").MA_Local();
+        CompanyInformation bought = Rival(3).MyCompany;
+        ButtonEvent buy = Row(MenuManager.Instance.MA_LocalViewportManager, bought).BuyButton.GetComponent<ButtonEvent>();
+
+        Player.MyCompany.CompanyCash = bought.CompanySellingNumber;
+        buy.MA_BuyingCompany();
+        Assert.True(Notice(10).activeSelf);
+        Assert.Same(bought, Rival(3).MyCompany);
+        Assert.Contains(bought, Market.MALocalMarket);
+
+        Player.MyCompany.CompanyCash = bought.CompanySellingNumber + 1;
+        buy.MA_BuyingCompany();
+        Assert.Equal(1, Player.MyCompany.CompanyCash, 1);
+        CompanyInformation next = Rival(3).MyCompany;
+        Assert.NotSame(bought, next);
+        Assert.False(bought.gameObject.activeSelf);
+        Assert.DoesNotContain(bought, Market.MALocalMarket);
+        Assert.DoesNotContain(bought, GroupManager.Instance.CarPersonAnimation);
+        Assert.Contains(next, GroupManager.Instance.CarPersonAnimation);
+        Assert.False(string.IsNullOrEmpty(next.CompanyName));
+        Assert.Equal(Rival(3).transform.position, next.transform.position);
+        Assert.True(next.isOnConstruction);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void CancelledListing_IsNeverBought()
+    {
+        Found(3);
+        Invest(500000);
+        Played(Player.MyCompany);
+        Press("IPO").Initial_IPO();
+        Press("MAGlobal").MA_Global();
+        Engine.Run(6);
+        ViewportManager global = MenuManager.Instance.MA_GlobalViewportManager;
+        CompanyInformation listed = Player.MyCompany;
+
+        // Cancelling from the global list takes it off both markets and checks the server again.
+        Row(global, listed).CancelButton.GetComponent<ButtonEvent>().MA_CancelCompany();
+        Assert.DoesNotContain(listed, Market.MALocalMarket);
+        Assert.DoesNotContain(listed, Market.MAGlobalMarket);
+        Assert.True(global.Server.activeSelf);
+        Engine.Run(6);
+        Assert.Null(Row(global, listed));
+
+        Engine.Run(Market.SellingTime * 2);
+        Assert.Same(listed, Player.MyCompany);
+        Assert.Equal(0, Player.PlayerCash);
+        Assert.False(((GameObject)Scene.Names["SaleResult"]).activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+}
