@@ -1654,7 +1654,6 @@ public class ButtonEvent : MonoBehaviour
             if (DataManager.Instance.isNew == true && TutorialManager.Instance.TutorialNumber == 10.6f)
             {
                 TutorialManager.Instance.TutorialNumber = 10.7f;
-                TutorialManager.Instance.GuideImage[35].InActive();
                 TutorialManager.Instance.GuideImage_Open();
             }
         }
@@ -1663,6 +1662,7 @@ public class ButtonEvent : MonoBehaviour
             if (DataManager.Instance.isNew == true && TutorialManager.Instance.TutorialNumber == 10.7f)
             {
                 TutorialManager.Instance.TutorialNumber = 10.6f;
+                TutorialManager.Instance.GuideImage[35].InActive();
                 TutorialManager.Instance.GuideImage_Open();
             }
             for (int i = 0; i < MenuManager.Instance.OnEducatingManager.MyStaff.Count; i++)

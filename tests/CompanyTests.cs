@@ -178,4 +178,219 @@ public class CompanyTests
         Assert.Equal(10.6f, Tutorial.TutorialNumber);
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Fact]
+    public void Job3_FirstNamingFoundsTheCompaniesAndARenameOpensItsNotice()
+    {
+        Found(3);
+        Assert.Equal("Alice", Player.PlayerName);
+        Assert.Equal(9, GroupManager.Instance.CarPersonAnimation.Count);
+        HashSet<string> names = new HashSet<string>();
+        foreach (PlayerInformation rival in GroupManager.Instance.Competitor)
+        {
+            Assert.Same(rival, rival.MyCompany.Owner);
+            Assert.NotEqual("", rival.PlayerName);
+            Assert.NotEqual("", rival.MyCompany.CompanyName);
+            names.Add(rival.MyCompany.CompanyName);
+        }
+        Assert.Equal(8, names.Count);
+
+        // Past the tutorial a rename asks for a video first; cancelling puts the name back.
+        DataManager.Instance.isNew = false;
+        InputField input = N<InputField>("PlayerNameInput");
+        input.text = "Bob";
+        B("NameConfirm").Player_ChangeName();
+        Assert.True(Alarm.Notice[0].activeSelf);
+        Assert.Equal("Alice", Player.PlayerName);
+        B("Notice0Close").CancelAlarm();
+        Assert.Equal("Alice", input.text);
+        Assert.False(Alarm.Alarm.activeSelf);
+
+        input.text = "Bob";
+        B("NameConfirm").Player_ChangeName();
+        B("RenameVideo").Admanager_ChangingUserName();
+        Engine.Step();
+        Assert.Equal("Bob", Player.PlayerName);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Job4_PictureAndLogoAreThePlayersAndTheRivalsTakeTheOthers()
+    {
+        Found(4);
+        B("PictureOpen").Player_ProfileOpen();
+        B("Picture3").Player_ProfileSelect();
+        Assert.Same(UIAnimationManager.Instance.PlayerImage[2], Player.PlayerMainScreenProfile.sprite);
+        StaffInformation ceo = Company.CompanyStaff[0];
+        Assert.Equal(N<StaffInformation>("Profile3").Skill_Dev, ceo.Skill_Dev);
+        Assert.True(ceo.isSpecialist);
+        // The celebration: the reward panel, confetti, and a shake that ends at rest.
+        Assert.True(B("Picture3").OpenUI.activeSelf);
+        Engine.Step();
+        Assert.NotEqual(Quaternion.identity, B("Shake").transform.localRotation);
+        Assert.Contains(ObjectPool.Instance.GetComponentsInChildren<CelebrationInformation>(), c => c.gameObject.activeSelf);
+        Engine.Run(3);
+        Assert.Equal(Quaternion.identity, B("Shake").transform.localRotation);
+
+        B("LogoOpen").ButtonEvent_Open();
+        B("Logo2").Company_ProfileSelect();
+        Assert.Same(UIAnimationManager.Instance.CompanyLogo[2], Company.CompanyLogo);
+        Assert.Same(UIAnimationManager.Instance.CompanyLogo[2], Player.CompanyProfileScreenLogo.sprite);
+        HashSet<int> pictures = new HashSet<int> { 3 }, logos = new HashSet<int> { 2 };
+        foreach (PlayerInformation rival in GroupManager.Instance.Competitor)
+        {
+            Assert.True(pictures.Add(rival.PlayerProfile));
+            Assert.True(logos.Add(rival.CompanyLogo));
+            Assert.Same(UIAnimationManager.Instance.CompanyLogo[rival.CompanyLogo], rival.MyCompany.CompanyLogo);
+        }
+
+        // Later changes go through their notices and videos.
+        DataManager.Instance.isNew = false;
+        B("Picture5").Player_ProfileSelect();
+        Assert.True(Alarm.Notice[1].activeSelf);
+        B("PictureVideo").Admanager_ChangingUserProfile();
+        B("Logo5").Company_ProfileSelect();
+        Assert.True(Alarm.Notice[3].activeSelf);
+        B("LogoVideo").Admanager_ChangingCompanyLogo();
+        Engine.Step();
+        Assert.Equal(5, Player.PlayerProfile);
+        Assert.Same(ceo, Company.CompanyStaff[0]);
+        Assert.Equal(N<StaffInformation>("Profile5").Skill_Dev, ceo.Skill_Dev);
+        Assert.Same(UIAnimationManager.Instance.CompanyLogo[5], Company.CompanyLogo);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Job5_StartingRewardAndTheSubsidyOfTheBuildingNotice()
+    {
+        Found(5);
+        B("RewardNext").Player_RewardNext();
+        B("Reward").Player_ProfileSelect_Reward();
+        Assert.Equal(5000, Player.PlayerCash);
+
+        // Too little cash for the next building: the notice offers a subsidy, which comes at once.
+        B("ConstructOpen").Company_ConstructOpen();
+        B("Upgrade").Company_Construct();
+        Assert.True(Alarm.Notice[6].activeSelf);
+        B("NeedSubsidy").Company_NeedSubsidy();
+        Assert.False(Alarm.Alarm.activeSelf);
+        Engine.Run(2);
+        Ad_RewardedTrigger trigger = N<Ad_RewardedTrigger>("Ad_RewardedTrigger");
+        Assert.True(trigger.Subsidy.activeSelf);
+        trigger.Request_Subsidy();
+        Engine.Run(1);
+        Assert.True(N<GameObject>("GetSubsidy").activeSelf);
+        float cash = Company.CompanyCash;
+        B("SubsidyReward").Company_Subsidy_Reward();
+        Assert.Equal(cash + 2000, Company.CompanyCash);
+        Assert.Equal(2000, Company.CompanySubsidy);
+        Assert.False(N<GameObject>("GetSubsidy").activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Job6_CompanyNameAndItsRenameNotice()
+    {
+        Found(6);
+        InputField input = N<InputField>("CompanyNameInput");
+        input.text = "Acme";
+        B("CompanyNameConfirm").Company_ChangeName();
+        Assert.Equal("Acme", Company.CompanyName);
+
+        DataManager.Instance.isNew = false;
+        input.text = "Zenith";
+        B("CompanyNameConfirm").Company_ChangeName();
+        Assert.True(Alarm.Notice[2].activeSelf);
+        B("Notice2Close").CancelAlarm();
+        Assert.Equal("Acme", input.text);
+        Assert.Equal("Acme", Company.CompanyName);
+
+        input.text = "Zenith";
+        B("CompanyNameConfirm").Company_ChangeName();
+        B("CompanyRenameVideo").Admanager_ChangingCompanyName();
+        Engine.Step();
+        Assert.Equal("Zenith", Company.CompanyName);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Job7_InvestingShowsBothSharesAndMovesTheCompanysShare()
+    {
+        Found(7);
+        B("Reward").Player_ProfileSelect_Reward();
+        N<InputField>("CompanyNameInput").text = "Acme";
+        B("CompanyNameConfirm").Company_ChangeName();
+        Slider slider = N<Slider>("InvestSlider");
+        Button confirm = B("Invest").GetComponent<Button>();
+        TranslateManager texts = TranslateManager.Instance;
+
+        B("InvestOpen").Player_ProfileOpen();
+        Assert.Equal(0, slider.value);
+        Assert.False(confirm.interactable);
+        // In the tutorial the confirm waits for at least 4,000.
+        slider.value = 0.4f;
+        B("InvestSlide").Player_InvestNumberChange();
+        Assert.Equal("Acme : 2,000 fab", texts.Invest_CompanyAssetNumber.text);
+        Assert.Equal("Alice : 3,000 fab", texts.Invest_UserAssetNumber.text);
+        Assert.False(confirm.interactable);
+        slider.value = 0.8f;
+        B("InvestSlide").Player_InvestNumberChange();
+        Assert.Equal("Acme : 4,000 fab", texts.Invest_CompanyAssetNumber.text);
+        Assert.Equal("Alice : 1,000 fab", texts.Invest_UserAssetNumber.text);
+        Assert.True(confirm.interactable);
+
+        float cash = Company.CompanyCash;
+        B("Invest").Player_InvestToCompany();
+        Assert.Equal(cash + 4000, Company.CompanyCash, 2);
+        Assert.Equal(4000, Company.CompanyCapital, 2);
+        Assert.Equal(1000, Player.PlayerCash, 2);
+
+        // Past the tutorial any share may be invested.
+        DataManager.Instance.isNew = false;
+        B("InvestOpen").Player_ProfileOpen();
+        slider.value = 0.5f;
+        B("InvestSlide").Player_InvestNumberChange();
+        Assert.True(confirm.interactable);
+        B("Invest").Player_InvestToCompany();
+        Assert.Equal(500, Player.PlayerCash, 2);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Job8_BuildingTakesItsTimeAndPriceAndATapShowsIt()
+    {
+        Found(8);
+        TouchPanel touch = TouchPanel.Instance;
+        Assert.True(Company.isOnConstruction);
+        Assert.Equal(-1000, Company.CompanyCash);
+        Assert.Equal(-1000, Company.CompanyBuildingUpCost);
+        Tap(Player.transform.position);
+        Engine.Run(1);
+        Assert.True(N<GameObject>("BuildingPanel").activeSelf);
+        Assert.True(touch.Construct.activeSelf);
+        Assert.StartsWith("00 : 01 : 5", touch.RemainingConstruction.text);
+
+        Engine.Run(120);
+        Assert.Equal(1, Company.BuildingNumber);
+        Assert.False(Company.isOnConstruction);
+        Assert.True(Company.Building[1].activeSelf);
+        Assert.False(Company.Building[0].activeSelf);
+        Tap(Player.transform.position);
+        Assert.True(touch.Upgarde.activeSelf);
+        Assert.Equal("Building lvl 1", touch.Buildinglvl.text);
+
+        // The upgrade, from the asset tab: 10,000 for level 2, five minutes.
+        for (int i = 0; i < 3; i++) B("Reward").Player_ProfileSelect_Reward();
+        N<Slider>("InvestSlider").value = 1;
+        B("Invest").Player_InvestToCompany();
+        float cash = Company.CompanyCash;
+        B("Tab3").ButtonEvent_CompanyInformationUI_Inside();
+        B("ConstructOpen").Company_ConstructOpen();
+        B("Upgrade").Company_Construct();
+        Assert.Equal(cash - 10000, Company.CompanyCash);
+        Assert.True(touch.Construct.activeSelf);
+        Engine.Run(301);
+        Assert.Equal(2, Company.BuildingNumber);
+        Assert.Empty(Engine.Exceptions);
+    }
 }

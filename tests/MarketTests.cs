@@ -192,4 +192,28 @@ public class MarketTests
         Assert.False(((GameObject)Scene.Names["SaleResult"]).activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Fact]
+    public void ARivalBuysTheListedPlayersCompany_AndTakesItsGames()
+    {
+        Found(4);
+        Invest(500000);
+        Engine.Run(125);
+        CompanyInformation sold = Player.MyCompany;
+        sold.DevelopCompetitiorGame(false);
+        GameInformation game = sold.CompanyGame[0];
+        Played(sold);
+        Engine.Run(1);
+        Press("IPO").Initial_IPO();
+        CompanyInformation buyer = Rival(1).MyCompany;
+        buyer.CompanyCash = 1000000000;
+
+        Engine.Run(3);
+        Assert.NotSame(sold, Player.MyCompany);
+        Assert.Same(buyer, game.MyCompany);
+        Assert.Contains(game, buyer.CompanyGame);
+        Assert.Empty(Player.MyCompany.CompanyGame);
+        Assert.DoesNotContain(game, GroupManager.Instance.OnDeveloping);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
