@@ -615,6 +615,8 @@ public class ButtonEvent : MonoBehaviour
         if (GroupManager.Instance.Player.MyCompany.CompanyCash > GroupManager.Instance.Player.MyCompany.Building_Price[(GroupManager.Instance.Player.MyCompany.BuildingNumber + 1)])
         {
             GroupManager.Instance.Player.MyCompany.Construction();
+            // The building panel shows the player's company, whichever building was tapped last.
+            TouchPanel.Instance.Company = GroupManager.Instance.Player.MyCompany;
             TouchPanel.Instance.ConstructionUI();
         }
         else
@@ -1438,7 +1440,7 @@ public class ButtonEvent : MonoBehaviour
     {
         // A game launches only with a name, a genre and at least one member in each of the four
         // roles. Any gap shows this button's alarm.
-        if (GameOnDevelopement.GameName != "" && GameOnDevelopement.GameGenre != "")
+        if (!string.IsNullOrEmpty(GameOnDevelopement.GameName) && !string.IsNullOrEmpty(GameOnDevelopement.GameGenre))
         {
             if (GameOnDevelopement.Dev1 != null || GameOnDevelopement.Dev2 != null)
             {
@@ -1462,6 +1464,7 @@ public class ButtonEvent : MonoBehaviour
                             GameInformation.ARPU = GameOnDevelopement.ARPU;
                             GameInformation.CPI_Design = GameOnDevelopement.CPI_Design;
                             GameInformation.CPI_Marketer = GameOnDevelopement.CPI_Marketer;
+                            GameInformation.Retention = GameOnDevelopement.Retention;
 
                             GameInformation.Dev1 = GameOnDevelopement.Dev1;
                             GameInformation.Dev2 = GameOnDevelopement.Dev2;
@@ -1484,8 +1487,8 @@ public class ButtonEvent : MonoBehaviour
                             // The name is reported before the draft is cleared, because the lines
                             // below set it to null.
                             DataManager.Instance.GameNameEvent(GameOnDevelopement.GameName);
-                            // The draft is emptied to null, not an empty string. The launch check
-                            // compares with the empty string, so a null name or genre passes it.
+                            // The draft is emptied to null, not an empty string; the launch check
+                            // refuses both.
                             GameOnDevelopement.GameName = null;
                             GameOnDevelopement.GameGenre = null;
                             GameOnDevelopement.TimeToDevelpement = 0;
@@ -1737,6 +1740,8 @@ public class ButtonEvent : MonoBehaviour
         {
             TranslateManager.Instance.Game_AddBudget.text = string.Format("{0:#,##0} fab", (GroupManager.Instance.Player.MyCompany.CompanyCash * ChangeAssetSlider.value));
             MenuManager.Instance.HowMuchBudget = GroupManager.Instance.Player.MyCompany.CompanyCash * ChangeAssetSlider.value;
+            // Opening the panel locked the add button until the slider moves.
+            ButtonInteracitve.interactable = true;
         }
     }
     public void ButtonEvent_AddBudget()

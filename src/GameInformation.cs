@@ -253,6 +253,9 @@ public class GameInformation : MonoBehaviour
         if (isOnAdCampaign == false)
         {
             isOnAdCampaign = true;
+            // A campaign stopped less than a tick ago is still waiting; it ends here, so a resume
+            // never runs two.
+            StopCoroutine("AdCampaign");
             StartCoroutine("AdCampaign");
         }
     }

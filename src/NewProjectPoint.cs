@@ -37,10 +37,11 @@ public class NewProjectPoint : MonoBehaviour
     public void EstimatedGamePoint()
     {
         // Order matters: this fills Maxarpu and Max_cpi_Design from the genre, which the revenue
-        // and cost estimates read next. Skill_Dev here still holds the value from the previous
-        // run, so the build time uses the last estimate's skill.
+        // and cost estimates read next. Skill_Dev there still holds the previous run's value, so
+        // the build time and total are worked out again once this team's skills are summed.
         Estimated_DevelopingTime();
         Estimated_TotalPoint();
+        Estimated_DevelopingTime();
         GameName.text = Project.GameName;
         GameGenre.text = Project.GameGenre;
     }

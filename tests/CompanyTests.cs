@@ -383,14 +383,46 @@ public class CompanyTests
         for (int i = 0; i < 3; i++) B("Reward").Player_ProfileSelect_Reward();
         N<Slider>("InvestSlider").value = 1;
         B("Invest").Player_InvestToCompany();
-        float cash = Company.CompanyCash;
         B("Tab3").ButtonEvent_CompanyInformationUI_Inside();
         B("ConstructOpen").Company_ConstructOpen();
         B("Upgrade").Company_Construct();
-        Assert.Equal(cash - 10000, Company.CompanyCash);
+        Assert.Equal(-11000, Company.CompanyBuildingUpCost);
+        Engine.Run(0.5f);
         Assert.True(touch.Construct.activeSelf);
         Engine.Run(301);
         Assert.Equal(2, Company.BuildingNumber);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    /// <summary>
+    /// The upgrade needs strictly more cash than the next level's price; pressed from the asset
+    /// tab it shows the player's own building; a rival's building shows only its information.
+    /// </summary>
+    [Fact]
+    public void Building_UpgradeNeedsMoreCashThanItsPrice()
+    {
+        Found(81);
+        Engine.Run(121);
+        Company.CompanyCash = 10000;
+        B("ConstructOpen").Company_ConstructOpen();
+        B("Upgrade").Company_Construct();
+        Assert.True(Alarm.Notice[6].activeSelf);
+        Assert.Equal(1, Company.BuildingNumber);
+        Assert.False(Company.isOnConstruction);
+
+        Company.CompanyCash = 10001;
+        B("Upgrade").Company_Construct();
+        Assert.True(Company.isOnConstruction);
+        Engine.Run(1);
+        Assert.Same(Company, TouchPanel.Instance.Company);
+        Assert.True(TouchPanel.Instance.Construct.activeSelf);
+
+        B("BuildingClose").ButtonEvent_Close();
+        Tap(GroupManager.Instance.Competitor[0].transform.position);
+        Assert.True(TouchPanel.Instance.Information.activeSelf);
+        Assert.False(TouchPanel.Instance.Construct.activeSelf);
+        Assert.False(TouchPanel.Instance.Upgarde.activeSelf);
+        Assert.Equal(GroupManager.Instance.Competitor[0].MyCompany.CompanyName, TouchPanel.Instance.CompanyName.text);
         Assert.Empty(Engine.Exceptions);
     }
 }

@@ -180,4 +180,19 @@ public class StartTests
         }
         return best;
     }
+
+    [Fact]
+    public void Pool_HandsBackAPushedObjectInsteadOfANewOne()
+    {
+        Scene.Build(5);
+        Engine.Run(1);
+        GameObject star = ObjectPool.Instance.PopFromPool("Star");
+        Assert.False(star.activeSelf);
+        star.SetActive(true);
+        ObjectPool.Instance.PushToPool("Star", star);
+        Assert.False(star.activeSelf);
+        Assert.Same(star, ObjectPool.Instance.PopFromPool("Star"));
+        Assert.NotSame(star, ObjectPool.Instance.PopFromPool("Star"));
+        Assert.Empty(Engine.Exceptions);
+    }
 }
