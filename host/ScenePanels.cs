@@ -34,10 +34,18 @@ namespace Host
                 animation.MA_TargetPos.Add(Position("MA_Target " + (i + 1), takeover.transform, new Vector3(0, -2 - 2 * i, 0)));
             }
 
-            // The shop's reward panels, by their names.
+            // The shop's reward panels, by their names. Each panel's OK closes it; the no-ads panel has no OK of its own, so it gets one.
             foreach (string panel in ShopRewardPanels)
             {
-                SetField(animation, "Reward_" + panel, (Animation_Number)Names["Animation_" + panel]);
+                Animation_Number reward = (Animation_Number)Names["Animation_" + panel];
+                SetField(animation, "Reward_" + panel, reward);
+                ButtonEvent ok = Name(panel + "OK", Add<ButtonEvent>(panel + "OK", reward.transform));
+                ok.OpenUI = reward.gameObject;
+                string field = panel.StartsWith("Fab") ? panel + "_Ok" : panel.StartsWith("Skill") ? "OK_Skill_" + panel.Substring(5) : panel.StartsWith("Special") ? "OK_Special_All" : null;
+                if (field != null)
+                {
+                    SetField(reward, field, ok.gameObject);
+                }
             }
         }
     }
