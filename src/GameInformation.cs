@@ -211,7 +211,7 @@ public class GameInformation : MonoBehaviour
 
     /// <summary>
     /// Each second, a random part of the remaining fans arrives as downloads, revenue and active
-    /// users. Come ranges from 0 to OutofFan - 1.
+    /// users. Come ranges from 0 to OutofFan, so the last fan arrives too.
     /// </summary>
     IEnumerator FanComing()
     {
@@ -219,7 +219,7 @@ public class GameInformation : MonoBehaviour
 
         while (OutofFan > 0)
         {
-            int Come = Random.Range(0, OutofFan);
+            int Come = Random.Range(0, OutofFan + 1);
             Download += Come;
             MyCompany.CompanyTotalDownload += Come;
             Revenue += (Come * ARPU);

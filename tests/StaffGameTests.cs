@@ -232,6 +232,11 @@ public class StaffGameTests
         // Users leave every ten seconds, at most the share retention does not keep.
         Assert.InRange(game.TheNumber_ActiveUser, 1, game.Download - 1);
         Assert.Equal(game.TheNumber_ActiveUser, Company.TheNumber_ActiveUser);
+
+        // Every fan drawn arrives in the end.
+        Engine.Run(120);
+        Assert.Equal(0, game.OutofFan);
+        Assert.False(game.isActiveFan);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -293,9 +298,9 @@ public class StaffGameTests
         B("Goal").ButtonEvent_SettingInformationUI();
         Assert.Equal("4 / 4", Goals.Progress_4.text);
         float cash = Player.PlayerCash;
-        Goals.Claim_2.interactable = false;
+        B("Claim2").Acheivement_GetReward();
         B("Claim4").Acheivement_GetReward();
-        Assert.Equal(cash + 1000, Player.PlayerCash);
+        Assert.Equal(cash + 2000, Player.PlayerCash);
         Assert.Equal(new object[] { "4 / 8", "3,000", false }, new object[] { Goals.Progress_4.text, Goals.Cash_4.text, Goals.Claim_4.interactable });
         Assert.False(Goals.Active_GoalButton.activeSelf);
         Assert.Empty(Engine.Exceptions);
@@ -416,24 +421,31 @@ public class StaffGameTests
         foreach (StaffInformation s in team) s.Skill_Dev = s.Skill_Design = s.Skill_ProductManagement = s.Skill_Marketing = 40;
         team[1].Skill_Dev = 64;
         team[2].Skill_Design = 16;
-        Project("Racing", team);
+        B("Tab6").ButtonEvent_CompanyInformationUI_Inside();
+        B("GenreRacing").Game_ChangeGenre();
+        Assign("Dev1", team[0]);
+        Assign("Designer1", team[2]);
+        Assign("PM1", team[3]);
         Assign("Dev2", team[1]);
 
         GameInformation draft = Menu.GameOnDevelopement;
         NewProjectPoint estimate = Menu.Estimating;
-        // Dev (40 + 64) / 8 = 13 points: 2.6 stars (two and a half), retention 2.6 / 8.
+        // Dev (40 + 64) / 8 = 13 points: 2.6 stars (two and a half), retention 2.6 / 8, and the
+        // genre's 2400 seconds over 13.
         Assert.Equal(2.6f, draft.Review, 4);
         Assert.Equal(2.6f / 8, draft.Retention, 4);
         Assert.Equal(new[] { true, true, false }, estimate.Rating.Take(3).Select(r => r.activeSelf));
         Assert.True(estimate.HalfRating.activeSelf);
         Assert.Equal(2400 / 13f, draft.TimeToDevelpement, 2);
-        Assert.Equal("00 : 03 : 04", estimate.DevelopingTime.text);
-        // PM 5 points of 25: a fifth of the genre's 8; design 2 points: 6 / 2; marketing 5 of 25: 0.9 * 3 / 5.
-        Assert.Equal(1.6f, draft.ARPU, 4);
-        Assert.Equal(3f, draft.CPI_Design, 4);
-        Assert.Equal(0.54f, draft.CPI_Marketer, 4);
-        Assert.Equal(new[] { "1.60 fab", "3.00 fab", "- 0.54 fab", "28" },
-            new[] { estimate.Revenue.text, estimate.Cost_Design.text, estimate.Cost_Marketing.text, estimate.TotalPoint.text });
+        // PM 5 points of 25: a fifth of the genre's 8; design 2 points: 6 / 2; no marketer: 0.
+        Assert.Equal(new[] { "00 : 03 : 04", "1.60 fab", "3.00 fab", "- 0.00 fab", "20" }, new[] { estimate.DevelopingTime.text,
+            estimate.Revenue.text, estimate.Cost_Design.text, estimate.Cost_Marketing.text, estimate.TotalPoint.text });
+
+        // No designer: the genre's full 6; marketing 5 points of 25 takes 0.9 * 6 / 5 off.
+        B("RemoveDesigner1").Game_TeamExclude();
+        Assign("Marketer1", team[2]);
+        Assert.Equal(new[] { 1.6f, 6f, 1.08f }, new[] { draft.ARPU, draft.CPI_Design, draft.CPI_Marketer }.Select(v => (float)System.Math.Round(v, 4)));
+        Assert.Equal("23", estimate.TotalPoint.text);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -446,27 +458,29 @@ public class StaffGameTests
     {
         Start(32);
         GameInformation first = Release(0);
-        List<StaffInformation> team = new List<StaffInformation> { first.Dev1, first.Designer1, first.PM1, first.Marketer1 };
         B("Tab6").ButtonEvent_CompanyInformationUI_Inside();
-        string[] slots = { "Dev1", "Designer1", "PM1", "Marketer1" };
-        for (int i = 1; i < 4; i++) Assign(slots[i], team[i]);
-        ((InputField)Scene.Names["ProjectNameInput"]).text = "Two";
-        B("ProjectNameConfirm").Game_ChangeName();
+        Assign("Dev1", first.Dev1);
+        Assign("Designer1", first.Designer1);
+        Assign("PM1", first.PM1);
+        Assign("Marketer1", first.Marketer1);
+        // The last launch emptied the draft's name and genre.
+        B("Launch").Game_Launch();
+        Assert.True(Notice(Scene.NoticeProject).activeSelf);
+        B("Notice13Close").CancelAlarm();
         B("GenreWord").Game_ChangeGenre();
         B("Launch").Game_Launch();
         Assert.True(Notice(Scene.NoticeProject).activeSelf);
         B("Notice13Close").CancelAlarm();
-
-        Assign("Dev1", team[0]);
-        Menu.GameOnDevelopement.GameName = null;
-        B("Launch").Game_Launch();
-        Assert.True(Notice(Scene.NoticeProject).activeSelf);
-        B("Notice13Close").CancelAlarm();
+        ((InputField)Scene.Names["ProjectNameInput"]).text = "Two";
         B("ProjectNameConfirm").Game_ChangeName();
-        Menu.GameOnDevelopement.GameGenre = null;
+        B("RemoveMarketer1").Game_TeamExclude();
         B("Launch").Game_Launch();
         Assert.True(Notice(Scene.NoticeProject).activeSelf);
         Assert.Single(Company.CompanyGame);
+
+        Assign("Marketer2", first.Marketer1);
+        B("Launch").Game_Launch();
+        Assert.Equal(2, Company.CompanyGame.Count);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -525,12 +539,12 @@ public class StaffGameTests
     {
         Start(35);
         B("Goal").ButtonEvent_SettingInformationUI();
-        int stars = ObjectPool.Instance.Pool.Find(p => p.ObjectName == "Star").PoolList.Count;
+        int confetti = ObjectPool.Instance.GetComponentsInChildren<CelebrationInformation>().Length;
         Company.CompanyTotalEducation = 50;
         Goals.CurrentProcess[4] = Goals.CriteriaMission_5.Count - 1;
         Goals.CurrentGoalStatus(5);
         Assert.True(Goals.Claim_5.interactable);
-        Assert.Equal(stars, ObjectPool.Instance.Pool.Find(p => p.ObjectName == "Star").PoolList.Count);
+        Assert.Equal(confetti, ObjectPool.Instance.GetComponentsInChildren<CelebrationInformation>().Length);
         Assert.Empty(Menu.StarAnimation.GetComponentsInChildren<Animation_Star>());
         float cash = Player.PlayerCash;
         B("Claim5").Acheivement_GetReward();
