@@ -641,6 +641,9 @@ namespace Host
             // The step cards (step n at n - 1), shown from step 1.1 in place of the greeting.
             tutorial.TutorialIntroduction = Panel("TutorialIntroduction", root, false);
             greeting.OpenUI = tutorial.TutorialIntroduction;
+            // The main menu stays hidden until the tutorial ends, so the cards have their own
+            // button to the company menu (steps 1.1, 5.1, 6.1, 8.1, 10.1).
+            Press("TutorialCompany", tutorial.TutorialIntroduction.transform).CompanyInformation_Number = 1;
             tutorial.TutorialList = new List<GameObject>();
             for (int i = 0; i < TutorialSteps.Length; i++)
             {

@@ -317,9 +317,11 @@ public class CompanyInformation : MonoBehaviour
             BuildingNumber++;
             Building[BuildingNumber].SetActive(true);
         
+            // A rival's first building starts its first game; a later one starts none while a
+            // game is still in development.
             if(!Owner.isPlayer)
             {
-                DevelopCompetitiorGame(false);
+                CheckLastGame();
             }
             else
             {
@@ -360,10 +362,10 @@ public class CompanyInformation : MonoBehaviour
         {
             CompanyProfit = 0;
             CompanyProfit = CompanyRevenue + CompanyAdCost;            
-            if (CompanyProfit >= 0)
+            if (CompanyProfit >= 0 && CompanyTotalDownload > 0)
             {
-                // Value scales active users by profit per download. With zero downloads this float
-                // division gives infinity or NaN, not an exception.
+                // Value scales active users by profit per download; before the first download it
+                // is 0.
                 CompanyValue = TheNumber_ActiveUser * (CompanyProfit / CompanyTotalDownload);
             }
             else

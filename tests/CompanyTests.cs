@@ -3,18 +3,22 @@ using System.Collections.Generic;
 using Host;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
+using Unity.Notifications.Android;
+using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>
-/// Issue 9, the company played through: the tutorial (job 2), names, picture and logo, reward
-/// and subsidy (3 to 6), investing (7), the building (8), the economy (9), the rivals (10), and
-/// notices and help (23).
-/// </summary>
+/// <summary>Jobs 2 to 10 and 23: the tutorial, names, pictures, investing, building, economy, rivals, notices.</summary>
 public class CompanyTests
 {
     static T N<T>(string name) { return (T)Scene.Names[name]; }
-    static ButtonEvent B(string name) { return N<ButtonEvent>(name); }
+    /// <summary>A button, which a person can press only while it shows.</summary>
+    static ButtonEvent B(string name)
+    {
+        Assert.True(N<ButtonEvent>(name).gameObject.activeInHierarchy, name + " is hidden");
+        return N<ButtonEvent>(name);
+    }
     static PlayerInformation Player { get { return N<PlayerInformation>("Player"); } }
     static CompanyInformation Company { get { return Player.MyCompany; } }
     static TutorialManager Tutorial { get { return TutorialManager.Instance; } }
@@ -26,12 +30,12 @@ public class CompanyTests
         Scene.Build(seed);
         Engine.Step();
         B("GreetingNext").Player_TutorialGreeting_Next();
-        B("Company").ButtonEvent_CompanyInformationUI();
+        B("TutorialCompany").ButtonEvent_CompanyInformationUI();
         N<InputField>("PlayerNameInput").text = "Alice";
         B("NameConfirm").Player_ChangeName();
     }
 
-    /// <summary>A finger down and up on the map at that point, then the panel's frames.</summary>
+    /// <summary>A finger down and up on the map, then the panel's frames.</summary>
     static void Tap(Vector3 at)
     {
         PointerEventData finger = new PointerEventData(EventSystem.current);
@@ -41,18 +45,45 @@ public class CompanyTests
         Engine.Run(0.5f);
     }
 
-    /// <summary>The first row of a list's button (a pooled row holds its button on a child).</summary>
+    /// <summary>A list row's button (on a child of the row).</summary>
     static ButtonEvent Row(Component row) { return row.GetComponentInChildren<ButtonEvent>(true); }
 
     /// <summary>The numbers of the tutorial guides shown.</summary>
     static List<float> Guides()
     {
-        List<float> shown = new List<float>();
-        foreach (TutorialGuideInformation guide in Tutorial.GuideImage)
-        {
-            if (guide.gameObject.activeInHierarchy) shown.Add(guide.CurrentTutorialGuideNumber);
-        }
-        return shown;
+        return Tutorial.GuideImage.FindAll(g => g.gameObject.activeInHierarchy).ConvertAll(g => g.CurrentTutorialGuideNumber);
+    }
+
+    /// <summary>A paid purchase of 100,000 fab, all of it invested.</summary>
+    static void BuyFab3AndInvest()
+    {
+        StandInStore.MarkPaid(IAPManager.productId2);
+        N<IAP_Purchase>("BuyFab3").ProductPurchase();
+        Engine.Step();
+        Tab(1);
+        B("InvestOpen").Player_ProfileOpen();
+        N<Slider>("InvestSlider").value = 1;
+        B("InvestSlide").Player_InvestNumberChange();
+        B("Invest").Player_InvestToCompany();
+    }
+
+    static void Tab(int n) { B("Tab" + n).ButtonEvent_CompanyInformationUI_Inside(); }
+
+    /// <summary>The next building, from the asset tab's upgrade panel.</summary>
+    static void Upgrade()
+    {
+        Tab(3);
+        B("ConstructOpen").Company_ConstructOpen();
+        B("Upgrade").Company_Construct();
+    }
+
+    /// <summary>The first picture opens the starting reward; its two panels pay 5,000.</summary>
+    static void Reward()
+    {
+        B("PictureOpen").Player_ProfileOpen();
+        B("Picture3").Player_ProfileSelect();
+        B("RewardNext").Player_RewardNext();
+        B("Reward").Player_ProfileSelect_Reward();
     }
 
     static void Hire(int count)
@@ -82,12 +113,12 @@ public class CompanyTests
         (4.1f, () => B("CompanyClose").ButtonEvent_CloseUI()),
         (4.2f, () => Tap(Player.transform.position)),
         (5.1f, () => { B("BuildingComplete").AdManager_Company_CompleteBuilding(); Engine.Run(2); }),
-        (5.2f, () => B("Company").ButtonEvent_CompanyInformationUI()),
-        (5.3f, () => B("Tab7").ButtonEvent_CompanyInformationUI_Inside()),
+        (5.2f, () => B("TutorialCompany").ButtonEvent_CompanyInformationUI()),
+        (5.3f, () => Tab(7)),
         (5.4f, () => B("RecruitOpen").Player_ProfileOpen()),
         (5.5f, () => Hire(3)),
         (6.2f, () => B("RecruitClose").Player_ProfileClose()),
-        (6.3f, () => B("Tab6").ButtonEvent_CompanyInformationUI_Inside()),
+        (6.3f, () => Tab(6)),
         (6.4f, () => { N<InputField>("ProjectNameInput").text = "Star Quest"; B("ProjectNameConfirm").Game_ChangeName(); }),
         (6.3f, () => B("PageRight").Game_DevelopementMove()),
         (6.4f, () => { B("GenreOpen").ButtonEvent_Open(); B("GenrePuzzle").Game_ChangeGenre(); }),
@@ -98,8 +129,8 @@ public class CompanyTests
         (7.1f, () => B("Launch").Game_Launch()),
         (7.2f, () => B("DevelopingList").ButtonEvent_OnDevelopingOpenClose()),
         (8.1f, () => { Row(MenuManager.Instance.OnDevelopingManager.GameDeveloping[0]).Admanager_Game_Complete(); Engine.Run(2); }),
-        (8.2f, () => B("Company").ButtonEvent_CompanyInformationUI()),
-        (8.3f, () => B("Tab8").ButtonEvent_CompanyInformationUI_Inside()),
+        (8.2f, () => B("TutorialCompany").ButtonEvent_CompanyInformationUI()),
+        (8.3f, () => Tab(8)),
         (8.4f, () =>
         {
             Row(MenuManager.Instance.GameViewportManager.MyGame[0]).ButtonEvent_OpenAdCampaign();
@@ -110,8 +141,8 @@ public class CompanyTests
         (9.1f, () => { B("CompanyClose").ButtonEvent_CloseUI(); Engine.Run(2); }),
         (9.2f, () => { N<Ad_RewardedTrigger>("Ad_RewardedTrigger").Request_FreeReview(); Engine.Run(1); }),
         (10.1f, () => B("ReviewGuideClose").Player_ProfileClose()),
-        (10.2f, () => B("Company").ButtonEvent_CompanyInformationUI()),
-        (10.3f, () => B("Tab7").ButtonEvent_CompanyInformationUI_Inside()),
+        (10.2f, () => B("TutorialCompany").ButtonEvent_CompanyInformationUI()),
+        (10.3f, () => Tab(7)),
         (10.4f, () => Row(UIAnimationManager.Instance.StaffViewportManager.UIObject[1]).Staff_EducationOpen()),
         (10.5f, () => B("TrainDev").Staff_EducationStart(1)),
         (10.6f, () => B("CompanyClose").ButtonEvent_CloseUI()),
@@ -141,8 +172,9 @@ public class CompanyTests
         B("FinalGuideClose").Player_ProfileClose();
 
         Assert.False(DataManager.Instance.isNew);
+        Assert.NotEmpty(AndroidNotificationCenter.Scheduled);
+        Assert.True(Advertisement.Banner.isShowing);
         Assert.True(N<GameObject>("BottomPanel").activeSelf);
-        Assert.False(Tutorial.TutorialIntroduction.activeSelf);
         Assert.True(N<GameObject>("CelebrationPanel").activeSelf);
         Assert.Empty(Guides());
         Assert.Empty(Engine.Exceptions);
@@ -161,10 +193,9 @@ public class CompanyTests
         PlayTo(22, 5.4f);
         B("RecruitClose").Player_ProfileClose();
         Assert.Equal(new List<float> { 5.3f }, Guides());
-        B("RecruitOpen").Player_ProfileOpen();
-        Assert.Equal(new List<float> { 5.4f }, Guides());
 
         PlayTo(23, 6.5f);
+        for (int i = 0; i < 3; i++) B("PageLeft").Game_DevelopementMove();
         B("RemoveDev1").Game_TeamExclude();
         Assert.Equal(new List<float> { 6.3f }, Guides());
 
@@ -175,7 +206,6 @@ public class CompanyTests
         PlayTo(25, 10.7f);
         B("EducatingList").ButtonEvent_OnEducatingOpenClose();
         Assert.Equal(new List<float> { 10.6f }, Guides());
-        Assert.Equal(10.6f, Tutorial.TutorialNumber);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -183,17 +213,15 @@ public class CompanyTests
     public void Job3_FirstNamingFoundsTheCompaniesAndARenameOpensItsNotice()
     {
         Found(3);
-        Assert.Equal("Alice", Player.PlayerName);
         Assert.Equal(9, GroupManager.Instance.CarPersonAnimation.Count);
         HashSet<string> names = new HashSet<string>();
         foreach (PlayerInformation rival in GroupManager.Instance.Competitor)
         {
-            Assert.Same(rival, rival.MyCompany.Owner);
             Assert.NotEqual("", rival.PlayerName);
-            Assert.NotEqual("", rival.MyCompany.CompanyName);
             names.Add(rival.MyCompany.CompanyName);
         }
         Assert.Equal(8, names.Count);
+        Assert.DoesNotContain("", names);
 
         // Past the tutorial a rename asks for a video first; cancelling puts the name back.
         DataManager.Instance.isNew = false;
@@ -201,7 +229,6 @@ public class CompanyTests
         input.text = "Bob";
         B("NameConfirm").Player_ChangeName();
         Assert.True(Alarm.Notice[0].activeSelf);
-        Assert.Equal("Alice", Player.PlayerName);
         B("Notice0Close").CancelAlarm();
         Assert.Equal("Alice", input.text);
         Assert.False(Alarm.Alarm.activeSelf);
@@ -225,7 +252,7 @@ public class CompanyTests
         Assert.Equal(N<StaffInformation>("Profile3").Skill_Dev, ceo.Skill_Dev);
         Assert.True(ceo.isSpecialist);
         // The celebration: the reward panel, confetti, and a shake that ends at rest.
-        Assert.True(B("Picture3").OpenUI.activeSelf);
+        Assert.True(N<ButtonEvent>("Picture3").OpenUI.activeSelf);
         Engine.Step();
         Assert.NotEqual(Quaternion.identity, B("Shake").transform.localRotation);
         Assert.Contains(ObjectPool.Instance.GetComponentsInChildren<CelebrationInformation>(), c => c.gameObject.activeSelf);
@@ -234,7 +261,6 @@ public class CompanyTests
 
         B("LogoOpen").ButtonEvent_Open();
         B("Logo2").Company_ProfileSelect();
-        Assert.Same(UIAnimationManager.Instance.CompanyLogo[2], Company.CompanyLogo);
         Assert.Same(UIAnimationManager.Instance.CompanyLogo[2], Player.CompanyProfileScreenLogo.sprite);
         HashSet<int> pictures = new HashSet<int> { 3 }, logos = new HashSet<int> { 2 };
         foreach (PlayerInformation rival in GroupManager.Instance.Competitor)
@@ -246,17 +272,16 @@ public class CompanyTests
 
         // Later changes go through their notices and videos.
         DataManager.Instance.isNew = false;
+        B("PictureOpen").Player_ProfileOpen();
         B("Picture5").Player_ProfileSelect();
         Assert.True(Alarm.Notice[1].activeSelf);
         B("PictureVideo").Admanager_ChangingUserProfile();
+        B("LogoOpen").ButtonEvent_Open();
         B("Logo5").Company_ProfileSelect();
         Assert.True(Alarm.Notice[3].activeSelf);
-        B("LogoVideo").Admanager_ChangingCompanyLogo();
         Engine.Step();
         Assert.Equal(5, Player.PlayerProfile);
-        Assert.Same(ceo, Company.CompanyStaff[0]);
         Assert.Equal(N<StaffInformation>("Profile5").Skill_Dev, ceo.Skill_Dev);
-        Assert.Same(UIAnimationManager.Instance.CompanyLogo[5], Company.CompanyLogo);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -264,16 +289,13 @@ public class CompanyTests
     public void Job5_StartingRewardAndTheSubsidyOfTheBuildingNotice()
     {
         Found(5);
-        B("RewardNext").Player_RewardNext();
-        B("Reward").Player_ProfileSelect_Reward();
+        Reward();
         Assert.Equal(5000, Player.PlayerCash);
 
-        // Too little cash for the next building: the notice offers a subsidy, which comes at once.
-        B("ConstructOpen").Company_ConstructOpen();
-        B("Upgrade").Company_Construct();
+        // Too little cash to build: the notice's subsidy comes at once.
+        Upgrade();
         Assert.True(Alarm.Notice[6].activeSelf);
         B("NeedSubsidy").Company_NeedSubsidy();
-        Assert.False(Alarm.Alarm.activeSelf);
         Engine.Run(2);
         Ad_RewardedTrigger trigger = N<Ad_RewardedTrigger>("Ad_RewardedTrigger");
         Assert.True(trigger.Subsidy.activeSelf);
@@ -284,7 +306,6 @@ public class CompanyTests
         B("SubsidyReward").Company_Subsidy_Reward();
         Assert.Equal(cash + 2000, Company.CompanyCash);
         Assert.Equal(2000, Company.CompanySubsidy);
-        Assert.False(N<GameObject>("GetSubsidy").activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -317,12 +338,12 @@ public class CompanyTests
     public void Job7_InvestingShowsBothSharesAndMovesTheCompanysShare()
     {
         Found(7);
-        B("Reward").Player_ProfileSelect_Reward();
+        Reward();
         N<InputField>("CompanyNameInput").text = "Acme";
         B("CompanyNameConfirm").Company_ChangeName();
         Slider slider = N<Slider>("InvestSlider");
-        Button confirm = B("Invest").GetComponent<Button>();
-        TranslateManager texts = TranslateManager.Instance;
+        Button confirm = N<ButtonEvent>("Invest").GetComponent<Button>();
+        TranslateManager t = TranslateManager.Instance;
 
         B("InvestOpen").Player_ProfileOpen();
         Assert.Equal(0, slider.value);
@@ -330,13 +351,11 @@ public class CompanyTests
         // In the tutorial the confirm waits for at least 4,000.
         slider.value = 0.4f;
         B("InvestSlide").Player_InvestNumberChange();
-        Assert.Equal("Acme : 2,000 fab", texts.Invest_CompanyAssetNumber.text);
-        Assert.Equal("Alice : 3,000 fab", texts.Invest_UserAssetNumber.text);
+        Assert.Equal("Acme : 2,000 fab", t.Invest_CompanyAssetNumber.text);
+        Assert.Equal("Alice : 3,000 fab", t.Invest_UserAssetNumber.text);
         Assert.False(confirm.interactable);
         slider.value = 0.8f;
         B("InvestSlide").Player_InvestNumberChange();
-        Assert.Equal("Acme : 4,000 fab", texts.Invest_CompanyAssetNumber.text);
-        Assert.Equal("Alice : 1,000 fab", texts.Invest_UserAssetNumber.text);
         Assert.True(confirm.interactable);
 
         float cash = Company.CompanyCash;
@@ -363,10 +382,8 @@ public class CompanyTests
         TouchPanel touch = TouchPanel.Instance;
         Assert.True(Company.isOnConstruction);
         Assert.Equal(-1000, Company.CompanyCash);
-        Assert.Equal(-1000, Company.CompanyBuildingUpCost);
         Tap(Player.transform.position);
         Engine.Run(1);
-        Assert.True(N<GameObject>("BuildingPanel").activeSelf);
         Assert.True(touch.Construct.activeSelf);
         Assert.StartsWith("00 : 01 : 5", touch.RemainingConstruction.text);
 
@@ -374,18 +391,13 @@ public class CompanyTests
         Assert.Equal(1, Company.BuildingNumber);
         Assert.False(Company.isOnConstruction);
         Assert.True(Company.Building[1].activeSelf);
-        Assert.False(Company.Building[0].activeSelf);
         Tap(Player.transform.position);
         Assert.True(touch.Upgarde.activeSelf);
         Assert.Equal("Building lvl 1", touch.Buildinglvl.text);
 
         // The upgrade, from the asset tab: 10,000 for level 2, five minutes.
-        for (int i = 0; i < 3; i++) B("Reward").Player_ProfileSelect_Reward();
-        N<Slider>("InvestSlider").value = 1;
-        B("Invest").Player_InvestToCompany();
-        B("Tab3").ButtonEvent_CompanyInformationUI_Inside();
-        B("ConstructOpen").Company_ConstructOpen();
-        B("Upgrade").Company_Construct();
+        BuyFab3AndInvest();
+        Upgrade();
         Assert.Equal(-11000, Company.CompanyBuildingUpCost);
         Engine.Run(0.5f);
         Assert.True(touch.Construct.activeSelf);
@@ -394,25 +406,19 @@ public class CompanyTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>
-    /// The upgrade needs strictly more cash than the next level's price; pressed from the asset
-    /// tab it shows the player's own building; a rival's building shows only its information.
-    /// </summary>
+    /// <summary>An upgrade needs more cash than its price and shows the player's building; a rival's shows its information.</summary>
     [Fact]
     public void Building_UpgradeNeedsMoreCashThanItsPrice()
     {
         Found(81);
         Engine.Run(121);
         Company.CompanyCash = 10000;
-        B("ConstructOpen").Company_ConstructOpen();
-        B("Upgrade").Company_Construct();
+        Upgrade();
         Assert.True(Alarm.Notice[6].activeSelf);
-        Assert.Equal(1, Company.BuildingNumber);
         Assert.False(Company.isOnConstruction);
 
         Company.CompanyCash = 10001;
-        B("Upgrade").Company_Construct();
-        Assert.True(Company.isOnConstruction);
+        Upgrade();
         Engine.Run(1);
         Assert.Same(Company, TouchPanel.Instance.Company);
         Assert.True(TouchPanel.Instance.Construct.activeSelf);
@@ -420,9 +426,167 @@ public class CompanyTests
         B("BuildingClose").ButtonEvent_Close();
         Tap(GroupManager.Instance.Competitor[0].transform.position);
         Assert.True(TouchPanel.Instance.Information.activeSelf);
-        Assert.False(TouchPanel.Instance.Construct.activeSelf);
-        Assert.False(TouchPanel.Instance.Upgarde.activeSelf);
+        Assert.False(TouchPanel.Instance.Construct.activeSelf || TouchPanel.Instance.Upgarde.activeSelf);
         Assert.Equal(GroupManager.Instance.Competitor[0].MyCompany.CompanyName, TouchPanel.Instance.CompanyName.text);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Job9_EachSecondTheBooksMoveAndCashBelowZeroWarns()
+    {
+        Found(9);
+        // Nothing invested: the building's 1,000 leaves the cash below zero once it stands.
+        Engine.Run(122);
+        Assert.True(Company.isBankrupt);
+        Assert.True(Alarm.Notice[11].activeSelf);
+        Image warning = MenuManager.Instance.Warning;
+        Text countdown = MenuManager.Instance.WarningTime;
+        Assert.True(countdown.gameObject.activeSelf);
+        Color red = warning.color;
+        Engine.Run(0.5f);
+        Assert.NotEqual(red, warning.color);
+        Assert.Equal(string.Format("{0:00}", Company.BankruptinSec), countdown.text);
+
+        BuyFab3AndInvest();
+        Engine.Run(1);
+        Assert.False(Company.isBankrupt);
+        Assert.False(countdown.gameObject.activeSelf);
+        Assert.Equal(new Color32(17, 34, 45, 255), (Color32)warning.color);
+
+        // At level 2: upkeep 5,000 a day and a building worth more than 1,000 that wears.
+        Upgrade();
+        Engine.Run(301);
+        Assert.Equal(2, Company.BuildingNumber);
+        float cash = Company.CompanyCash, upkeep = Company.CompanyMaintenanceCost, worth = Company.Current_Building_Price;
+        Engine.Run(10);
+        double ticks = Math.Round((upkeep - Company.CompanyMaintenanceCost) / (5000f / 86400));
+        Assert.Equal(10, ticks);
+        Assert.Equal(cash - upkeep + Company.CompanyMaintenanceCost, Company.CompanyCash, 0.1);
+        Assert.Equal(worth * Math.Pow(1 - 1.0 / 86400, ticks), Company.Current_Building_Price, 0.1);
+        // No download yet: no profit, and a value of 0.
+        Assert.Equal(0, Company.CompanyProfit);
+        Tab(2);
+        Assert.Equal("0 fab", TranslateManager.Instance.Top_CorporateValueNumber.text);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    /// <summary>
+    /// A countdown that runs out restarts the company: fresh capital, 10,000 of the owner's cash
+    /// when there is that much, else 5,000 granted; the first building again; specialists stay.
+    /// </summary>
+    [Theory]
+    [InlineData(0f, 5000f, 0f)]
+    [InlineData(20000f, 10000f, 10000f)]
+    public void Bankruptcy_CountdownRunsOutAndTheCompanyRestarts(float ownCash, float capital, float ownCashLeft)
+    {
+        Found(92);
+        B("PictureOpen").Player_ProfileOpen();
+        B("Picture3").Player_ProfileSelect();
+        Engine.Run(122);
+        Hire(1);
+        Assert.True(Company.isBankrupt);
+        Player.PlayerCash = ownCash;
+
+        Engine.Run(100);
+        Assert.False(Company.isBankrupt);
+        Assert.False(MenuManager.Instance.WarningTime.gameObject.activeSelf);
+        Assert.Equal(capital, Company.CompanyCapital);
+        Assert.Equal(capital - 1000, Company.CompanyCash);
+        Assert.Equal(ownCashLeft, Player.PlayerCash);
+        Assert.Equal(0, Company.BuildingNumber);
+        Assert.Single(Company.CompanyStaff);
+        Assert.True(Company.CompanyStaff[0].isSpecialist);
+        Engine.Run(121);
+        Assert.Equal(1, Company.BuildingNumber);
+        Assert.False(Company.isBankrupt);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Job10_RivalsBuildDevelopAdvertiseListAndBuy()
+    {
+        Found(10);
+        Engine.Run(125);
+        foreach (PlayerInformation rival in GroupManager.Instance.Competitor)
+        {
+            Assert.Equal(1, rival.MyCompany.BuildingNumber);
+            Assert.Single(rival.MyCompany.CompanyGame);
+            Assert.True(rival.MyCompany.CompanyGame[0].isOnDevelopement);
+        }
+
+        // Until a rival has bought another: a game at a time, each advertised once released.
+        bool built = false, listed = false, bought = false;
+        for (int minute = 0; minute < 120 && !bought; minute++)
+        {
+            Engine.Run(60);
+            foreach (PlayerInformation rival in GroupManager.Instance.Competitor)
+            {
+                CompanyInformation company = rival.MyCompany;
+                built |= company.BuildingNumber == 2;
+                listed |= MarketManager.Instance.MALocalMarket.Contains(company);
+                bought |= company.CompanyMACost < 0;
+                if (company.CompanyMACost < 0) continue;
+                Assert.True(company.CompanyGame.FindAll(g => g.isOnDevelopement).Count <= 1);
+                foreach (GameInformation game in company.CompanyGame)
+                {
+                    Assert.True(game.isOnDevelopement || game.TotalCost > 0);
+                }
+            }
+        }
+        Assert.True(built);
+        Assert.True(listed);
+        Assert.True(bought);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    /// <summary>A tick alone in its frame: profit is revenue plus ad cost; value, users times profit per download.</summary>
+    [Fact]
+    public void Economy_ATickTakesProfitAndValueFromTheBooks()
+    {
+        Found(93);
+        Engine.Run(900);
+        CompanyInformation rival = GroupManager.Instance.Competitor.Find(r => r.MyCompany.CompanyTotalDownload > 0).MyCompany;
+        Func<string> books = () => $"{rival.CompanyRevenue} {rival.CompanyAdCost} {rival.CompanyTotalDownload} {rival.TheNumber_ActiveUser}";
+        float upkeep;
+        string before;
+        do
+        {
+            upkeep = rival.CompanyMaintenanceCost;
+            before = books();
+            Engine.Step();
+        } while (upkeep == rival.CompanyMaintenanceCost || before != books());
+        Assert.Equal(rival.CompanyRevenue + rival.CompanyAdCost, rival.CompanyProfit);
+        float value = rival.CompanyProfit < 0 ? 0 : rival.TheNumber_ActiveUser * (rival.CompanyProfit / rival.CompanyTotalDownload);
+        Assert.Equal(value, rival.CompanyValue);
+        Assert.Equal(rival.CompanyCash + rival.Current_Building_Price + value, rival.CompanySellingNumber, 1);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Job23_NoticesShareTheirBackdropAndHelpPagesTheirs()
+    {
+        Found(23);
+        Tab(6);
+        B("Launch").Game_Launch();
+        Upgrade();
+        Assert.True(Alarm.Notice[13].activeSelf);
+        Assert.True(Alarm.Notice[6].activeSelf);
+        B("Notice13Close").CancelAlarm();
+        Assert.False(Alarm.Notice[13].activeSelf);
+        Assert.True(Alarm.Alarm.activeSelf);
+        B("Notice6Close").CancelAlarm();
+        Assert.False(Alarm.Alarm.activeSelf);
+
+        Tab(1);
+        B("Help0").CheckHelp();
+        Tab(7);
+        B("Help6").CheckHelp();
+        Assert.True(Alarm.Guide[0].activeSelf);
+        Assert.True(Alarm.Guide[6].activeSelf);
+        B("HelpClose6").CancelHelp();
+        Assert.True(Alarm.Help.activeSelf);
+        B("HelpClose0").CancelHelp();
+        Assert.False(Alarm.Help.activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for Unity's player loop: not part of Unity's API. It keeps the simulated clock, runs the
-// frames (Start, Update, coroutines, Invoke calls, LateUpdate), and remembers every logged
-// exception and log line, so that a host program and tests can drive the game's scripts without
-// Unity.
+// frames (Start, Update, coroutines, Invoke calls), and remembers every logged exception, so that
+// a host program and tests can drive the game's scripts without Unity.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,20 +10,11 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        /// <summary>Simulated seconds since the last Reset (Time.time).</summary>
-        public static float Now;
-
         /// <summary>Every exception logged from Awake, Start, Update, coroutines, Invoke calls and host calls.</summary>
         public static readonly List<Exception> Exceptions = new List<Exception>();
 
-        /// <summary>Every Debug.Log / LogWarning / LogError line (also written to standard error).</summary>
-        public static readonly List<string> Logs = new List<string>();
-
         /// <summary>Fixed frame time, 1/60 s.</summary>
         public const float DeltaTime = 1f / 60f;
-
-        /// <summary>Frames run since the last Reset (Time.frameCount).</summary>
-        public static int FrameCount { get { return (int)frames; } }
 
         static long frames;
         static double now;               // exact clock: frames / 60
@@ -36,7 +26,7 @@ namespace UnityEngine
         // Every GameObject created since the last Reset, in creation order.
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         // Components the frame loop or a lookup needs to find quickly: cameras, 2D colliders and
-        // bodies, and behaviours with Update/LateUpdate; in creation order.
+        // behaviours with Update; in creation order.
         internal static readonly List<Component> Tracked = new List<Component>();
         // Behaviours that are awake and wait for their Start.
         internal static readonly List<MonoBehaviour> PendingStart = new List<MonoBehaviour>();
@@ -47,7 +37,7 @@ namespace UnityEngine
         static readonly List<Action> resetHooks = new List<Action>();
 
         /// <summary>Forgets every object and pending piece of work, sets the clock to 0, clears the
-        /// logs, seeds Random, and resets the static state of every stand-in.</summary>
+        /// exceptions, seeds Random, and resets the static state of every stand-in.</summary>
         public static void Reset(int seed = 0)
         {
             // the objects of the old scene count as destroyed (== null), as after a scene change
@@ -59,10 +49,8 @@ namespace UnityEngine
             Invokes.Clear();
             later.Clear();
             Exceptions.Clear();
-            Logs.Clear();
             frames = 0;
             now = 0;
-            Now = 0;
             Random.InitState(seed);
             Application.ResetStandIn();
             Social.ResetStandIn();
@@ -76,21 +64,17 @@ namespace UnityEngine
         }
 
         /// <summary>Runs one frame of 1/60 s: Start of newly woken behaviours, the outside services'
-        /// pending answers, Update, the coroutines that are due, the Invoke calls that are due,
-        /// LateUpdate, and the 2D bodies.</summary>
+        /// pending answers, Update, the coroutines that are due, the Invoke calls that are due.</summary>
         public static void Step()
         {
             frames++;
             now = frames / 60.0;
-            Now = (float)now;
 
             RunStarts();
             RunLater();
-            CallOnActive("Update");
+            RunUpdates();
             ResumeCoroutines();
             RunInvokes();
-            CallOnActive("LateUpdate");
-            Rigidbody2D.StepAll(DeltaTime);
         }
 
         /// <summary>Steps frames until that many simulated seconds have passed.</summary>
@@ -137,9 +121,7 @@ namespace UnityEngine
 
         internal static void Log(string kind, object message)
         {
-            string line = (kind.Length > 0 ? kind + ": " : "") + (message == null ? "Null" : message.ToString());
-            Logs.Add(line);
-            Console.Error.WriteLine(line);
+            Console.Error.WriteLine((kind.Length > 0 ? kind + ": " : "") + (message == null ? "Null" : message.ToString()));
         }
 
         // ---- frame phases ----
@@ -150,7 +132,7 @@ namespace UnityEngine
             var batch = PendingStart.ToArray();
             foreach (var mb in batch)
             {
-                if (mb.destroyed || !mb.gameObject.activeInHierarchy || !mb.enabled) continue; // waits for its activation
+                if (!mb.gameObject.activeInHierarchy) continue; // waits for its activation
                 PendingStart.Remove(mb);
                 mb.started = true;
                 Messages.Call(mb, "Start");
@@ -160,26 +142,22 @@ namespace UnityEngine
         /// <summary>Keeps track of a new component if the frame loop or a lookup needs it.</summary>
         internal static void Track(Component c)
         {
-            if (c is Camera || c is Collider2D || c is Rigidbody2D) { Tracked.Add(c); return; }
-            var mb = c as MonoBehaviour;
-            if (mb != null && (Messages.Has(mb.GetType(), "Update") || Messages.Has(mb.GetType(), "LateUpdate"))) Tracked.Add(c);
+            if (c is Camera || c is BoxCollider2D || (c is MonoBehaviour && Messages.Find(c.GetType(), "Update") != null)) Tracked.Add(c);
         }
 
-        /// <summary>The tracked components of type T that are not destroyed, in creation order.</summary>
+        /// <summary>The tracked components of type T, in creation order.</summary>
         internal static List<T> TrackedOf<T>() where T : Component
         {
-            Tracked.RemoveAll(c => c.destroyed);
             var list = new List<T>();
             foreach (var c in Tracked)
                 if (c is T t) list.Add(t);
             return list;
         }
 
-        static void CallOnActive(string message)
+        static void RunUpdates()
         {
             foreach (var mb in TrackedOf<MonoBehaviour>())
-                if (mb.started && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy && Messages.Has(mb.GetType(), message))
-                    Messages.Call(mb, message);
+                if (mb.started && mb.gameObject.activeInHierarchy) Messages.Call(mb, "Update");
         }
 
         static void ResumeCoroutines()
@@ -200,8 +178,7 @@ namespace UnityEngine
                 foreach (var call in Invokes)
                     if (call.due <= now + Tolerance && (due == null || call.due < due.due)) due = call;
                 if (due == null) break;
-                if (due.repeat > 0) due.due += due.repeat; else Invokes.Remove(due);
-                if (due.owner.destroyed) { Invokes.Remove(due); continue; }
+                Invokes.Remove(due);
                 Messages.Call(due.owner, due.method);
             }
         }
@@ -214,13 +191,12 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>One pending Invoke / InvokeRepeating call.</summary>
+    /// <summary>One pending Invoke call.</summary>
     internal class InvokeCall
     {
         public MonoBehaviour owner;
         public string method;
         public double due;
-        public double repeat;
     }
 
     /// <summary>A running coroutine: a stack of iterators (nested IEnumerators) and what it waits for.</summary>
