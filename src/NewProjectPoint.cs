@@ -38,7 +38,7 @@ public class NewProjectPoint : MonoBehaviour
     {
         // Order matters: this fills Maxarpu and Max_cpi_Design from the genre, which the revenue
         // and cost estimates read next. Skill_Dev there still holds the previous run's value, so
-        // the build time and total are worked out again once this team's skills are summed.
+        // the build time is worked out again once this team's skills are summed.
         Estimated_DevelopingTime();
         Estimated_TotalPoint();
         Estimated_DevelopingTime();
