@@ -10,23 +10,12 @@ namespace Facebook.Unity
     public class LoggedEvent
     {
         public string Name;
-        public float? Value;
         public Dictionary<string, object> Parameters;
-
-        public override string ToString()
-        {
-            var s = Name;
-            if (Value.HasValue) s += " " + Value.Value;
-            if (Parameters != null)
-                foreach (var pair in Parameters) s += " " + pair.Key + "=" + pair.Value;
-            return s;
-        }
     }
 
     public static class FB
     {
         static bool initialized;
-        static bool activated;
 
         /// <summary>Stand-in record: every LogAppEvent call, in order.</summary>
         public static readonly List<LoggedEvent> LoggedEvents = new List<LoggedEvent>();
@@ -36,7 +25,6 @@ namespace Facebook.Unity
             Engine.OnReset(() =>
             {
                 initialized = false;
-                activated = false;
                 LoggedEvents.Clear();
             });
         }
@@ -46,32 +34,26 @@ namespace Facebook.Unity
             get { return initialized; }
         }
 
-        /// <summary>Stand-in record: ActivateApp was called.</summary>
-        public static bool IsActivated
-        {
-            get { return activated; }
-        }
-
         /// <summary>Initialises at once and calls onInitComplete.</summary>
-        public static void Init(Action onInitComplete = null, Action<bool> onHideUnity = null, string authResponse = null)
+        public static void Init(Action onInitComplete)
         {
             initialized = true;
             if (onInitComplete != null) onInitComplete();
         }
 
+        /// <summary>Only checks that Init came first: there is no app install to report here.</summary>
         public static void ActivateApp()
         {
             if (!initialized) throw new NullReferenceException("Facebook object is not yet loaded. Did you call FB.Init() ?");
-            activated = true;
         }
 
+        /// <summary>Records the event's name and parameters (the game sums no values).</summary>
         public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
         {
             if (!initialized) throw new NullReferenceException("Facebook object is not yet loaded. Did you call FB.Init() ?");
             LoggedEvents.Add(new LoggedEvent
             {
                 Name = logEvent,
-                Value = valueToSum,
                 Parameters = parameters == null ? null : new Dictionary<string, object>(parameters)
             });
         }

@@ -8,25 +8,16 @@ namespace Unity.Notifications.Android
 {
     public enum Importance
     {
-        None = 0,
-        Low = 2,
-        Default = 3,
-        High = 4
+        Default = 3
     }
 
     public struct AndroidNotificationChannel
     {
-        public string Id { get; set; }
-        public string Name { get; set; }
-        public string Description { get; set; }
-        public Importance Importance { get; set; }
+        public string Id { get; }
 
         public AndroidNotificationChannel(string id, string name, string description, Importance importance)
         {
             Id = id;
-            Name = name;
-            Description = description;
-            Importance = importance;
         }
     }
 
@@ -35,40 +26,19 @@ namespace Unity.Notifications.Android
         public string Title { get; set; }
         public string Text { get; set; }
         public DateTime FireTime { get; set; }
-        public string SmallIcon { get; set; }
-        public string LargeIcon { get; set; }
-        public TimeSpan? RepeatInterval { get; set; }
-        public int? Number { get; set; }
-
-        public AndroidNotification(string title, string text, DateTime fireTime) : this()
-        {
-            Title = title;
-            Text = text;
-            FireTime = fireTime;
-        }
     }
 
     /// <summary>A scheduled notification as recorded by the stand-in.</summary>
     public class ScheduledNotification
     {
-        public int Id;
         public string ChannelId;
         public AndroidNotification Notification;
 
-        public string Title { get { return Notification.Title; } }
-        public string Text { get { return Notification.Text; } }
         public DateTime FireTime { get { return Notification.FireTime; } }
-
-        public override string ToString()
-        {
-            return Id + " [" + ChannelId + "] " + FireTime.ToString("yyyy-MM-dd HH:mm:ss") + " " + Title + ": " + Text;
-        }
     }
 
     public static class AndroidNotificationCenter
     {
-        static int nextId = 1;
-
         /// <summary>Stand-in record: the registered channels by id.</summary>
         public static readonly Dictionary<string, AndroidNotificationChannel> Channels = new Dictionary<string, AndroidNotificationChannel>();
 
@@ -79,7 +49,6 @@ namespace Unity.Notifications.Android
         {
             Engine.OnReset(() =>
             {
-                nextId = 1;
                 Channels.Clear();
                 Scheduled.Clear();
             });
@@ -91,27 +60,15 @@ namespace Unity.Notifications.Android
             Channels[channel.Id] = channel;
         }
 
-        /// <summary>Records the notification and returns its id. The channel must be registered.</summary>
-        public static int SendNotification(AndroidNotification notification, string channelId)
+        /// <summary>Records the notification. The channel must be registered.</summary>
+        public static void SendNotification(AndroidNotification notification, string channelId)
         {
             if (channelId == null || !Channels.ContainsKey(channelId))
                 Debug.LogError("SendNotification: channel '" + channelId + "' is not registered");
-            int id = nextId++;
-            Scheduled.Add(new ScheduledNotification { Id = id, ChannelId = channelId, Notification = notification });
-            return id;
-        }
-
-        public static void CancelNotification(int id)
-        {
-            Scheduled.RemoveAll(n => n.Id == id);
+            Scheduled.Add(new ScheduledNotification { ChannelId = channelId, Notification = notification });
         }
 
         public static void CancelAllNotifications()
-        {
-            Scheduled.Clear();
-        }
-
-        public static void CancelAllScheduledNotifications()
         {
             Scheduled.Clear();
         }

@@ -1,7 +1,8 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing), the in-app billing service, as IAPManager calls
 // it. Initialisation succeeds and lists the builder's products. A purchase answers unpaid
 // (OnPurchaseFailed, UserCancelled) unless a test's own call StandInStore.MarkPaid(productId) has
-// marked that product paid; then ProcessPurchase runs (and a non-consumable gets its receipt).
+// marked that product paid; then ProcessPurchase runs (and a non-consumable stays owned: bought
+// again without paying, and restored by RestoreTransactions).
 // Every answer is delivered at the next Engine.Step, as the store answers asynchronously.
 using System;
 using System.Collections;
@@ -12,33 +13,22 @@ namespace UnityEngine.Purchasing
     public enum ProductType
     {
         Consumable,
-        NonConsumable,
-        Subscription
+        NonConsumable
     }
 
     public enum PurchaseProcessingResult
     {
-        Complete,
-        Pending
+        Complete
     }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable,
-        ExistingPurchasePending,
-        ProductUnavailable,
-        SignatureInvalid,
-        UserCancelled,
-        PaymentDeclined,
-        DuplicateTransaction,
-        Unknown
+        UserCancelled = 4
     }
 
+    // Initialisation never fails here.
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable,
-        NoProductsAvailable,
-        AppNotKnown
     }
 
     /// <summary>Test-only control of the stand-in store: nothing in the game or host may call it.</summary>
@@ -99,23 +89,18 @@ namespace UnityEngine.Purchasing
     }
 
     /// <summary>Store-specific ids of a product: { id, store } pairs.</summary>
-    public class IDs : IEnumerable<KeyValuePair<string, string>>
+    public class IDs : IEnumerable
     {
-        readonly Dictionary<string, string> byStore = new Dictionary<string, string>();
+        internal readonly Dictionary<string, string> byStore = new Dictionary<string, string>();
 
         public void Add(string id, params string[] stores)
         {
             foreach (var store in stores) byStore[store] = id;
         }
 
-        public IEnumerator<KeyValuePair<string, string>> GetEnumerator()
-        {
-            return byStore.GetEnumerator();
-        }
-
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return GetEnumerator();
+            return byStore.GetEnumerator();
         }
     }
 
@@ -125,7 +110,7 @@ namespace UnityEngine.Purchasing
         public readonly string storeSpecificId;
         public readonly ProductType type;
 
-        public ProductDefinition(string id, string storeSpecificId, ProductType type)
+        internal ProductDefinition(string id, string storeSpecificId, ProductType type)
         {
             this.id = id;
             this.storeSpecificId = storeSpecificId;
@@ -146,31 +131,15 @@ namespace UnityEngine.Purchasing
         {
             get { return true; }
         }
-
-        /// <summary>True for a paid non-consumable.</summary>
-        public bool hasReceipt
-        {
-            get { return StandInStore.Owns(definition.id); }
-        }
-
-        public string receipt
-        {
-            get { return hasReceipt ? "{\"Store\":\"StandIn\",\"Payload\":\"" + definition.id + "\"}" : null; }
-        }
     }
 
     public class ProductCollection
     {
-        readonly List<Product> list;
+        internal readonly List<Product> list;
 
         internal ProductCollection(List<Product> list)
         {
             this.list = list;
-        }
-
-        public Product[] all
-        {
-            get { return list.ToArray(); }
         }
 
         public Product WithID(string id)
@@ -185,28 +154,16 @@ namespace UnityEngine.Purchasing
     {
         internal readonly List<ProductDefinition> definitions = new List<ProductDefinition>();
 
-        public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest)
+        public static ConfigurationBuilder Instance(IPurchasingModule module)
         {
             return new ConfigurationBuilder();
         }
 
-        public HashSet<ProductDefinition> products
-        {
-            get { return new HashSet<ProductDefinition>(definitions); }
-        }
-
-        public ConfigurationBuilder AddProduct(string id, ProductType type)
-        {
-            return AddProduct(id, type, null);
-        }
-
+        /// <summary>The product's store-specific id is its Google Play id (the stand-in is an Android store).</summary>
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
         {
-            string storeId = id;
-            if (storeIDs != null)
-                foreach (var pair in storeIDs)
-                    if (pair.Key == GooglePlay.Name) storeId = pair.Value;
-            definitions.RemoveAll(d => d.id == id);
+            string storeId;
+            if (!storeIDs.byStore.TryGetValue(GooglePlay.Name, out storeId)) storeId = id;
             definitions.Add(new ProductDefinition(id, storeId, type));
             return this;
         }
@@ -234,20 +191,14 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(Product product);
-        void InitiatePurchase(string productId);
-        void ConfirmPendingPurchase(Product product);
-    }
-
-    public interface IStoreExtension
-    {
     }
 
     public interface IExtensionProvider
     {
-        T GetExtension<T>() where T : IStoreExtension;
+        T GetExtension<T>();
     }
 
-    public interface IAppleExtensions : IStoreExtension
+    public interface IAppleExtensions
     {
         void RestoreTransactions(Action<bool> callback);
     }
@@ -285,10 +236,10 @@ namespace UnityEngine.Purchasing
             get
             {
                 var asObject = listener as Object;
-                if (ReferenceEquals(asObject, null) || asObject) return listener;
+                if (ReferenceEquals(asObject, null) || !asObject.destroyed) return listener;
                 foreach (var go in Engine.Objects)
                     foreach (var c in go.components)
-                        if (c is IStoreListener live && !c.destroyed) return live;
+                        if (c is IStoreListener live) return live;
                 return listener;
             }
         }
@@ -296,17 +247,6 @@ namespace UnityEngine.Purchasing
         public ProductCollection products
         {
             get { return productCollection; }
-        }
-
-        public void InitiatePurchase(string productId)
-        {
-            var product = productCollection.WithID(productId);
-            if (product == null)
-            {
-                Engine.Later(() => Listener.OnPurchaseFailed(new Product(new ProductDefinition(productId, productId, ProductType.Consumable)), PurchaseFailureReason.ProductUnavailable));
-                return;
-            }
-            InitiatePurchase(product);
         }
 
         /// <summary>Paid (marked by the test, or a non-consumable already owned): ProcessPurchase.
@@ -324,11 +264,7 @@ namespace UnityEngine.Purchasing
             });
         }
 
-        public void ConfirmPendingPurchase(Product product)
-        {
-        }
-
-        public T GetExtension<T>() where T : IStoreExtension
+        public T GetExtension<T>()
         {
             if (this is T t) return t;
             return default(T);
@@ -339,7 +275,7 @@ namespace UnityEngine.Purchasing
         {
             Engine.Later(() =>
             {
-                foreach (var p in productCollection.all)
+                foreach (var p in productCollection.list)
                     if (p.definition.type == ProductType.NonConsumable && StandInStore.Owns(p.definition.id))
                         Listener.ProcessPurchase(new PurchaseEventArgs(p));
                 if (callback != null) callback(true);

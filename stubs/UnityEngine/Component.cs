@@ -1,8 +1,5 @@
-// Stand-in for UnityEngine.Component and UnityEngine.Behaviour: a part of a game object, with the
-// lookups the scripts call through it (GetComponent and friends, transform, gameObject, name).
-using System;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.Component: a part of a game object, with the lookups the scripts call
+// through it (GetComponent and friends, transform, gameObject, name).
 namespace UnityEngine
 {
     public class Component : Object
@@ -21,19 +18,8 @@ namespace UnityEngine
 
         public override string name
         {
-            get { return gameObjectField != null ? gameObjectField.name : base.name; }
-            set { if (gameObjectField != null) gameObjectField.name = value; else base.name = value; }
-        }
-
-        public string tag
-        {
-            get { return gameObjectField.tag; }
-            set { gameObjectField.tag = value; }
-        }
-
-        public bool CompareTag(string t)
-        {
-            return gameObjectField.CompareTag(t);
+            get { return gameObjectField.name; }
+            set { gameObjectField.name = value; }
         }
 
         public T GetComponent<T>()
@@ -41,29 +27,9 @@ namespace UnityEngine
             return gameObjectField.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
+        public T GetComponentInParent<T>()
         {
-            return gameObjectField.GetComponent(type);
-        }
-
-        public Component GetComponent(string type)
-        {
-            return gameObjectField.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return gameObjectField.GetComponents<T>();
-        }
-
-        public T GetComponentInParent<T>(bool includeInactive = false)
-        {
-            return gameObjectField.GetComponentInParent<T>(includeInactive);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            return gameObjectField.GetComponentsInParent<T>(includeInactive);
+            return gameObjectField.GetComponentInParent<T>();
         }
 
         public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -76,41 +42,10 @@ namespace UnityEngine
             return gameObjectField.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
-        {
-            gameObjectField.GetComponentsInChildren<T>(includeInactive, result);
-        }
-
-        // Instantiate: the shallow copy now belongs to the clone's game object and starts unwoken.
+        // Instantiate: the shallow copy now belongs to the clone's game object.
         internal virtual void PrepareClone(GameObject owner)
         {
             gameObjectField = owner;
-            destroyed = false;
-        }
-    }
-
-    public class Behaviour : Component
-    {
-        bool enabledField = true;
-
-        /// <summary>Enabling or disabling an awake behaviour on an active object sends OnEnable / OnDisable.
-        /// Coroutines keep running (as in Unity).</summary>
-        public bool enabled
-        {
-            get { return enabledField; }
-            set
-            {
-                if (enabledField == value) return;
-                enabledField = value;
-                var mb = this as MonoBehaviour;
-                if (mb == null || !mb.awoken || gameObjectField == null || !gameObjectField.activeInHierarchy) return;
-                Messages.Call(mb, value ? "OnEnable" : "OnDisable");
-            }
-        }
-
-        public bool isActiveAndEnabled
-        {
-            get { return enabledField && gameObjectField != null && gameObjectField.activeInHierarchy; }
         }
     }
 }

@@ -204,33 +204,20 @@ namespace UnityEngine
     {
         public MonoBehaviour owner;
         public string name;                     // method name when started by name, else null
-        public IEnumerator root;
         public readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         public bool done;
         public long yieldFrame;                 // frame of the last yield (null resumes on a later frame)
         public double wakeAt = -1;              // WaitForSeconds: resume when the clock reaches it
-        public Coroutine waitFor;               // a nested coroutine to wait for
-        public Coroutine handle;
 
         public bool IsDue()
         {
-            if (waitFor != null) return waitFor.state.done && Engine.Frame > yieldFrame;
             if (wakeAt >= 0) return Engine.NowExact >= wakeAt - Engine.Tolerance;
             return Engine.Frame > yieldFrame;
-        }
-
-        // Ended normally: a coroutine that yielded this one goes on in the same frame.
-        void Finish()
-        {
-            done = true;
-            foreach (var other in Engine.Coroutines.ToArray())
-                if (!other.done && other.waitFor == handle && Engine.Frame > other.yieldFrame) other.Resume();
         }
 
         /// <summary>Runs the coroutine up to its next yield (or its end).</summary>
         public void Resume()
         {
-            waitFor = null;
             wakeAt = -1;
             while (true)
             {
@@ -252,20 +239,13 @@ namespace UnityEngine
                 if (!more)
                 {
                     stack.Pop();
-                    if (stack.Count == 0) { Finish(); return; }
+                    if (stack.Count == 0) { done = true; return; }
                     continue; // the enclosing iterator goes on at once
                 }
                 object y = it.Current;
                 yieldFrame = Engine.Frame;
                 var wait = y as WaitForSeconds;
                 if (wait != null) { wakeAt = Engine.NowExact + wait.seconds; return; }
-                var co = y as Coroutine;
-                if (co != null)
-                {
-                    if (co.state.done) return; // resumes next frame
-                    waitFor = co;
-                    return;
-                }
                 var nested = y as IEnumerator;
                 if (nested != null) { stack.Push(nested); continue; }
                 return; // null or anything else: next frame
@@ -273,54 +253,36 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Finds and calls Unity messages (Awake, Start, ...) and named methods by reflection.</summary>
+    /// <summary>Finds and calls Unity messages (Awake, Start, Update) and named methods by reflection.</summary>
     internal static class Messages
     {
         static readonly Dictionary<(Type, string), MethodInfo> cache = new Dictionary<(Type, string), MethodInfo>();
 
+        /// <summary>The method of that name without parameters, private included, or null.</summary>
         public static MethodInfo Find(Type type, string name)
         {
             MethodInfo m;
             if (cache.TryGetValue((type, name), out m)) return m;
             m = null;
             for (var t = type; t != null && m == null; t = t.BaseType)
-            {
-                foreach (var mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (mi.Name != name || mi.IsGenericMethodDefinition) continue;
-                    var ps = mi.GetParameters();
-                    if (ps.Length == 0 || (m == null && ps.Length == 1)) m = mi;
-                    if (ps.Length == 0) break;
-                }
-            }
+                m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
             cache[(type, name)] = m;
             return m;
         }
 
-        public static bool Has(Type type, string name)
-        {
-            var m = Find(type, name);
-            return m != null && m.GetParameters().Length == 0;
-        }
-
-        /// <summary>Calls the method if the type has one without parameters; an exception is logged.
-        /// A method returning IEnumerator (a Start coroutine) is started as a coroutine.</summary>
+        /// <summary>Calls the method if the type has one without parameters; an exception is logged.</summary>
         public static void Call(MonoBehaviour target, string name)
         {
             var m = Find(target.GetType(), name);
-            if (m == null || m.GetParameters().Length != 0) return;
-            object result;
+            if (m == null) return;
             try
             {
-                result = m.Invoke(m.IsStatic ? null : target, null);
+                m.Invoke(m.IsStatic ? null : target, null);
             }
             catch (Exception e)
             {
                 Engine.LogException(e);
-                return;
             }
-            var it = result as IEnumerator;
-            if (it != null) target.StartCoroutine(it);
         }
     }
 }

@@ -2,23 +2,19 @@
 // the EventSystem component, as the scripts use them. The host calls the handlers itself.
 namespace UnityEngine.EventSystems
 {
-    public interface IEventSystemHandler
-    {
-    }
-
-    public interface IPointerDownHandler : IEventSystemHandler
+    public interface IPointerDownHandler
     {
         void OnPointerDown(PointerEventData eventData);
     }
 
-    public interface IPointerUpHandler : IEventSystemHandler
+    public interface IPointerUpHandler
     {
         void OnPointerUp(PointerEventData eventData);
     }
 
-    public class EventSystem : Behaviour
+    public class EventSystem : Component
     {
-        /// <summary>The first enabled event system on an active object.</summary>
+        /// <summary>The first event system on an active object.</summary>
         public static EventSystem current
         {
             get
@@ -27,26 +23,19 @@ namespace UnityEngine.EventSystems
                 {
                     if (!go.activeInHierarchy) continue;
                     var es = go.GetComponent<EventSystem>();
-                    if (es != null && es.enabled) return es;
+                    if (es != null) return es;
                 }
                 return null;
             }
         }
     }
 
-    public class BaseEventData
-    {
-        public BaseEventData(EventSystem eventSystem)
-        {
-        }
-    }
-
-    public class PointerEventData : BaseEventData
+    public class PointerEventData
     {
         public int pointerId;
         public Vector2 position;
 
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem)
+        public PointerEventData(EventSystem eventSystem)
         {
         }
     }

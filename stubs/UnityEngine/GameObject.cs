@@ -14,21 +14,8 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object", false)
-        {
-        }
-
-        public GameObject(string name) : this(name, false)
-        {
-        }
-
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
-
-        // The internal constructor: a root object with its Transform only, registered with the Engine.
-        internal GameObject(string name, bool unused)
+        /// <summary>A root object with its Transform only, registered with the Engine.</summary>
+        public GameObject(string name)
         {
             this.name = name;
             var t = new Transform();
@@ -60,11 +47,6 @@ namespace UnityEngine
                 var p = transform.parentField;
                 return p == null || p.gameObject.activeInHierarchy;
             }
-        }
-
-        public bool CompareTag(string t)
-        {
-            return tag == t;
         }
 
         public void SetActive(bool value)
@@ -133,21 +115,6 @@ namespace UnityEngine
             return replacement;
         }
 
-        internal void RemoveComponent(Component c)
-        {
-            if (c is Transform) throw new InvalidOperationException("A Transform cannot be removed.");
-            var mb = c as MonoBehaviour;
-            if (mb != null)
-            {
-                Engine.StopCoroutinesOf(mb);
-                Engine.PendingStart.Remove(mb);
-                if (activeInHierarchy && mb.awoken && mb.enabled) Messages.Call(mb, "OnDisable");
-                if (mb.awoken) Messages.Call(mb, "OnDestroy");
-            }
-            components.Remove(c);
-            c.destroyed = true;
-        }
-
         public T GetComponent<T>()
         {
             foreach (var c in components)
@@ -162,43 +129,16 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (var c in components)
-                for (var t = c.GetType(); t != null; t = t.BaseType)
-                    if (t.Name == type) return c;
-            return null;
-        }
-
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (var c in components)
-                if (c is T t) list.Add(t);
-            return list.ToArray();
-        }
-
-        /// <summary>Self, then the parents; objects inactive in the hierarchy are passed over unless includeInactive.</summary>
-        public T GetComponentInParent<T>(bool includeInactive = false)
+        /// <summary>Self, then the parents; objects inactive in the hierarchy are passed over.</summary>
+        public T GetComponentInParent<T>()
         {
             for (var t = transform; t != null; t = t.parentField)
             {
-                if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
+                if (!t.gameObject.activeInHierarchy) continue;
                 var c = t.gameObject.GetComponent<T>();
                 if (c != null) return c;
             }
             return default(T);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (var t = transform; t != null; t = t.parentField)
-            {
-                if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
-                list.AddRange(t.gameObject.GetComponents<T>());
-            }
-            return list.ToArray();
         }
 
         /// <summary>Self, then the children depth first; objects inactive in the hierarchy are passed over unless includeInactive.</summary>
@@ -222,51 +162,13 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
-        {
-            result.Clear();
-            CollectInChildren(result, includeInactive);
-        }
-
         void CollectInChildren<T>(List<T> list, bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy) return;
-            list.AddRange(GetComponents<T>());
+            foreach (var c in components)
+                if (c is T t) list.Add(t);
             foreach (var child in transform.children)
                 child.gameObject.CollectInChildren(list, includeInactive);
-        }
-
-        // ---- destruction ----
-
-        internal void DestroyNow()
-        {
-            if (destroyed) return;
-            if (activeInHierarchy) Activation.Sleep(this);
-            var t = transform;
-            if (t.parentField != null)
-            {
-                t.parentField.children.Remove(t);
-                t.parentField = null;
-            }
-            MarkDestroyed();
-        }
-
-        void MarkDestroyed()
-        {
-            foreach (var child in transform.children.ToArray()) child.gameObject.MarkDestroyed();
-            foreach (var c in components)
-            {
-                var mb = c as MonoBehaviour;
-                if (mb != null)
-                {
-                    Engine.StopCoroutinesOf(mb);
-                    Engine.PendingStart.Remove(mb);
-                    if (mb.awoken) Messages.Call(mb, "OnDestroy");
-                }
-                c.destroyed = true;
-            }
-            destroyed = true;
-            Engine.Objects.Remove(this);
         }
 
         // Engine.Reset: the object belongs to a scene that is gone.
@@ -277,18 +179,18 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Awake/OnEnable on activation, OnDisable and stopped coroutines on deactivation.</summary>
+    /// <summary>Awake on activation, stopped coroutines on deactivation.</summary>
     internal static class Activation
     {
         /// <summary>The object has just become active in the hierarchy: its behaviours and those of its
-        /// active children, depth first in hierarchy order, get Awake (first time) and OnEnable.</summary>
+        /// active children, depth first in hierarchy order, get Awake (first time).</summary>
         public static void Wake(GameObject go)
         {
             if (!go.activeInHierarchy) return;
             foreach (var c in go.components.ToArray())
             {
                 var mb = c as MonoBehaviour;
-                if (mb != null && !mb.destroyed) WakeOne(mb);
+                if (mb != null) WakeOne(mb);
                 if (!go.activeInHierarchy) return; // an Awake deactivated it
             }
             foreach (var child in go.transform.children.ToArray())
@@ -297,13 +199,10 @@ namespace UnityEngine
 
         public static void WakeOne(MonoBehaviour mb)
         {
-            if (!mb.awoken)
-            {
-                mb.awoken = true;
-                Engine.PendingStart.Add(mb);
-                Messages.Call(mb, "Awake");
-            }
-            if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Messages.Call(mb, "OnEnable");
+            if (mb.awoken) return;
+            mb.awoken = true;
+            Engine.PendingStart.Add(mb);
+            Messages.Call(mb, "Awake");
         }
 
         /// <summary>The object has just become inactive in the hierarchy.</summary>
@@ -312,9 +211,7 @@ namespace UnityEngine
             foreach (var c in go.components.ToArray())
             {
                 var mb = c as MonoBehaviour;
-                if (mb == null) continue;
-                Engine.StopCoroutinesOf(mb);
-                if (mb.awoken && mb.enabled) Messages.Call(mb, "OnDisable");
+                if (mb != null) Engine.StopCoroutinesOf(mb);
             }
             foreach (var child in go.transform.children.ToArray())
                 if (child.gameObject.activeSelfField) Sleep(child.gameObject);

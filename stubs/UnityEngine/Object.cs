@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Object: the base of game objects, components and assets, with the
-// destroyed-object null check, Instantiate (deep clone of a hierarchy with its internal references
-// remapped) and Destroy, as the game's scripts use them.
+// destroyed-object null check and Instantiate (deep clone of a hierarchy with its internal
+// references remapped), as the game's scripts use them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,18 +11,8 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        string objectName;
 
-        public virtual string name
-        {
-            get { return objectName; }
-            set { objectName = value; }
-        }
-
-        public override string ToString()
-        {
-            return (name ?? "") + " (" + GetType().FullName + ")";
-        }
+        public virtual string name { get; set; }
 
         // A destroyed object equals null, as in Unity.
         static bool IsNull(Object o)
@@ -40,11 +30,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b)
         {
             return !(a == b);
-        }
-
-        public static implicit operator bool(Object o)
-        {
-            return !IsNull(o);
         }
 
         public override bool Equals(object other)
@@ -65,108 +50,22 @@ namespace UnityEngine
             return (Object)MemberwiseClone();
         }
 
-        // ---- Instantiate ----
-
-        public static GameObject Instantiate(GameObject original)
-        {
-            return Instantiate(original, null, false);
-        }
-
+        /// <summary>Clones the whole hierarchy under parent, keeping its local pose.</summary>
         public static GameObject Instantiate(GameObject original, Transform parent)
         {
-            return Instantiate(original, parent, false);
-        }
-
-        public static GameObject Instantiate(GameObject original, Transform parent, bool instantiateInWorldSpace)
-        {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            var clone = Cloner.CloneHierarchy(original, parent, instantiateInWorldSpace);
+            var clone = Cloner.CloneHierarchy(original, parent);
             clone.WakeIfActive();
             return clone;
-        }
-
-        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
-        {
-            var clone = Cloner.CloneHierarchy(original, null, false);
-            clone.transform.position = position;
-            clone.transform.rotation = rotation;
-            clone.WakeIfActive();
-            return clone;
-        }
-
-        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            var clone = Cloner.CloneHierarchy(original, parent, true);
-            clone.transform.position = position;
-            clone.transform.rotation = rotation;
-            clone.WakeIfActive();
-            return clone;
-        }
-
-        /// <summary>Instantiate of a component clones its whole game object and returns the clone's counterpart.</summary>
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Instantiate(original, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            if (original is GameObject g) return (T)(Object)Instantiate(g, parent);
-            var comp = original as Component;
-            if (comp == null) return (T)original.ShallowCopy();
-            var map = new Dictionary<Object, Object>();
-            var clone = Cloner.CloneHierarchy(comp.gameObject, parent, false, map);
-            clone.WakeIfActive();
-            return (T)map[comp];
-        }
-
-        // ---- Destroy ----
-
-        /// <summary>Destroys a game object (with its children) or removes a component. The object is
-        /// destroyed at once (Unity waits for the end of the frame; the scripts do not rely on it).</summary>
-        public static void Destroy(Object obj)
-        {
-            if (IsNull(obj)) return;
-            if (obj is GameObject go) go.DestroyNow();
-            else if (obj is Component c) c.gameObject.RemoveComponent(c);
-            else obj.destroyed = true;
-        }
-
-        public static void Destroy(Object obj, float t)
-        {
-            if (t <= 0) { Destroy(obj); return; }
-            var timer = new GameObject("Destroy timer").AddComponent<DestroyTimer>();
-            timer.target = obj;
-            timer.Invoke("Fire", t);
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            Destroy(obj);
-        }
-
-        public static void DontDestroyOnLoad(Object target)
-        {
-        }
-    }
-
-    internal class DestroyTimer : MonoBehaviour
-    {
-        public Object target;
-
-        void Fire()
-        {
-            Destroy(target);
-            Destroy(gameObject);
         }
     }
 
     /// <summary>The deep copy behind Instantiate.</summary>
     internal static class Cloner
     {
-        public static GameObject CloneHierarchy(GameObject original, Transform parent, bool worldStays, Dictionary<Object, Object> map = null)
+        public static GameObject CloneHierarchy(GameObject original, Transform parent)
         {
-            map = map ?? new Dictionary<Object, Object>();
+            var map = new Dictionary<Object, Object>();
             var clone = CopyTree(original, map);
             // every reference into the original hierarchy now points at the clone's counterpart
             foreach (var pair in map)
@@ -175,25 +74,14 @@ namespace UnityEngine
                 if (comp != null && !(comp is Transform)) Remap(comp, map);
             }
             clone.name = original.name + "(Clone)";
-            if (parent != null)
-            {
-                // linked without activation work: the caller wakes the clone once, afterwards
-                var t = clone.transform;
-                Vector3 wp = t.localPositionField;
-                Quaternion wr = t.localRotationField;
-                t.AttachTo(parent);
-                if (worldStays)
-                {
-                    t.position = wp;
-                    t.rotation = wr;
-                }
-            }
+            // linked without activation work: the caller wakes the clone once, afterwards
+            if (parent != null) clone.transform.AttachTo(parent);
             return clone;
         }
 
         static GameObject CopyTree(GameObject original, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(original.name, false);
+            var go = new GameObject(original.name);
             go.activeSelfField = original.activeSelfField;
             go.layer = original.layer;
             go.tag = original.tag;
@@ -220,7 +108,7 @@ namespace UnityEngine
                 }
                 map[c] = copy;
             }
-            foreach (Transform child in original.transform)
+            foreach (var child in original.transform.children)
             {
                 var childCopy = CopyTree(child.gameObject, map);
                 childCopy.transform.AttachTo(go.transform);
@@ -235,7 +123,7 @@ namespace UnityEngine
             List<FieldInfo> list;
             if (fieldCache.TryGetValue(type, out list)) return list;
             list = new List<FieldInfo>();
-            for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
             {
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
@@ -261,18 +149,7 @@ namespace UnityEngine
                     continue;
                 }
                 var type = value.GetType();
-                if (type.IsArray)
-                {
-                    var arr = (Array)((Array)value).Clone();
-                    for (int i = 0; i < arr.Length; i++)
-                    {
-                        var item = arr.GetValue(i) as Object;
-                        Object counterpart;
-                        if (item != null && map.TryGetValue(item, out counterpart)) arr.SetValue(counterpart, i);
-                    }
-                    f.SetValue(comp, arr);
-                }
-                else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
                 {
                     var src = (IList)value;
                     var dst = (IList)Activator.CreateInstance(type, src.Count);

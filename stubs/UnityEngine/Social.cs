@@ -10,7 +10,6 @@ namespace UnityEngine.SocialPlatforms
     {
         void Authenticate(Action<bool> callback);
         bool authenticated { get; }
-        string userName { get; }
     }
 }
 
@@ -31,11 +30,6 @@ namespace UnityEngine
             public bool authenticated
             {
                 get { return signedIn; }
-            }
-
-            public string userName
-            {
-                get { return "Player"; }
             }
         }
 

@@ -3,19 +3,11 @@
 // World pose model (simpler than Unity's): world position = parent's world position + parent's
 // world rotation * localPosition; world rotation = parent's world rotation * localRotation. Scale
 // is kept (localScale, lossyScale = product of the local scales) but does not move children.
-using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space
-    {
-        World,
-        Self
-    }
-
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentField;
         internal readonly List<Transform> children = new List<Transform>();
@@ -26,7 +18,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentField; }
-            set { SetParent(value, true); }
         }
 
         public int childCount
@@ -36,38 +27,15 @@ namespace UnityEngine
 
         public Transform GetChild(int index)
         {
-            if (index < 0 || index >= children.Count) throw new UnityException("Transform child out of bounds");
             return children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
-        }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (var t = this; t != null; t = t.parentField)
-                if (t == p) return true;
-            return false;
-        }
-
-        public void SetParent(Transform p)
-        {
-            SetParent(p, true);
         }
 
         /// <summary>Moves this object under p (null: to the root). worldPositionStays keeps the world
         /// position, rotation and (where the parent's scale allows) scale; otherwise the local values
-        /// are kept. Activation changes that follow send Awake/OnEnable or stop coroutines.</summary>
+        /// are kept. Activation changes that follow run Awake or stop coroutines.</summary>
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (ReferenceEquals(p, parentField)) return;
-            if (p != null && p.IsChildOf(this))
-            {
-                Debug.LogError("SetParent: a transform cannot be its own ancestor: " + name);
-                return;
-            }
             Vector3 wp = position;
             Quaternion wr = rotation;
             Vector3 ws = lossyScale;
@@ -144,34 +112,11 @@ namespace UnityEngine
             get { return rotation * Vector3.right; }
         }
 
-        public Vector3 forward
-        {
-            get { return rotation * Vector3.forward; }
-        }
-
         /// <summary>Turns by angle degrees about axis, in the object's own space.</summary>
         public void Rotate(Vector3 axis, float angle)
         {
-            Rotate(axis, angle, Space.Self);
+            localRotationField = localRotationField * Quaternion.AngleAxis(angle, axis);
         }
-
-        public void Rotate(Vector3 axis, float angle, Space relativeTo)
-        {
-            var q = Quaternion.AngleAxis(angle, axis);
-            if (relativeTo == Space.Self) localRotationField = localRotationField * q;
-            else rotation = q * rotation;
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            localRotationField = localRotationField * Quaternion.Euler(eulers);
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle));
-        }
-
     }
 
     /// <summary>The transform of a UI element (AddComponent&lt;RectTransform&gt; puts it in place of the Transform).</summary>

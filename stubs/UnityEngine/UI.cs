@@ -1,11 +1,8 @@
 // Stand-in for UnityEngine.UI: the UI components the scripts use (Text, Image, Button, Slider,
 // InputField) as plain components holding their state; nothing is drawn.
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine.UI
 {
-    public class Graphic : Behaviour
+    public class Graphic : Component
     {
         public Color color = Color.white;
     }
@@ -13,7 +10,6 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
@@ -29,7 +25,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Selectable : Behaviour
+    public class Selectable : Component
     {
         public bool interactable = true;
     }
@@ -40,27 +36,13 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        float min;
-        float max = 1f;
         float current;
 
-        public float minValue
-        {
-            get { return min; }
-            set { min = value; this.value = current; }
-        }
-
-        public float maxValue
-        {
-            get { return max; }
-            set { max = value; this.value = current; }
-        }
-
-        /// <summary>Clamped to minValue..maxValue.</summary>
+        /// <summary>Clamped to the slider's range, 0..1.</summary>
         public float value
         {
             get { return current; }
-            set { current = Mathf.Clamp(value, min, max); }
+            set { current = Mathf.Clamp01(value); }
         }
     }
 
