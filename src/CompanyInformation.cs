@@ -457,13 +457,22 @@ public class CompanyInformation : MonoBehaviour
                                 // games move and it stays listed.
                                 if (MarketManager.Instance.MALocalMarket[Selected].Owner != null)
                                 {
-                                    MarketManager.Instance.MALocalMarket[Selected].Owner.PlayerCash += MarketManager.Instance.MALocalMarket[Selected].CompanySellingNumber;
-                                    // Assets and games are moved to the buyer before ResetAll,
-                                    // since ResetAll clears the seller's lists and returns it to
-                                    // the pool.
-                                    MarketManager.Instance.MALocalMarket[Selected].MA_AssetMove(this);
-                                    MarketManager.Instance.MALocalMarket[Selected].MA_GameMove(this, false);
-                                    MarketManager.Instance.MALocalMarket[Selected].ResetAll();
+                                    // The player's own listing is sold as to a global company, so
+                                    // the CEO and the specialists stay with the player.
+                                    if (MarketManager.Instance.MALocalMarket[Selected].Owner.isPlayer)
+                                    {
+                                        MarketManager.Instance.SellMyCompany(this);
+                                    }
+                                    else
+                                    {
+                                        MarketManager.Instance.MALocalMarket[Selected].Owner.PlayerCash += MarketManager.Instance.MALocalMarket[Selected].CompanySellingNumber;
+                                        // Assets and games are moved to the buyer before ResetAll,
+                                        // since ResetAll clears the seller's lists and returns it to
+                                        // the pool.
+                                        MarketManager.Instance.MALocalMarket[Selected].MA_AssetMove(this);
+                                        MarketManager.Instance.MALocalMarket[Selected].MA_GameMove(this, false);
+                                        MarketManager.Instance.MALocalMarket[Selected].ResetAll();
+                                    }
 
 
                                     if (MenuManager.Instance.MA_LocalViewportManager.gameObject.activeSelf == true)

@@ -117,28 +117,28 @@ public class MarketManager : MonoBehaviour
 
             if (Buyer.Count > 0)
             {
-                SellMyCompany(Buyer[Random.Range(0, Buyer.Count)]);
+                CompanyInformation Chosen = Buyer[Random.Range(0, Buyer.Count)];
+                Chosen.CompanyCash -= MyCompany.CompanySellingNumber;
+                Chosen.CompanyMACost -= MyCompany.CompanySellingNumber;
+                SellMyCompany(Chosen);
                 yield break;
             }
         }
     }
 
     /// <summary>
-    /// The buyer pays the price to the player and takes the fans; the games stop, the CEO and the
+    /// Once the buyer, a global company or a rival, has paid, the player gets the price and the
+    /// buyer the fans; the games stop, the CEO and the
     /// bought specialists stay with the player and the other staff leave, as at a restart.
     /// ResetAll then gives the player a new company, which keeps the old name and logo, and the
     /// sale panel counts the price up.
     /// </summary>
-    void SellMyCompany(CompanyInformation Buyer)
+    public void SellMyCompany(CompanyInformation Buyer)
     {
         PlayerInformation Player = GroupManager.Instance.Player;
         CompanyInformation OldCompany = Player.MyCompany;
         float Price = OldCompany.CompanySellingNumber;
         string OldName = OldCompany.CompanyName;
-
-        // Buying
-        Buyer.CompanyCash -= Price;
-        Buyer.CompanyMACost -= Price;
 
         // Selling
         Player.PlayerCash += Price;

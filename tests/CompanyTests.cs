@@ -536,6 +536,8 @@ public class CompanyTests
         Assert.True(built);
         Assert.True(listed);
         Assert.True(bought);
+        // The bought company's games went to its buyer, none to the player.
+        Assert.Empty(Company.CompanyGame);
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -194,14 +194,13 @@ public class MarketTests
     }
 
     [Fact]
-    public void ARivalBuysTheListedPlayersCompany_AndTakesItsGames()
+    public void ARivalBuysTheListedPlayersCompany_AsAGlobalCompanyWould()
     {
         Found(4);
         Invest(500000);
         Engine.Run(125);
         CompanyInformation sold = Player.MyCompany;
         sold.DevelopCompetitiorGame(false);
-        GameInformation game = sold.CompanyGame[0];
         Played(sold);
         Engine.Run(1);
         Press("IPO").Initial_IPO();
@@ -210,10 +209,12 @@ public class MarketTests
 
         Engine.Run(3);
         Assert.NotSame(sold, Player.MyCompany);
-        Assert.Same(buyer, game.MyCompany);
-        Assert.Contains(game, buyer.CompanyGame);
+        Assert.True(buyer.CompanyMACost < 0);
+        Assert.Equal(-buyer.CompanyMACost, Player.PlayerCash);
+        Assert.Equal(300, buyer.TheNumber_Fan);
         Assert.Empty(Player.MyCompany.CompanyGame);
-        Assert.DoesNotContain(game, GroupManager.Instance.OnDeveloping);
+        Assert.Equal("Ann", Player.MyCompany.CompanyStaff[0].StaffName);
+        Assert.True(((GameObject)Scene.Names["SaleResult"]).activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 }
