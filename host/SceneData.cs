@@ -91,7 +91,7 @@ namespace Host
         /// The 37 tutorial guides, sorted, as TutorialManager's fixed indices need them (index 0 to
         /// 36). Each number is the float literal the scripts set TutorialNumber to.
         /// </summary>
-        public static readonly float[] GuideNumbers =
+        static readonly float[] GuideNumbers =
         {
             1.1f, 1.2f, 1.3f, 2.1f, 2.2f, 3.1f, 3.2f, 3.3f, 3.4f,
             4.1f, 4.2f, 5.1f, 5.2f, 5.3f, 5.4f, 5.5f, 6.1f, 6.2f, 6.3f, 6.4f, 6.5f,
@@ -133,7 +133,7 @@ namespace Host
         // ---- Notices (AlarmManager.Notice) and help (AlarmManager.Guide) ----
 
         /// <summary>The notices by AlarmNumber; the scripts show 4, 6 to 9, 11 and 12 by number.</summary>
-        public static readonly string[] NoticeTexts =
+        static readonly string[] NoticeTexts =
         {
             "Change your name after a video?",                 // 0 player rename
             "Change your picture after a video?",              // 1 picture change
@@ -262,22 +262,10 @@ namespace Host
         /// <summary>The warning bar's colour when the company is not bankrupt (CompanyInformation puts it back).</summary>
         static readonly Color32 WarningColour = new Color32(17, 34, 45, 255);
 
-        /// <summary>
-        /// A TextAsset read from Data/&lt;file&gt; in the program's folder (Game.csproj copies
-        /// src/Data there); when started from elsewhere, from src/Data above the working folder.
-        /// </summary>
+        /// <summary>A TextAsset read from Data/&lt;file&gt; in the program's folder (Game.csproj copies src/Data there).</summary>
         static TextAsset DataFile(string file)
         {
-            string path = Path.Combine(AppContext.BaseDirectory, "Data", file);
-            for (DirectoryInfo dir = new DirectoryInfo(Directory.GetCurrentDirectory()); !File.Exists(path) && dir != null; dir = dir.Parent)
-            {
-                path = Path.Combine(dir.FullName, "src", "Data", file);
-            }
-            if (!File.Exists(path))
-            {
-                throw new FileNotFoundException("The scene's data table is missing: Data/" + file);
-            }
-            return new TextAsset(File.ReadAllText(path));
+            return new TextAsset(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", file)));
         }
     }
 }

@@ -15,8 +15,9 @@ namespace Host
         public static Dictionary<string, object> Names = new Dictionary<string, object>();
 
         /// <summary>The scene's root; built inactive, wired, then activated so Awake sees its fields.</summary>
-        public static GameObject Root;
+        static GameObject Root;
 
+        /// <summary>A new scene (Engine.Reset seeds Random): every part wired, the blanks filled, then woken.</summary>
         public static void Build(int seed = 0)
         {
             Engine.Reset(seed);
@@ -28,23 +29,15 @@ namespace Host
             BuildUI();
             BuildMap();
             BuildPools();
-            BuildAds();
             BuildPanels();
             BuildMarket();
-            BuildShop();
 
             FillBlanks(Root);
             Root.SetActive(true);
         }
 
-        // The parts each job adds to the scene, wired before the blanks are filled.
-        static partial void BuildAds();
-        static partial void BuildPanels();
-        static partial void BuildMarket();
-        static partial void BuildShop();
-
         /// <summary>A new object under parent (under the root when none is given).</summary>
-        public static GameObject Obj(string name, Transform parent = null)
+        static GameObject Obj(string name, Transform parent = null)
         {
             GameObject go = new GameObject(name);
             go.transform.SetParent(parent != null ? parent : Root.transform, false);
@@ -52,13 +45,13 @@ namespace Host
         }
 
         /// <summary>A new object with one component of type T.</summary>
-        public static T Add<T>(string name, Transform parent = null) where T : Component
+        static T Add<T>(string name, Transform parent = null) where T : Component
         {
             return Obj(name, parent).AddComponent<T>();
         }
 
         /// <summary>Gives a name to an object a person or a test reaches.</summary>
-        public static T Name<T>(string name, T value)
+        static T Name<T>(string name, T value)
         {
             Names[name] = value;
             return value;
@@ -70,7 +63,7 @@ namespace Host
         /// placeholders. Fields of the game's own types and lists are wired by the scene's parts, and
         /// so are sliders: a button reads a missing slider as "no slider here".
         /// </summary>
-        public static void FillBlanks(GameObject root)
+        static void FillBlanks(GameObject root)
         {
             foreach (Component owner in root.GetComponentsInChildren<Component>(true))
             {

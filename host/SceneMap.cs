@@ -19,10 +19,10 @@ namespace Host
         /// corners, one road block halfway along each side; a company stands in each block, a
         /// little below its middle, so its nearest road block is the one under it (its parking).
         /// </summary>
-        public const float Block = 10f;
+        const float Block = 10f;
 
         /// <summary>The blocks of the player and of the eight rivals, in the order of Names "Player", "Rival1".."Rival8".</summary>
-        public static readonly int[,] CompanyBlocks =
+        static readonly int[,] CompanyBlocks =
         {
             { 1, 1 },
             { 0, 0 }, { 1, 0 }, { 2, 0 },
@@ -31,7 +31,7 @@ namespace Host
         };
 
         /// <summary>The map point of a company in block (bx, by); a tap there selects it.</summary>
-        public static Vector3 CompanyPoint(int bx, int by)
+        static Vector3 CompanyPoint(int bx, int by)
         {
             return new Vector3(bx * Block + Block * 0.5f, by * Block + Block * 0.45f, 0);
         }
@@ -41,12 +41,10 @@ namespace Host
         static readonly float[] BuildingMaintenance = { 0, 1000, 5000, 20000, 60000, 150000, 300000, 800000, 2000000, 5000000, 12000000, 30000000 };
         static readonly float[] BuildingTime = { 0, 120, 300, 900, 1800, 3600, 7200, 14400, 28800, 43200, 64800, 86400 };
 
-        /// <summary>The manager of that type the scene's other parts built, or a new one when none did.</summary>
+        /// <summary>The manager of that type, as BuildManagers named it.</summary>
         static T Manager<T>() where T : Component
         {
-            object found;
-            if (Names.TryGetValue(typeof(T).Name, out found) && found is T) return (T)found;
-            return Name(typeof(T).Name, Add<T>(typeof(T).Name));
+            return (T)Names[typeof(T).Name];
         }
 
         static void BuildMap()
@@ -102,11 +100,6 @@ namespace Host
             // view with the button that finishes it early, an information view, and an upgrade
             // view whose button opens the upgrade panel of the asset tab.
             MenuManager menu = Manager<MenuManager>();
-            if (menu.Information_ConstructBuilding == null)
-            {
-                menu.Information_ConstructBuilding = Obj("Information_ConstructBuilding", popups);
-                menu.Information_ConstructBuilding.SetActive(false);
-            }
             Transform panel = menu.Information_ConstructBuilding.transform;
             touch.Construct = Obj("Construct", panel);
             touch.Information = Obj("Information", panel);
@@ -122,12 +115,9 @@ namespace Host
             // The tutorial hides the bottom menu until the first building is finished.
             complete.OpenUI = menu.BottomPanel;
             ButtonEvent upgrade = Press("BuildingUpgrade", touch.Upgarde.transform);
-            object assetOpen;
-            if (Names.TryGetValue("ConstructOpen", out assetOpen))
-            {
-                upgrade.OpenUI = ((ButtonEvent)assetOpen).OpenUI;
-                upgrade.BuildingImage = ((ButtonEvent)assetOpen).BuildingImage;
-            }
+            ButtonEvent assetOpen = (ButtonEvent)Names["ConstructOpen"];
+            upgrade.OpenUI = assetOpen.OpenUI;
+            upgrade.BuildingImage = assetOpen.BuildingImage;
             Press("BuildingClose", panel).OpenUI = menu.Information_ConstructBuilding;
         }
 
@@ -373,7 +363,6 @@ namespace Host
             Prefab(pool, prefabs, "Star").AddComponent<Animation_Star>().ObjectName = "Star";
             Prefab(pool, prefabs, "Subscriber").AddComponent<Subscriber>().ObjectName = "Subscriber";
             AcheivementManager goals = Manager<AcheivementManager>();
-            if (string.IsNullOrEmpty(goals.ObjectName)) goals.ObjectName = "Celebration";
             GameObject paper = Prefab(pool, prefabs, goals.ObjectName);
             paper.AddComponent<SpriteRenderer>();
             paper.AddComponent<Rigidbody2D>();

@@ -15,13 +15,10 @@ namespace Host
         /// <summary>Seconds a listed player's company waits for a global company's offer.</summary>
         const float SellingSeconds = 120f;
 
-        static partial void BuildMarket()
+        static void BuildMarket()
         {
-            MarketManager market = Manager<MarketManager>();
-            if (market.AvailableIPOValue == 0)
-            {
-                market.AvailableIPOValue = AvailableIPOValue;
-            }
+            MarketManager market = (MarketManager)Names["MarketManager"];
+            market.AvailableIPOValue = AvailableIPOValue;
             market.GlobalCompanyNumber = GlobalCompanies;
             market.SellingTime = SellingSeconds;
 
@@ -30,10 +27,6 @@ namespace Host
             market.SellSuccess = (GameObject)Names["SaleResult"];
             market.PlusPlayerAsset = (Animation_Number)Names["Animation_PlayerAsset"];
             market.NewStart = (GameObject)Names["NewStartPanel"];
-
-            // The counter hides itself when it ends, so the next-company button it shows sits
-            // beside it on the sale panel rather than inside it.
-            market.PlusPlayerAsset.NextCompany.transform.SetParent(market.SellSuccess.transform, false);
         }
     }
 }

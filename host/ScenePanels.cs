@@ -10,7 +10,7 @@ namespace Host
     /// </summary>
     public static partial class Scene
     {
-        static partial void BuildPanels()
+        static void BuildPanels()
         {
             UIAnimationManager animation = (UIAnimationManager)Names["UIAnimationManager"];
             animation.InformationTab = (GameObject)Names["CompanyMenu"];
@@ -34,7 +34,9 @@ namespace Host
                 animation.MA_TargetPos.Add(Position("MA_Target " + (i + 1), takeover.transform, new Vector3(0, -2 - 2 * i, 0)));
             }
 
-            // The shop's reward panels, by their names. Each panel's OK closes it; the no-ads panel has no OK of its own, so it gets one.
+            // The shop's reward panels, by their names, each with an OK button ("Fab3OK", ...) that
+            // closes it. The counter shows its OK when the count ends, through its Fab..._Ok,
+            // OK_Skill_... or OK_Special_All field; the no-ads panel has no such field.
             foreach (string panel in ShopRewardPanels)
             {
                 Animation_Number reward = (Animation_Number)Names["Animation_" + panel];

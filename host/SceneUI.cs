@@ -84,7 +84,7 @@ namespace Host
             goals.CurrentProcess = new List<int>(new int[12]);
 
             NewManager<ObjectPool>();
-            NewManager<MarketManager>().AvailableIPOValue = AvailableIPOValue;
+            NewManager<MarketManager>();
 
             GroupManager group = NewManager<GroupManager>();
             group.RefreshCandidate_Current = CandidateRefreshSeconds;
@@ -795,7 +795,8 @@ namespace Host
         static void BuildAdTrigger()
         {
             AdManager ad = (AdManager)Names["AdManager"];
-            Ad_RewardedTrigger trigger = Name("Ad_RewardedTrigger", Add<Ad_RewardedTrigger>("AdRewardedTrigger", canvas));
+            // Both side panels' buttons (Request_FreeReview, Request_Subsidy) call the trigger.
+            Ad_RewardedTrigger trigger = Name("FreeReview", Name("Subsidy", Add<Ad_RewardedTrigger>("AdRewardedTrigger", canvas)));
             ad.FreeReview = trigger;
             Transform t = trigger.transform;
 
@@ -873,7 +874,9 @@ namespace Host
             GameObject sale = Name("SaleResult", Panel("SaleResult", popups, false));
             Animation_Number cash = Counter("PlayerAsset", sale.transform);
             GameObject newStart = Name("NewStartPanel", Panel("NewStartPanel", popups, false));
-            ButtonEvent next = Press("SellSuccessClose", cash.transform);
+            // The counter hides itself when it ends, so the next-company button it shows sits
+            // beside it on the sale panel rather than inside it.
+            ButtonEvent next = Press("SellSuccessClose", sale.transform);
             next.OpenUI = newStart;
             next.Close = sale;
             cash.NextCompany = next.gameObject;

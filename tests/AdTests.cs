@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// AdManager: the free review and subsidy panels (job 21) and the rewarded videos of the other
@@ -10,23 +11,12 @@ using Xunit;
 /// </summary>
 public class AdTests
 {
-    static ButtonEvent B(string name)
-    {
-        return (ButtonEvent)Scene.Names[name];
-    }
-
-    static PlayerInformation Player { get { return (PlayerInformation)Scene.Names["Player"]; } }
-
     // A player past the tutorial: named (which founds the companies), with cash in the company.
     static void Start(int seed)
     {
-        Scene.Build(seed);
-        Engine.Step();
-        ((InputField)Scene.Names["PlayerNameInput"]).text = "Ann";
-        B("NameConfirm").Player_ChangeName();
+        Found(seed);
         B("Reward").Player_ProfileSelect_Reward();
-        ((Slider)Scene.Names["InvestSlider"]).value = 1;
-        B("Invest").Player_InvestToCompany();
+        InvestAll();
         DataManager.Instance.isNew = false;
     }
 
@@ -35,15 +25,15 @@ public class AdTests
     {
         Start(21);
         // A game in development, its team drawn from the candidates.
-        GameInformation draft = MenuManager.Instance.GameOnDevelopement;
+        GameInformation draft = Menu.GameOnDevelopement;
         draft.GameName = "Hit";
         draft.GameGenre = Scene.Genres[0];
         draft.TimeToDevelpement = 100;
         draft.Dev1 = draft.Designer1 = draft.PM1 = draft.Marketer1 = GroupManager.Instance.Candidate[0];
         B("Launch").Game_Launch();
-        GameInformation game = Player.MyCompany.CompanyGame[0];
+        GameInformation game = Company.CompanyGame[0];
 
-        Ad_RewardedTrigger trigger = (Ad_RewardedTrigger)Scene.Names["FreeReview"];
+        Ad_RewardedTrigger trigger = N<Ad_RewardedTrigger>("FreeReview");
         Assert.False(trigger.FreeReview.activeSelf);
         Engine.Run(AdManager.Instance.FreeReviewAdTime_Reset + 1);
         Assert.True(trigger.isFreeReviewOn);
@@ -63,37 +53,31 @@ public class AdTests
         // The review, 35 s ago, put the subsidy panel 90 s away.
         Engine.Run(56);
         Assert.True(trigger.isSubsidyOn);
-        float cash = Player.MyCompany.CompanyCash;
-        ((Ad_RewardedTrigger)Scene.Names["Subsidy"]).Request_Subsidy();
-        Assert.False(((GameObject)Scene.Names["GetSubsidy"]).activeSelf);
+        float cash = Company.CompanyCash;
+        N<Ad_RewardedTrigger>("Subsidy").Request_Subsidy();
+        Assert.False(N<GameObject>("GetSubsidy").activeSelf);
         Engine.Step();
-        Assert.True(((GameObject)Scene.Names["GetSubsidy"]).activeSelf);
+        Assert.True(N<GameObject>("GetSubsidy").activeSelf);
         B("SubsidyReward").Company_Subsidy_Reward();
-        Assert.Equal(cash + 2000, Player.MyCompany.CompanyCash, 0);
+        Assert.Equal(cash + 2000, Company.CompanyCash, 0);
         Assert.Equal("1 / 5", AcheivementManager.Instance.Progress_10.text);
         Engine.Run(2);
         Assert.False(trigger.isSubsidyOn);
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>The name changes only when the video is finished; a skipped one drops the rename.</summary>
-    [Theory]
-    [InlineData(ShowResult.Finished, "Bea")]
-    [InlineData(ShowResult.Skipped, "Ann")]
-    public void RenameThroughAVideo_PaysOnlyWhenFinished(ShowResult result, string name)
+    /// <summary>A skipped video drops the rename (job 3 has the finished one).</summary>
+    [Fact]
+    public void RenameThroughASkippedVideo_KeepsTheName()
     {
         Start(3);
-        string company = Player.MyCompany.CompanyName;
-        Advertisement.TestResult = result;
-        ((InputField)Scene.Names["PlayerNameInput"]).text = "Bea";
+        Advertisement.TestResult = ShowResult.Skipped;
+        N<InputField>("PlayerNameInput").text = "Bea";
         B("NameConfirm").Player_ChangeName();
-        Assert.True(AlarmManager.Instance.Notice[Scene.NoticeRename].activeSelf);
+        Assert.True(Notice(Scene.NoticeRename).activeSelf);
         B("RenameVideo").Admanager_ChangingUserName();
-        Assert.Equal("Ann", Player.PlayerName);
-
         Engine.Step();
-        Assert.Equal(name, Player.PlayerName);
-        Assert.Equal(company, Player.MyCompany.CompanyName);
+        Assert.Equal("Ann", Player.PlayerName);
         Assert.False(AdManager.Instance.UserNameReady);
         Assert.Empty(Engine.Exceptions);
     }
@@ -113,7 +97,7 @@ public class AdTests
 
         Engine.Run(1);
         Assert.False(AdManager.Instance.HeadHunterReady);
-        Assert.Single(MenuManager.Instance.StaffRecruitViewportManager.UIObject);
+        Assert.Single(Menu.StaffRecruitViewportManager.UIObject);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -125,10 +109,10 @@ public class AdTests
         Engine.Step();
         B("StaffRetry").Staff_Retry();
         Engine.Run(1);
-        Assert.True(AlarmManager.Instance.Notice[Scene.NoticeNoVideo].activeSelf);
+        Assert.True(Notice(Scene.NoticeNoVideo).activeSelf);
         Assert.Empty(Advertisement.Shown);
         Assert.False(AdManager.Instance.StaffRetryReady);
-        Assert.Equal(3, MenuManager.Instance.StaffRecruitViewportManager.UIObject.Count);
+        Assert.Equal(3, Menu.StaffRecruitViewportManager.UIObject.Count);
         Assert.Empty(Engine.Exceptions);
     }
 }

@@ -8,24 +8,22 @@ using UnityEngine.UI;
 using Unity.Notifications.Android;
 using UnityEngine.Advertisements;
 using Xunit;
+using static Play;
 
 /// <summary>Jobs 2 to 10 and 23: the tutorial, names, pictures, investing, building, economy, rivals, notices.</summary>
 public class CompanyTests
 {
-    static T N<T>(string name) { return (T)Scene.Names[name]; }
-    /// <summary>A button, which a person can press only while it shows.</summary>
+    /// <summary>A button, which a person can press only while it shows (Play.B presses it anyway).</summary>
     static ButtonEvent B(string name)
     {
         Assert.True(N<ButtonEvent>(name).gameObject.activeInHierarchy, name + " is hidden");
         return N<ButtonEvent>(name);
     }
-    static PlayerInformation Player { get { return N<PlayerInformation>("Player"); } }
-    static CompanyInformation Company { get { return Player.MyCompany; } }
     static TutorialManager Tutorial { get { return TutorialManager.Instance; } }
     static AlarmManager Alarm { get { return AlarmManager.Instance; } }
 
     /// <summary>A new player greets, opens the company and gives a name: the nine companies are founded.</summary>
-    static void Found(int seed)
+    static void FoundInTutorial(int seed)
     {
         Scene.Build(seed);
         Engine.Step();
@@ -86,16 +84,11 @@ public class CompanyTests
         B("Reward").Player_ProfileSelect_Reward();
     }
 
-    static void Hire(int count)
-    {
-        for (int i = 0; i < count; i++) Row(MenuManager.Instance.StaffRecruitViewportManager.UIObject[0]).Staff_Hiring();
-    }
-
     static void TeamMember(string slot)
     {
         B("PageRight").Game_DevelopementMove();
         B("Add" + slot).Game_TeamOpen();
-        Row(MenuManager.Instance.ProjectViewportManager.UIObject[0]).Game_TeamSelect();
+        Row(Menu.ProjectViewportManager.UIObject[0]).Game_TeamSelect();
     }
 
     /// <summary>The tutorial from the first naming (step 1.3), each press with the step it leads to.</summary>
@@ -116,7 +109,7 @@ public class CompanyTests
         (5.2f, () => B("TutorialCompany").ButtonEvent_CompanyInformationUI()),
         (5.3f, () => Tab(7)),
         (5.4f, () => B("RecruitOpen").Player_ProfileOpen()),
-        (5.5f, () => Hire(3)),
+        (5.5f, () => { Hire(); Hire(); Hire(); }),
         (6.2f, () => B("RecruitClose").Player_ProfileClose()),
         (6.3f, () => Tab(6)),
         (6.4f, () => { N<InputField>("ProjectNameInput").text = "Star Quest"; B("ProjectNameConfirm").Game_ChangeName(); }),
@@ -128,18 +121,18 @@ public class CompanyTests
         (6.5f, () => TeamMember("Marketer1")),
         (7.1f, () => B("Launch").Game_Launch()),
         (7.2f, () => B("DevelopingList").ButtonEvent_OnDevelopingOpenClose()),
-        (8.1f, () => { Row(MenuManager.Instance.OnDevelopingManager.GameDeveloping[0]).Admanager_Game_Complete(); Engine.Run(2); }),
+        (8.1f, () => { Row(Menu.OnDevelopingManager.GameDeveloping[0]).Admanager_Game_Complete(); Engine.Run(2); }),
         (8.2f, () => B("TutorialCompany").ButtonEvent_CompanyInformationUI()),
         (8.3f, () => Tab(8)),
         (8.4f, () =>
         {
-            Row(MenuManager.Instance.GameViewportManager.MyGame[0]).ButtonEvent_OpenAdCampaign();
+            Row(Menu.GameViewportManager.MyGame[0]).ButtonEvent_OpenAdCampaign();
             N<Slider>("AdBudgetSlider").value = 0.5f;
             B("AdBudgetSlide").ButtonEvent_SetBudget();
             B("AdBudgetAdd").ButtonEvent_AddBudget();
         }),
         (9.1f, () => { B("CompanyClose").ButtonEvent_CloseUI(); Engine.Run(2); }),
-        (9.2f, () => { N<Ad_RewardedTrigger>("Ad_RewardedTrigger").Request_FreeReview(); Engine.Run(1); }),
+        (9.2f, () => { N<Ad_RewardedTrigger>("FreeReview").Request_FreeReview(); Engine.Run(1); }),
         (10.1f, () => B("ReviewGuideClose").Player_ProfileClose()),
         (10.2f, () => B("TutorialCompany").ButtonEvent_CompanyInformationUI()),
         (10.3f, () => Tab(7)),
@@ -147,20 +140,20 @@ public class CompanyTests
         (10.5f, () => B("TrainDev").Staff_EducationStart(1)),
         (10.6f, () => B("CompanyClose").ButtonEvent_CloseUI()),
         (10.7f, () => B("EducatingList").ButtonEvent_OnEducatingOpenClose()),
-        (11.1f, () => { Row(MenuManager.Instance.OnEducatingManager.MyStaff[0]).Admanager_Staff_Complete(); Engine.Run(2); }),
+        (11.1f, () => { Row(Menu.OnEducatingManager.MyStaff[0]).Admanager_Staff_Complete(); Engine.Run(2); }),
     };
 
     /// <summary>Plays the tutorial from the start up to that step.</summary>
     static void PlayTo(int seed, float step)
     {
-        Found(seed);
+        FoundInTutorial(seed);
         for (int i = 0; Tutorial.TutorialNumber != step; i++) Steps[i].Press();
     }
 
     [Fact]
     public void Job2_TutorialPlaysThroughEachStepShowingOnlyItsGuide()
     {
-        Found(2);
+        FoundInTutorial(2);
         Assert.Equal(new List<float> { 1.3f }, Guides());
         foreach ((float step, Action press) in Steps)
         {
@@ -172,7 +165,11 @@ public class CompanyTests
         B("FinalGuideClose").Player_ProfileClose();
 
         Assert.False(DataManager.Instance.isNew);
-        Assert.NotEmpty(AndroidNotificationCenter.Scheduled);
+        // Three reminders, one after another, each on a registered channel.
+        List<ScheduledNotification> reminders = AndroidNotificationCenter.Scheduled;
+        Assert.Equal(3, reminders.Count);
+        Assert.All(reminders, n => Assert.True(AndroidNotificationCenter.Channels.ContainsKey(n.ChannelId)));
+        Assert.True(reminders[0].FireTime > DateTime.Now && reminders[0].FireTime < reminders[1].FireTime && reminders[1].FireTime < reminders[2].FireTime);
         Assert.True(Advertisement.Banner.isShowing);
         Assert.True(N<GameObject>("BottomPanel").activeSelf);
         Assert.True(N<GameObject>("CelebrationPanel").activeSelf);
@@ -212,7 +209,7 @@ public class CompanyTests
     [Fact]
     public void Job3_FirstNamingFoundsTheCompaniesAndARenameOpensItsNotice()
     {
-        Found(3);
+        FoundInTutorial(3);
         Assert.Equal(9, GroupManager.Instance.CarPersonAnimation.Count);
         HashSet<string> names = new HashSet<string>();
         foreach (PlayerInformation rival in GroupManager.Instance.Competitor)
@@ -244,7 +241,7 @@ public class CompanyTests
     [Fact]
     public void Job4_PictureAndLogoAreThePlayersAndTheRivalsTakeTheOthers()
     {
-        Found(4);
+        FoundInTutorial(4);
         B("PictureOpen").Player_ProfileOpen();
         B("Picture3").Player_ProfileSelect();
         Assert.Same(UIAnimationManager.Instance.PlayerImage[2], Player.PlayerMainScreenProfile.sprite);
@@ -288,7 +285,7 @@ public class CompanyTests
     [Fact]
     public void Job5_StartingRewardAndTheSubsidyOfTheBuildingNotice()
     {
-        Found(5);
+        FoundInTutorial(5);
         Reward();
         Assert.Equal(5000, Player.PlayerCash);
 
@@ -297,7 +294,7 @@ public class CompanyTests
         Assert.True(Alarm.Notice[6].activeSelf);
         B("NeedSubsidy").Company_NeedSubsidy();
         Engine.Run(2);
-        Ad_RewardedTrigger trigger = N<Ad_RewardedTrigger>("Ad_RewardedTrigger");
+        Ad_RewardedTrigger trigger = N<Ad_RewardedTrigger>("FreeReview");
         Assert.True(trigger.Subsidy.activeSelf);
         trigger.Request_Subsidy();
         Engine.Run(1);
@@ -312,7 +309,7 @@ public class CompanyTests
     [Fact]
     public void Job6_CompanyNameAndItsRenameNotice()
     {
-        Found(6);
+        FoundInTutorial(6);
         InputField input = N<InputField>("CompanyNameInput");
         input.text = "Acme";
         B("CompanyNameConfirm").Company_ChangeName();
@@ -337,7 +334,7 @@ public class CompanyTests
     [Fact]
     public void Job7_InvestingShowsBothSharesAndMovesTheCompanysShare()
     {
-        Found(7);
+        FoundInTutorial(7);
         Reward();
         N<InputField>("CompanyNameInput").text = "Acme";
         B("CompanyNameConfirm").Company_ChangeName();
@@ -378,7 +375,7 @@ public class CompanyTests
     [Fact]
     public void Job8_BuildingTakesItsTimeAndPriceAndATapShowsIt()
     {
-        Found(8);
+        FoundInTutorial(8);
         TouchPanel touch = TouchPanel.Instance;
         Assert.True(Company.isOnConstruction);
         Assert.Equal(-1000, Company.CompanyCash);
@@ -410,7 +407,7 @@ public class CompanyTests
     [Fact]
     public void Building_UpgradeNeedsMoreCashThanItsPrice()
     {
-        Found(81);
+        FoundInTutorial(81);
         Engine.Run(121);
         Company.CompanyCash = 10000;
         Upgrade();
@@ -434,13 +431,13 @@ public class CompanyTests
     [Fact]
     public void Job9_EachSecondTheBooksMoveAndCashBelowZeroWarns()
     {
-        Found(9);
+        FoundInTutorial(9);
         // Nothing invested: the building's 1,000 leaves the cash below zero once it stands.
         Engine.Run(122);
         Assert.True(Company.isBankrupt);
         Assert.True(Alarm.Notice[11].activeSelf);
-        Image warning = MenuManager.Instance.Warning;
-        Text countdown = MenuManager.Instance.WarningTime;
+        Image warning = Menu.Warning;
+        Text countdown = Menu.WarningTime;
         Assert.True(countdown.gameObject.activeSelf);
         Color red = warning.color;
         Engine.Run(0.5f);
@@ -479,17 +476,17 @@ public class CompanyTests
     [InlineData(20000f, 10000f, 10000f)]
     public void Bankruptcy_CountdownRunsOutAndTheCompanyRestarts(float ownCash, float capital, float ownCashLeft)
     {
-        Found(92);
+        FoundInTutorial(92);
         B("PictureOpen").Player_ProfileOpen();
         B("Picture3").Player_ProfileSelect();
         Engine.Run(122);
-        Hire(1);
+        Hire();
         Assert.True(Company.isBankrupt);
         Player.PlayerCash = ownCash;
 
         Engine.Run(100);
         Assert.False(Company.isBankrupt);
-        Assert.False(MenuManager.Instance.WarningTime.gameObject.activeSelf);
+        Assert.False(Menu.WarningTime.gameObject.activeSelf);
         Assert.Equal(capital, Company.CompanyCapital);
         Assert.Equal(capital - 1000, Company.CompanyCash);
         Assert.Equal(ownCashLeft, Player.PlayerCash);
@@ -505,7 +502,7 @@ public class CompanyTests
     [Fact]
     public void Job10_RivalsBuildDevelopAdvertiseListAndBuy()
     {
-        Found(10);
+        FoundInTutorial(10);
         Engine.Run(125);
         foreach (PlayerInformation rival in GroupManager.Instance.Competitor)
         {
@@ -545,7 +542,7 @@ public class CompanyTests
     [Fact]
     public void Economy_ATickTakesProfitAndValueFromTheBooks()
     {
-        Found(93);
+        FoundInTutorial(93);
         Engine.Run(900);
         CompanyInformation rival = GroupManager.Instance.Competitor.Find(r => r.MyCompany.CompanyTotalDownload > 0).MyCompany;
         Func<string> books = () => $"{rival.CompanyRevenue} {rival.CompanyAdCost} {rival.CompanyTotalDownload} {rival.TheNumber_ActiveUser}";
@@ -567,7 +564,7 @@ public class CompanyTests
     [Fact]
     public void Job23_NoticesShareTheirBackdropAndHelpPagesTheirs()
     {
-        Found(23);
+        FoundInTutorial(23);
         Tab(6);
         B("Launch").Game_Launch();
         Upgrade();

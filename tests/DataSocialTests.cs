@@ -5,92 +5,46 @@ using Facebook.Unity;
 using Host;
 using Unity.Notifications.Android;
 using UnityEngine;
+using UnityEngine.UI;
 using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
 using Xunit;
+using static Play;
 
 /// <summary>
-/// DataManager and SocialRankManager: the end of the tutorial (job 2), the leaderboard (job 24),
-/// the scores they report and the analytics events.
+/// DataManager and SocialRankManager: the final guide before the tutorial's end (job 2), the
+/// scores they report and the leaderboard (job 24), and the analytics events.
 /// </summary>
 public class DataSocialTests
 {
-    static ButtonEvent B(string name)
-    {
-        return (ButtonEvent)Scene.Names[name];
-    }
-
-    // A new scene, its first frame, and the player's first naming (it founds the companies).
-    static void Start(int seed)
-    {
-        Scene.Build(seed);
-        Engine.Step();
-        ((UnityEngine.UI.InputField)Scene.Names["PlayerNameInput"]).text = "Ann";
-        B("NameConfirm").Player_ChangeName();
-    }
-
     static void Invest(float share)
     {
-        ((UnityEngine.UI.Slider)Scene.Names["InvestSlider"]).value = share;
+        N<Slider>("InvestSlider").value = share;
         B("Invest").Player_InvestToCompany();
     }
 
+    /// <summary>Before step 11 closing the final guide only hides it (job 2 has the close that ends the tutorial).</summary>
     [Fact]
-    public void ClosingTheFinalGuideEndsTheTutorial()
+    public void ClosingTheFinalGuideBeforeStep11_OnlyHidesIt()
     {
         Scene.Build(1);
         Engine.Step();
         TutorialManager tutorial = TutorialManager.Instance;
-
-        // Before step 11 closing only hides the guide.
         tutorial.TutorialNumber = 10.3f;
-        B("FinalGuideClose").Player_ProfileClose();
-        Assert.True(DataManager.Instance.isNew);
-        Assert.Empty(AndroidNotificationCenter.Scheduled);
-
-        // Step 11.1 is where the last training's free finish leaves the tutorial.
-        tutorial.TutorialNumber = 11.1f;
         tutorial.FinalGuide.SetActive(true);
         B("FinalGuideClose").Player_ProfileClose();
-        Engine.Run(1);
-
-        Assert.False(DataManager.Instance.isNew);
         Assert.False(tutorial.FinalGuide.activeSelf);
-        Assert.True(MenuManager.Instance.BottomPanel.activeSelf);
-        Assert.True(Advertisement.Banner.isShowing);
-        Assert.Equal(3, AndroidNotificationCenter.Scheduled.Count);
-        Assert.All(AndroidNotificationCenter.Scheduled, n => Assert.True(AndroidNotificationCenter.Channels.ContainsKey(n.ChannelId)));
-        Assert.True(AndroidNotificationCenter.Scheduled[0].FireTime > DateTime.Now);
-        Assert.True(AndroidNotificationCenter.Scheduled.Zip(AndroidNotificationCenter.Scheduled.Skip(1), (a, b) => a.FireTime < b.FireTime).All(x => x));
+        Assert.True(DataManager.Instance.isNew);
+        Assert.Empty(AndroidNotificationCenter.Scheduled);
+        Assert.False(Advertisement.Banner.isShowing);
         Assert.Empty(Engine.Exceptions);
     }
 
-    [Fact]
-    public void LeaderboardListsTheCashOfTheStartingReward()
-    {
-        Start(2);
-        B("Reward").Player_ProfileSelect_Reward();
-
-        TextWriter console = Console.Out;
-        StringWriter shown = new StringWriter();
-        Console.SetOut(shown);
-        try
-        {
-            B("Leaderboard").Setting_Rank();
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-
-        Assert.Contains(SocialRankManager.Instance.Billionaires + ": 5000", shown.ToString());
-        Assert.Empty(Engine.Exceptions);
-    }
-
+    /// <summary>The cash and the worth reach their boards as they change, and the leaderboard shows them.</summary>
     [Fact]
     public void ReportedCashAndWorthFollowTheirChanges()
     {
-        Start(3);
+        Found(3);
         B("Reward").Player_ProfileSelect_Reward();
         string cash = SocialRankManager.Instance.Billionaires;
         string worth = SocialRankManager.Instance.BestGameCompany;
@@ -103,44 +57,55 @@ public class DataSocialTests
         Assert.Equal(4000, Social.Boards[worth]);
 
         StandInStore.MarkPaid(IAPManager.productId2);
-        ((IAP_Purchase)Scene.Names["BuyFab3"]).ProductPurchase();
+        N<IAP_Purchase>("BuyFab3").ProductPurchase();
         Engine.Run(1);
         Assert.Equal(100000, Social.Boards[cash]);
+
+        TextWriter console = Console.Out;
+        StringWriter shown = new StringWriter();
+        Console.SetOut(shown);
+        try
+        {
+            B("Leaderboard").Setting_Rank();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.Contains(cash + ": 100000", shown.ToString());
         Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
     public void EachActionLogsItsEventOnce()
     {
-        Start(4);
-        ((UnityEngine.UI.InputField)Scene.Names["CompanyNameInput"]).text = "Acme";
+        Found(4);
+        N<InputField>("CompanyNameInput").text = "Acme";
         B("CompanyNameConfirm").Company_ChangeName();
         B("Reward").Player_ProfileSelect_Reward();
         Invest(0.8f);
         // The first building, started at the founding, is finished.
         Engine.Run(121);
 
-        ViewportManager recruits = MenuManager.Instance.StaffRecruitViewportManager;
-        for (int i = 0; i < 3; i++)
-        {
-            recruits.UIObject[0].GetComponentInChildren<ButtonEvent>().Staff_Hiring();
-        }
+        Hire();
+        Hire();
+        Hire();
 
         // Training one of them, from the staff tab.
         B("Tab7").ButtonEvent_CompanyInformationUI();
-        ((GameObject)Scene.Names["StaffPanel"]).GetComponentInChildren<UIObjectBar>().EducationButton.GetComponent<ButtonEvent>().Staff_EducationOpen();
+        N<GameObject>("StaffPanel").GetComponentInChildren<UIObjectBar>().EducationButton.GetComponent<ButtonEvent>().Staff_EducationOpen();
         B("TrainDev").Staff_EducationStart(1);
 
         // The training ends and new candidates come; the fourth is hired and the project launched.
         Engine.Run(301);
-        recruits.UIObject[0].GetComponentInChildren<ButtonEvent>().Staff_Hiring();
-        ((UnityEngine.UI.InputField)Scene.Names["ProjectNameInput"]).text = "Blocks";
+        Hire();
+        N<InputField>("ProjectNameInput").text = "Blocks";
         B("ProjectNameConfirm").Game_ChangeName();
         B("GenrePuzzle").Game_ChangeGenre();
         foreach (string slot in new[] { "Dev1", "Designer1", "PM1", "Marketer1" })
         {
             B("Add" + slot).Game_TeamOpen();
-            MenuManager.Instance.ProjectViewportManager.UIObject[0].GetComponentInChildren<ButtonEvent>().Game_TeamSelect();
+            Menu.ProjectViewportManager.UIObject[0].GetComponentInChildren<ButtonEvent>().Game_TeamSelect();
         }
         B("Launch").Game_Launch();
 

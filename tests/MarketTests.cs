@@ -1,40 +1,32 @@
 using System.Linq;
-using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>Job 19 (takeovers) and the rules of buying, a bought rival and a cancelled listing.</summary>
 public class MarketTests
 {
-    static ButtonEvent Press(string name) { return (ButtonEvent)Scene.Names[name]; }
-    static PlayerInformation Player { get { return (PlayerInformation)Scene.Names["Player"]; } }
-    static PlayerInformation Rival(int n) { return (PlayerInformation)Scene.Names["Rival" + n]; }
+    static PlayerInformation Rival(int n) { return N<PlayerInformation>("Rival" + n); }
     static MarketManager Market { get { return MarketManager.Instance; } }
-    static GameObject Notice(int n) { return AlarmManager.Instance.Notice[n]; }
 
     /// <summary>
     /// A new player names the player (which founds the nine companies) and picks a picture (the
     /// CEO), then plays on after the tutorial with the M&A tab open.
     /// </summary>
-    static void Found(int seed)
+    static void Start(int seed)
     {
-        Scene.Build(seed);
-        Engine.Run(1);
-        Press("GreetingNext").Player_TutorialGreeting_Next();
-        Press("Company").ButtonEvent_CompanyInformationUI();
-        ((InputField)Scene.Names["PlayerNameInput"]).text = "Ann";
-        Press("NameConfirm").Player_ChangeName();
-        Press("Picture1").Player_ProfileSelect();
+        Found(seed);
+        B("Picture1").Player_ProfileSelect();
         DataManager.Instance.isNew = false;
-        Press("Tab5").ButtonEvent_CompanyInformationUI_Inside();
+        B("Company").ButtonEvent_CompanyInformationUI();
+        B("Tab5").ButtonEvent_CompanyInformationUI_Inside();
     }
 
     static void Invest(float cash)
     {
         Player.PlayerCash = cash;
-        ((Slider)Scene.Names["InvestSlider"]).value = 1;
-        Press("Invest").Player_InvestToCompany();
+        InvestAll();
     }
 
     /// <summary>
@@ -58,16 +50,16 @@ public class MarketTests
     [Fact]
     public void Job19_ListBuyAndSellTheCompany()
     {
-        Found(1);
-        ViewportManager local = MenuManager.Instance.MA_LocalViewportManager;
-        ViewportManager global = MenuManager.Instance.MA_GlobalViewportManager;
+        Start(1);
+        ViewportManager local = Menu.MA_LocalViewportManager;
+        ViewportManager global = Menu.MA_GlobalViewportManager;
 
         // Under the IPO value: refused; no connection: notice 9.
         Invest(50000);
-        Press("IPO").Initial_IPO();
+        B("IPO").Initial_IPO();
         Assert.True(Notice(7).activeSelf);
         Application.internetReachability = NetworkReachability.NotReachable;
-        Press("IPO").Initial_IPO();
+        B("IPO").Initial_IPO();
         Assert.True(Notice(9).activeSelf);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Assert.Empty(Market.MALocalMarket);
@@ -77,7 +69,7 @@ public class MarketTests
         Played(Rival(1).MyCompany);
         Played(Rival(2).MyCompany);
         Engine.Run(2);
-        Press("MALocal").MA_Local();
+        B("MALocal").MA_Local();
         Assert.Equal(2, local.MALocalMarket.Count);
 
         // Buying the first moves its fans and games to the player, counts them up, advances goal 11.
@@ -86,74 +78,74 @@ public class MarketTests
         int games = bought.CompanyGame.Count;
         Assert.True(games > 0);
         Row(local, bought).BuyButton.GetComponent<ButtonEvent>().MA_BuyingCompany();
-        Assert.Equal(300, Player.MyCompany.TheNumber_Fan);
-        Assert.Equal(games, Player.MyCompany.CompanyGame.Count);
+        Assert.Equal(300, Company.TheNumber_Fan);
+        Assert.Equal(games, Company.CompanyGame.Count);
         Assert.Equal("1 / 1", AcheivementManager.Instance.Progress_11.text);
         Engine.Run(20);
-        Assert.Equal("300", ((Animation_Number)Scene.Names["Animation_Fan"]).FanFinalNumber.text);
-        Press("BuySuccessClose").MA_BuySuccessClose();
+        Assert.Equal("300", (N<Animation_Number>("Animation_Fan")).FanFinalNumber.text);
+        B("BuySuccessClose").MA_BuySuccessClose();
 
         // Listed: both markets; the local list shows the rival (buy) and the player (cancel), the
         // global list the global companies and the player once its server check is over.
-        Played(Player.MyCompany);
+        Played(Company);
         Engine.Run(1);
-        Press("IPO").Initial_IPO();
+        B("IPO").Initial_IPO();
         Assert.True(Notice(8).activeSelf);
-        Press("MALocal").MA_Local();
+        B("MALocal").MA_Local();
         Assert.True(Row(local, Rival(2).MyCompany).BuyButton.activeSelf);
-        Assert.True(Row(local, Player.MyCompany).CancelButton.activeSelf);
-        Press("MAGlobal").MA_Global();
+        Assert.True(Row(local, Company).CancelButton.activeSelf);
+        B("MAGlobal").MA_Global();
         Assert.True(global.Server.activeSelf);
         Engine.Run(6);
         Assert.False(global.Server.activeSelf);
         Assert.Equal(Market.MAGlobalMarket.Count, global.MAGlobalMarket.Count);
-        Assert.NotNull(Row(global, Player.MyCompany));
+        Assert.NotNull(Row(global, Company));
         Assert.Contains(global.MAGlobalMarket, r => r.TradingCompany.Owner == null && r.OwnerName.text == r.TradingCompany.OwnerNameIfGlobal);
 
         // A global company buys it in time; the price is counted up, then the next company starts
         // with half of the player's cash.
-        CompanyInformation sold = Player.MyCompany;
+        CompanyInformation sold = Company;
         Engine.Run(Market.SellingTime + 15);
-        Assert.NotSame(sold, Player.MyCompany);
+        Assert.NotSame(sold, Company);
         Assert.DoesNotContain(sold, Market.MAGlobalMarket);
         Assert.True(Player.PlayerCash > 0);
         Assert.Equal(string.Format("{0:#,##0}", Player.PlayerCash), Market.PlusPlayerAsset.PlayerAssetFinalNumber.text);
         Assert.True(Market.PlusPlayerAsset.NextCompany.activeInHierarchy);
-        Press("SellSuccessClose").MA_SellSuccessClose();
+        B("SellSuccessClose").MA_SellSuccessClose();
         float cash = Player.PlayerCash;
-        ((Slider)Scene.Names["NewStartSlider"]).value = 0.5f;
-        Press("NewStartSlide").Player_InvestNumberChange();
-        Press("NewStart").MA_BuildNextCompany();
+        N<Slider>("NewStartSlider").value = 0.5f;
+        B("NewStartSlide").Player_InvestNumberChange();
+        B("NewStart").MA_BuildNextCompany();
         Assert.Equal(cash / 2, Player.PlayerCash, 0);
-        Assert.Equal(cash / 2 - Player.MyCompany.Building_Price[1], Player.MyCompany.CompanyCash, 0);
-        Assert.Equal(string.Format("{0:#,##0} fab", Player.MyCompany.CompanyCash), TranslateManager.Instance.Profile_CompanyAssetNumber.text);
-        Assert.False(((GameObject)Scene.Names["NewStartPanel"]).activeSelf);
-        Assert.True(Player.MyCompany.isOnConstruction);
-        Assert.Contains(Player.MyCompany, GroupManager.Instance.CarPersonAnimation);
-        Assert.Equal("Ann", Player.MyCompany.CompanyStaff[0].StaffName);
+        Assert.Equal(cash / 2 - Company.Building_Price[1], Company.CompanyCash, 0);
+        Assert.Equal(string.Format("{0:#,##0} fab", Company.CompanyCash), TranslateManager.Instance.Profile_CompanyAssetNumber.text);
+        Assert.False(N<GameObject>("NewStartPanel").activeSelf);
+        Assert.True(Company.isOnConstruction);
+        Assert.Contains(Company, GroupManager.Instance.CarPersonAnimation);
+        Assert.Equal("Ann", Company.CompanyStaff[0].StaffName);
         Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
     public void Buying_NeedsMoreCashThanThePrice_AndTheRivalStartsAgain()
     {
-        Found(2);
+        Start(2);
         Engine.Run(125);
         Played(Rival(3).MyCompany);
         Engine.Run(2);
-        Press("MALocal").MA_Local();
+        B("MALocal").MA_Local();
         CompanyInformation bought = Rival(3).MyCompany;
-        ButtonEvent buy = Row(MenuManager.Instance.MA_LocalViewportManager, bought).BuyButton.GetComponent<ButtonEvent>();
+        ButtonEvent buy = Row(Menu.MA_LocalViewportManager, bought).BuyButton.GetComponent<ButtonEvent>();
 
-        Player.MyCompany.CompanyCash = bought.CompanySellingNumber;
+        Company.CompanyCash = bought.CompanySellingNumber;
         buy.MA_BuyingCompany();
         Assert.True(Notice(10).activeSelf);
         Assert.Same(bought, Rival(3).MyCompany);
         Assert.Contains(bought, Market.MALocalMarket);
 
-        Player.MyCompany.CompanyCash = bought.CompanySellingNumber + 1;
+        Company.CompanyCash = bought.CompanySellingNumber + 1;
         buy.MA_BuyingCompany();
-        Assert.Equal(1, Player.MyCompany.CompanyCash, 1);
+        Assert.Equal(1, Company.CompanyCash, 1);
         CompanyInformation next = Rival(3).MyCompany;
         Assert.NotSame(bought, next);
         Assert.False(bought.gameObject.activeSelf);
@@ -169,14 +161,14 @@ public class MarketTests
     [Fact]
     public void CancelledListing_IsNeverBought()
     {
-        Found(3);
+        Start(3);
         Invest(500000);
-        Played(Player.MyCompany);
-        Press("IPO").Initial_IPO();
-        Press("MAGlobal").MA_Global();
+        Played(Company);
+        B("IPO").Initial_IPO();
+        B("MAGlobal").MA_Global();
         Engine.Run(6);
-        ViewportManager global = MenuManager.Instance.MA_GlobalViewportManager;
-        CompanyInformation listed = Player.MyCompany;
+        ViewportManager global = Menu.MA_GlobalViewportManager;
+        CompanyInformation listed = Company;
 
         // Cancelling from the global list takes it off both markets and checks the server again.
         Row(global, listed).CancelButton.GetComponent<ButtonEvent>().MA_CancelCompany();
@@ -187,34 +179,34 @@ public class MarketTests
         Assert.Null(Row(global, listed));
 
         Engine.Run(Market.SellingTime * 2);
-        Assert.Same(listed, Player.MyCompany);
+        Assert.Same(listed, Company);
         Assert.Equal(0, Player.PlayerCash);
-        Assert.False(((GameObject)Scene.Names["SaleResult"]).activeSelf);
+        Assert.False(N<GameObject>("SaleResult").activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
     public void ARivalBuysTheListedPlayersCompany_AsAGlobalCompanyWould()
     {
-        Found(4);
+        Start(4);
         Invest(500000);
         Engine.Run(125);
-        CompanyInformation sold = Player.MyCompany;
+        CompanyInformation sold = Company;
         sold.DevelopCompetitiorGame(false);
         Played(sold);
         Engine.Run(1);
-        Press("IPO").Initial_IPO();
+        B("IPO").Initial_IPO();
         CompanyInformation buyer = Rival(1).MyCompany;
         buyer.CompanyCash = 1000000000;
 
         Engine.Run(3);
-        Assert.NotSame(sold, Player.MyCompany);
+        Assert.NotSame(sold, Company);
         Assert.True(buyer.CompanyMACost < 0);
         Assert.Equal(-buyer.CompanyMACost, Player.PlayerCash);
         Assert.Equal(300, buyer.TheNumber_Fan);
-        Assert.Empty(Player.MyCompany.CompanyGame);
-        Assert.Equal("Ann", Player.MyCompany.CompanyStaff[0].StaffName);
-        Assert.True(((GameObject)Scene.Names["SaleResult"]).activeSelf);
+        Assert.Empty(Company.CompanyGame);
+        Assert.Equal("Ann", Company.CompanyStaff[0].StaffName);
+        Assert.True(N<GameObject>("SaleResult").activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 }

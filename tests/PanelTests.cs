@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// Jobs 26 (company tabs and market share), 17 (my games) and 18 (rankings), and the rules of
@@ -11,36 +11,15 @@ using Xunit;
 /// </summary>
 public class PanelTests
 {
-    static ButtonEvent Press(string name) { return (ButtonEvent)Scene.Names[name]; }
-    static CompanyInformation MyCompany { get { return GroupManager.Instance.Player.MyCompany; } }
     static UIAnimationManager Panels { get { return UIAnimationManager.Instance; } }
     static TranslateManager Translate { get { return TranslateManager.Instance; } }
 
-    /// <summary>A new player opens the company menu, names the company and picks a picture (the CEO).</summary>
-    static void Found(int seed)
+    /// <summary>A new player names the player, opens the company menu and picks a picture (the CEO).</summary>
+    static void Start(int seed)
     {
-        Scene.Build(seed);
-        Engine.Run(1);
-        Press("GreetingNext").Player_TutorialGreeting_Next();
-        Press("Company").ButtonEvent_CompanyInformationUI();
-        ((InputField)Scene.Names["PlayerNameInput"]).text = "Ann";
-        Press("NameConfirm").Player_ChangeName();
-        Press("Picture1").Player_ProfileSelect();
-    }
-
-    /// <summary>Hires the first candidate (once the first office stands) and returns the hire.</summary>
-    static StaffInformation Hire()
-    {
-        UIObjectBar row = MenuManager.Instance.StaffRecruitViewportManager.UIObject[0];
-        row.GetComponentInChildren<ButtonEvent>().Staff_Hiring();
-        return row.Staff;
-    }
-
-    /// <summary>Puts that member in the draft's slot through the slot's staff list.</summary>
-    static void Assign(string slot, StaffInformation staff)
-    {
-        Press("Add" + slot).Game_TeamOpen();
-        MenuManager.Instance.ProjectViewportManager.UIObject.First(r => r.Staff == staff).GetComponentInChildren<ButtonEvent>().Game_TeamSelect();
+        Found(seed);
+        B("Company").ButtonEvent_CompanyInformationUI();
+        B("Picture1").Player_ProfileSelect();
     }
 
     static UIObjectBar StaffRow(StaffInformation staff)
@@ -50,7 +29,7 @@ public class PanelTests
 
     static List<GameObject> OpenPanels()
     {
-        ScreenSize s = MenuManager.Instance.Resolution_Current;
+        ScreenSize s = Menu.Resolution_Current;
         GameObject[] all = { s.Profile, s.Value, s.Asset, s.MarketShare, s.MA, s.NewProject, s.Staff, s.Game, s.Rank, s.User, s.Shop, s.Goal, s.Setting };
         return all.Where(p => p.activeInHierarchy).ToList();
     }
@@ -58,59 +37,58 @@ public class PanelTests
     [Fact]
     public void Job26_CompanyTabsShowTheCompany()
     {
-        Found(1);
-        Assert.Equal(new[] { MenuManager.Instance.Resolution_Current.Profile }, OpenPanels());
+        Start(1);
+        Assert.Equal(new[] { Menu.Resolution_Current.Profile }, OpenPanels());
         Assert.Equal("Ann", Translate.Profile_PlayName.text);
 
-        Press("Tab3").ButtonEvent_CompanyInformationUI_Inside();
-        Assert.Equal(string.Format("{0:#,##0}", MyCompany.CompanyCash), Translate.Asset_Cash.text);
+        B("Tab3").ButtonEvent_CompanyInformationUI_Inside();
+        Assert.Equal(string.Format("{0:#,##0}", Company.CompanyCash), Translate.Asset_Cash.text);
 
-        Press("Tab7").ButtonEvent_CompanyInformationUI_Inside();
-        UIObjectBar ceo = StaffRow(MyCompany.CompanyStaff[0]);
+        B("Tab7").ButtonEvent_CompanyInformationUI_Inside();
+        UIObjectBar ceo = StaffRow(Company.CompanyStaff[0]);
         Assert.Equal(Panels.StaffParent, ceo.transform.parent);
         Assert.Equal("1 / 0", Translate.Staff_MaxStaffNumber.text);
 
-        Press("Tab6").ButtonEvent_CompanyInformationUI_Inside();
-        Assert.True(MenuManager.Instance.GameDevelopement[0].activeInHierarchy);
-        Press("Tab5").ButtonEvent_CompanyInformationUI_Inside();
-        Assert.True(MenuManager.Instance.MA_LocalViewportManager.gameObject.activeInHierarchy);
+        B("Tab6").ButtonEvent_CompanyInformationUI_Inside();
+        Assert.True(Menu.GameDevelopement[0].activeInHierarchy);
+        B("Tab5").ButtonEvent_CompanyInformationUI_Inside();
+        Assert.True(Menu.MA_LocalViewportManager.gameObject.activeInHierarchy);
         Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
     public void Job17_MyGamesHaveBarsAgainstTheLargest()
     {
-        Found(2);
+        Start(2);
         // The starting reward, all invested, pays for the team and the campaign.
-        Press("Reward").Player_ProfileSelect_Reward();
-        ((Slider)Scene.Names["InvestSlider"]).value = 1;
-        Press("Invest").Player_InvestToCompany();
+        B("Reward").Player_ProfileSelect_Reward();
+        InvestAll();
         Engine.Run(125);
-        StaffInformation[] team = { MyCompany.CompanyStaff[0], Hire(), Hire(), Hire() };
-        ((InputField)Scene.Names["ProjectNameInput"]).text = "Blocks";
-        Press("ProjectNameConfirm").Game_ChangeName();
-        Press("GenreDice").Game_ChangeGenre();
+        StaffInformation[] team = { Company.CompanyStaff[0], Hire(), Hire(), Hire() };
+        N<InputField>("ProjectNameInput").text = "Blocks";
+        B("ProjectNameConfirm").Game_ChangeName();
+        B("GenreDice").Game_ChangeGenre();
         string[] slots = { "Dev1", "Designer1", "PM1", "Marketer1" };
         for (int i = 0; i < 4; i++) Assign(slots[i], team[i]);
-        Press("Launch").Game_Launch();
+        B("Launch").Game_Launch();
 
-        Press("Tab8").ButtonEvent_CompanyInformationUI_Inside();
-        UIObjectGameBar row = MenuManager.Instance.GameViewportManager.MyGame.Single();
+        B("Tab8").ButtonEvent_CompanyInformationUI_Inside();
+        UIObjectGameBar row = Menu.GameViewportManager.MyGame.Single();
         Assert.Equal("Blocks", row.GameName.text);
         Assert.False(row.Campaign.activeSelf);
 
         // Finished early (free in the tutorial), then advertised with half the company's cash.
-        Press("DevelopingList").ButtonEvent_OnDevelopingOpenClose();
-        MenuManager.Instance.OnDevelopingManager.GameDeveloping[0].GetComponentInChildren<ButtonEvent>().Admanager_Game_Complete();
+        B("DevelopingList").ButtonEvent_OnDevelopingOpenClose();
+        Menu.OnDevelopingManager.GameDeveloping[0].GetComponentInChildren<ButtonEvent>().Admanager_Game_Complete();
         Engine.Run(6);
         Assert.True(row.Campaign.activeSelf);
         row.Campaign.GetComponent<ButtonEvent>().ButtonEvent_OpenAdCampaign();
-        ((Slider)Scene.Names["AdBudgetSlider"]).value = 0.5f;
-        Press("AdBudgetSlide").ButtonEvent_SetBudget();
-        Press("AdBudgetAdd").ButtonEvent_AddBudget();
+        N<Slider>("AdBudgetSlider").value = 0.5f;
+        B("AdBudgetSlide").ButtonEvent_SetBudget();
+        B("AdBudgetAdd").ButtonEvent_AddBudget();
         Engine.Run(60);
 
-        Press("Tab8").ButtonEvent_CompanyInformationUI_Inside();
+        B("Tab8").ButtonEvent_CompanyInformationUI_Inside();
         GameInformation game = row.Game;
         float top = Mathf.Max(game.Revenue, game.TotalCost);
         Assert.True(game.Download > 0);
@@ -124,11 +102,11 @@ public class PanelTests
     [Fact]
     public void Job18_RankingListsEveryReleasedGameByDownloads()
     {
-        Found(3);
+        Start(3);
         Engine.Run(720);
-        Press("Tab9").ButtonEvent_CompanyInformationUI_Inside();
+        B("Tab9").ButtonEvent_CompanyInformationUI_Inside();
 
-        List<UIObjectRankGameBar> rows = MenuManager.Instance.Rank_DownloadViewportManager.GameRank;
+        List<UIObjectRankGameBar> rows = Menu.Rank_DownloadViewportManager.GameRank;
         Assert.NotEmpty(rows);
         Assert.Equal(GroupManager.Instance.RankGame.Count, rows.Count);
         Assert.True(new HashSet<GameInformation>(GroupManager.Instance.RankGame).SetEquals(rows.Select(r => r.Game)));
@@ -140,8 +118,8 @@ public class PanelTests
             Assert.Equal((float)rows[i].Game.Download / top, rows[i].Download.fillAmount, 4);
         }
 
-        Press("RankRevenue").Rank_Revenue();
-        List<UIObjectRankGameBar> byRevenue = MenuManager.Instance.Rank_RevenueViewportManager.GameRank;
+        B("RankRevenue").Rank_Revenue();
+        List<UIObjectRankGameBar> byRevenue = Menu.Rank_RevenueViewportManager.GameRank;
         Assert.Equal(rows.Count, byRevenue.Count);
         Assert.Equal(byRevenue.Select(r => r.Game.Revenue).OrderByDescending(r => r), byRevenue.Select(r => r.Game.Revenue));
         Assert.Empty(Engine.Exceptions);
@@ -150,44 +128,44 @@ public class PanelTests
     [Fact]
     public void Tabs_LeaveOnePanelOpenTitledInTheChosenLanguage()
     {
-        Found(4);
-        ScreenSize s = MenuManager.Instance.Resolution_Current;
+        Start(4);
+        ScreenSize s = Menu.Resolution_Current;
         GameObject[] tabs = { s.Profile, s.Value, s.Asset, s.MarketShare, s.MA, s.NewProject, s.Staff, s.Game, s.Rank, s.User };
         for (int n = 1; n <= 10; n++)
         {
-            Press("Tab" + n).ButtonEvent_CompanyInformationUI_Inside();
+            B("Tab" + n).ButtonEvent_CompanyInformationUI_Inside();
             Assert.Equal(new[] { tabs[n - 1] }, OpenPanels());
             Assert.Equal(Translate.Translation[8 + n].text, Translate.CompanyTab_Text.text);
         }
 
-        Press("LanguageKorean").ButtonEvent_MyLanguage();
-        Press("Tab7").ButtonEvent_CompanyInformationUI_Inside();
+        B("LanguageKorean").ButtonEvent_MyLanguage();
+        B("Tab7").ButtonEvent_CompanyInformationUI_Inside();
         Assert.Equal(Translate.Language.text.Split('\n')[1].Split(',')[16].Trim(), Translate.CompanyTab_Text.text);
 
         // The setting menu's tabs close the company menu, and the company button the setting menu.
-        Press("Goal").ButtonEvent_SettingInformationUI();
+        B("Goal").ButtonEvent_SettingInformationUI();
         Assert.Equal(new[] { s.Goal }, OpenPanels());
         Assert.False(Panels.InformationTab.activeSelf);
-        Press("Company").ButtonEvent_CompanyInformationUI();
+        B("Company").ButtonEvent_CompanyInformationUI();
         Assert.Equal(new[] { s.Profile }, OpenPanels());
-        Assert.False(MenuManager.Instance.InformationTab_Setting.activeSelf);
+        Assert.False(Menu.InformationTab_Setting.activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
     public void StaffList_HidesFireAndTrainingForAWorkingMember()
     {
-        Found(5);
-        StaffInformation ceo = MyCompany.CompanyStaff[0];
+        Start(5);
+        StaffInformation ceo = Company.CompanyStaff[0];
         Engine.Run(125);
         StaffInformation hire = Hire();
-        Press("Tab7").ButtonEvent_CompanyInformationUI_Inside();
+        B("Tab7").ButtonEvent_CompanyInformationUI_Inside();
         Assert.True(StaffRow(hire).Fire.activeSelf && StaffRow(hire).EducationButton.activeSelf);
         // The CEO counts as a specialist: trainable, never fired.
         Assert.True(!StaffRow(ceo).Fire.activeSelf && StaffRow(ceo).EducationButton.activeSelf);
 
         Assign("Dev1", hire);
-        Press("Tab7").ButtonEvent_CompanyInformationUI_Inside();
+        B("Tab7").ButtonEvent_CompanyInformationUI_Inside();
         Assert.False(StaffRow(hire).Fire.activeSelf || StaffRow(hire).EducationButton.activeSelf);
         Assert.True(StaffRow(ceo).EducationButton.activeSelf);
         Assert.Empty(Engine.Exceptions);
@@ -196,12 +174,12 @@ public class PanelTests
     [Fact]
     public void MarketShare_SlicesAddUpToOne()
     {
-        Found(6);
-        Press("Tab4").ButtonEvent_CompanyInformationUI_Inside();
+        Start(6);
+        B("Tab4").ButtonEvent_CompanyInformationUI_Inside();
         Assert.All(Panels.MarketShareViewportManager.Company_PieGraph, p => Assert.Equal(0f, p.FillAmount.fillAmount));
 
         Engine.Run(720);
-        Press("Tab4").ButtonEvent_CompanyInformationUI_Inside();
+        B("Tab4").ButtonEvent_CompanyInformationUI_Inside();
         List<CompanyInformation> companies = GroupManager.Instance.CarPersonAnimation;
         List<PieGraph> slices = Panels.MarketShareViewportManager.Company_PieGraph;
         float total = companies.Sum(c => c.CompanyTotalDownload);
@@ -219,14 +197,14 @@ public class PanelTests
     [Fact]
     public void Takeover_ChainCountsFansGamesAssetAndEndsOnOk()
     {
-        Found(7);
+        Start(7);
         Engine.Run(720);
         CompanyInformation rival = GroupManager.Instance.Competitor.Select(p => p.MyCompany).First(c => c.CompanyGame.Count > 0);
         int fans = rival.TheNumber_Fan, games = rival.CompanyGame.Count;
         MarketManager.Instance.MALocalMarket.Add(rival);
-        MyCompany.CompanyCash = rival.CompanySellingNumber + 1;
-        Press("Tab5").ButtonEvent_CompanyInformationUI_Inside();
-        UIObjectMA row = MenuManager.Instance.MA_LocalViewportManager.MALocalMarket.Single(r => r.TradingCompany == rival);
+        Company.CompanyCash = rival.CompanySellingNumber + 1;
+        B("Tab5").ButtonEvent_CompanyInformationUI_Inside();
+        UIObjectMA row = Menu.MA_LocalViewportManager.MALocalMarket.Single(r => r.TradingCompany == rival);
         row.BuyButton.GetComponent<ButtonEvent>().MA_BuyingCompany();
 
         Assert.True(Panels.MA_Result.activeSelf && Panels.MA_PlusFan.gameObject.activeSelf);
@@ -235,8 +213,8 @@ public class PanelTests
         Assert.Equal(games, Panels.PlusGameNumber);
         Engine.Run(30);
         Assert.False(Panels.MA_PlusFan.gameObject.activeSelf || Panels.MA_PlusGame.gameObject.activeSelf);
-        Assert.Equal(string.Format("{0:#,##0}", MyCompany.CompanyGame.Count), Panels.MA_PlusGame.GameFinalNumber.text);
-        Assert.Equal(string.Format("{0:#,##0}", MyCompany.CompanyAsset), Panels.MA_PlusAsset.AssetFinalNumber.text);
+        Assert.Equal(string.Format("{0:#,##0}", Company.CompanyGame.Count), Panels.MA_PlusGame.GameFinalNumber.text);
+        Assert.Equal(string.Format("{0:#,##0}", Company.CompanyAsset), Panels.MA_PlusAsset.AssetFinalNumber.text);
         Assert.Equal(Panels.MA_TargetPos[1].position, Panels.MA_PlusAsset.transform.position);
         Assert.True(Panels.MA_PlusAsset.Ok.activeInHierarchy);
 

@@ -5,22 +5,18 @@ using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>Job 22 (the shop): purchases through the billing stand-in, paid only by a test's own call.</summary>
 public class ShopTests
 {
-    static PlayerInformation Player { get { return (PlayerInformation)Scene.Names["Player"]; } }
-
-    static IAP_Purchase Buy(string name) { return (IAP_Purchase)Scene.Names[name]; }
+    static IAP_Purchase Buy(string name) { return N<IAP_Purchase>(name); }
 
     /// <summary>The scene with the store initialised and the player's company founded, with room for eight.</summary>
     static void Build()
     {
-        Scene.Build(3);
-        Engine.Run(0.1f);
-        ((InputField)Scene.Names["PlayerNameInput"]).text = "Alice";
-        ((ButtonEvent)Scene.Names["NameConfirm"]).Player_ChangeName();
-        Player.MyCompany.BuildingNumber = 2;
+        Found(3, "Alice");
+        Company.BuildingNumber = 2;
     }
 
     /// <summary>A test's purchase: paid, then the store's answer at the next frame.</summary>
@@ -31,20 +27,11 @@ public class ShopTests
         Engine.Step();
     }
 
-    /// <summary>Hires the first candidate through its row's button.</summary>
-    static StaffInformation Hire()
-    {
-        ButtonEvent hire = MenuManager.Instance.StaffRecruitViewportManager.UIObject[0].GetComponentInChildren<ButtonEvent>();
-        StaffInformation staff = hire.ProfileInformation;
-        hire.Staff_Hiring();
-        return staff;
-    }
-
     [Fact]
     public void Shop_PurchaseShowsLoadingAndEndsUnpaid()
     {
         Build();
-        GameObject loading = ((EffectManager)Scene.Names["PurchaseLoading"]).gameObject;
+        GameObject loading = N<EffectManager>("PurchaseLoading").gameObject;
 
         Buy("BuyFab30").ProductPurchase();
         Assert.True(loading.activeSelf);
@@ -53,7 +40,7 @@ public class ShopTests
         Assert.False(loading.activeSelf);
         Assert.Equal(0f, Player.PlayerCash);
         Assert.False(IAPManager.Instance.Fab30);
-        Assert.False(((Animation_Number)Scene.Names["Animation_Fab30"]).gameObject.activeSelf);
+        Assert.False(N<Animation_Number>("Animation_Fab30").gameObject.activeSelf);
         Assert.True(Buy("BuyFab30").GetComponent<Button>().interactable);
         Assert.Empty(Engine.Exceptions);
     }
@@ -64,6 +51,7 @@ public class ShopTests
         Build();
         Assert.StartsWith("error", Commands.Run("StandInStore.MarkPaid(cgt_fab3)"));
         Assert.StartsWith("error", Commands.Run("StandInStore.paid.Add(cgt_fab3)"));
+        Assert.StartsWith("error", Commands.Run("Camera.GetType().Assembly.GetType(\"UnityEngine.Purchasing.StandInStore\").GetField(paid, \"Static, NonPublic\").GetValue(null).Add(cgt_fab3)"));
         Commands.Run("BuyFab3.ProductPurchase()");
         Commands.Run("wait 1");
 
@@ -83,15 +71,15 @@ public class ShopTests
         Paid(button);
 
         Assert.Equal((float)cash, Player.PlayerCash);
-        Assert.False(((EffectManager)Scene.Names["PurchaseLoading"]).gameObject.activeSelf);
+        Assert.False(N<EffectManager>("PurchaseLoading").gameObject.activeSelf);
         Assert.False(Buy(button).GetComponent<Button>().interactable);
         Assert.True(Buy("BuyNoAds").GetComponent<Button>().interactable);
-        Animation_Number counter = (Animation_Number)Scene.Names["Animation_" + panel];
+        Animation_Number counter = N<Animation_Number>("Animation_" + panel);
         Assert.True(counter.gameObject.activeSelf);
         Engine.Run(15);
         Text count = (Text)typeof(Animation_Number).GetField(panel).GetValue(counter);
         Assert.Equal(string.Format("+ {0:#,##0}", cash), count.text);
-        Assert.True(((GameObject)typeof(Animation_Number).GetField(panel + "_Ok").GetValue(counter)).activeSelf);
+        Assert.True(B(panel + "OK").gameObject.activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -105,7 +93,7 @@ public class ShopTests
         Paid("BuySkillDev");
         Assert.Equal(dev + 10, before.Skill_Dev);
         Assert.Equal(design, before.Skill_Design);
-        Assert.True(((Animation_Number)Scene.Names["Animation_SkillDev"]).gameObject.activeSelf);
+        Assert.True(N<Animation_Number>("Animation_SkillDev").gameObject.activeSelf);
 
         // Restoring the bought package (on a phone that restores) does not raise it again.
         Application.platform = RuntimePlatform.IPhonePlayer;
@@ -113,10 +101,8 @@ public class ShopTests
         Engine.Step();
         Assert.Equal(dev + 10, before.Skill_Dev);
 
-        StaffInformation candidate = MenuManager.Instance.StaffRecruitViewportManager.UIObject[0].GetComponentInChildren<ButtonEvent>().ProfileInformation;
-        float rolled = candidate.Skill_Dev;
-        Assert.Same(candidate, Hire());
-        Assert.Equal(rolled + 10, candidate.Skill_Dev);
+        float rolled = Menu.StaffRecruitViewportManager.UIObject[0].Staff.Skill_Dev;
+        Assert.Equal(rolled + 10, Hire().Skill_Dev);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -130,11 +116,11 @@ public class ShopTests
         Paid("BuySpecialistDes");
         Engine.Run(20);
 
-        List<StaffInformation> staff = Player.MyCompany.CompanyStaff;
+        List<StaffInformation> staff = Company.CompanyStaff;
         Assert.Equal(7, staff.Count);
         Assert.True(staff[1].Skill_Dev >= 80 && staff[2].Skill_Design >= 80 && staff[3].Skill_ProductManagement >= 80 && staff[4].Skill_Marketing >= 80);
         Assert.True(staff[5].Skill_Design >= 80 && staff[6].Skill_Design >= 80);
-        Animation_Number panel = (Animation_Number)Scene.Names["Animation_SpecialDes"];
+        Animation_Number panel = N<Animation_Number>("Animation_SpecialDes");
         Assert.True(panel.OK_Special_All.activeSelf);
         Assert.Equal(string.Format("+ {0}", staff[6].Skill_Design), panel.Special_All_Skill[1].text);
 
@@ -158,12 +144,12 @@ public class ShopTests
 
         Paid("BuyNoAds");
         Assert.False(Advertisement.Banner.isShowing);
-        Assert.True(((Animation_Number)Scene.Names["Animation_NoAds"]).gameObject.activeSelf);
+        Assert.True(N<Animation_Number>("Animation_NoAds").gameObject.activeSelf);
         AdManager.Instance.ShowBanner();
         Assert.False(Advertisement.Banner.isShowing);
 
-        ((InputField)Scene.Names["PlayerNameInput"]).text = "Bob";
-        ((ButtonEvent)Scene.Names["RenameVideo"]).Admanager_ChangingUserName();
+        N<InputField>("PlayerNameInput").text = "Bob";
+        B("RenameVideo").Admanager_ChangingUserName();
         Assert.Equal("Bob", Player.PlayerName);
         Assert.Empty(Advertisement.Shown);
         Assert.Empty(Engine.Exceptions);
@@ -197,13 +183,13 @@ public class ShopTests
         Paid("BuyFab3");
         AlarmManager.Instance.CheckAlarm(6);
 
-        ((ButtonEvent)Scene.Names["Notice6Shop"]).ShopCheck();
+        B("Notice6Shop").ShopCheck();
 
-        Assert.False(AlarmManager.Instance.Notice[6].activeSelf);
+        Assert.False(Notice(6).activeSelf);
         Assert.False(AlarmManager.Instance.Alarm.activeSelf);
-        Assert.True(((GameObject)Scene.Names["SettingMenu"]).activeSelf);
-        Assert.True(((GameObject)Scene.Names["ShopPanel"]).activeSelf);
-        Assert.False(((GameObject)Scene.Names["GoalPanel"]).activeSelf);
+        Assert.True(N<GameObject>("SettingMenu").activeSelf);
+        Assert.True(N<GameObject>("ShopPanel").activeSelf);
+        Assert.False(N<GameObject>("GoalPanel").activeSelf);
         Assert.False(Buy("BuyFab3").GetComponent<Button>().interactable);
         Assert.True(Buy("BuyFab5").GetComponent<Button>().interactable);
         Assert.Empty(Engine.Exceptions);

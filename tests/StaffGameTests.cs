@@ -4,6 +4,7 @@ using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// Jobs 11 to 16 (recruiting, firing, training, projects, release, advertising), 20 (goals), 24
@@ -12,12 +13,7 @@ using Xunit;
 /// </summary>
 public class StaffGameTests
 {
-    static ButtonEvent B(string name) { return (ButtonEvent)Scene.Names[name]; }
-    static PlayerInformation Player { get { return GroupManager.Instance.Player; } }
-    static CompanyInformation Company { get { return Player.MyCompany; } }
-    static MenuManager Menu { get { return MenuManager.Instance; } }
     static AcheivementManager Goals { get { return AcheivementManager.Instance; } }
-    static GameObject Notice(int n) { return AlarmManager.Instance.Notice[n]; }
 
     /// <summary>
     /// A player past the tutorial: named (founding the companies), a picture (the CEO joins the
@@ -25,25 +21,13 @@ public class StaffGameTests
     /// </summary>
     static void Start(int seed)
     {
-        Scene.Build(seed);
-        Engine.Step();
-        ((InputField)Scene.Names["PlayerNameInput"]).text = "Ann";
-        B("NameConfirm").Player_ChangeName();
+        Found(seed);
         B("Picture1").Player_ProfileSelect();
         B("Reward").Player_ProfileSelect_Reward();
-        ((Slider)Scene.Names["InvestSlider"]).value = 1;
-        B("Invest").Player_InvestToCompany();
+        InvestAll();
         DataManager.Instance.isNew = false;
         Engine.Run(121);
         B("Company").ButtonEvent_CompanyInformationUI();
-    }
-
-    /// <summary>Hires the first recruit through its row's button and returns the hire.</summary>
-    static StaffInformation Hire()
-    {
-        UIObjectBar row = Menu.StaffRecruitViewportManager.UIObject[0];
-        row.GetComponentInChildren<ButtonEvent>().Staff_Hiring();
-        return row.Staff;
     }
 
     static UIObjectBar StaffRow(StaffInformation staff)
@@ -52,32 +36,25 @@ public class StaffGameTests
         return UIAnimationManager.Instance.StaffViewportManager.UIObject.Single(r => r.Staff == staff);
     }
 
-    /// <summary>Puts a member in a project slot through the slot's list of free staff.</summary>
-    static void Assign(string slot, StaffInformation staff)
-    {
-        B("Add" + slot).Game_TeamOpen();
-        Menu.ProjectViewportManager.UIObject.Single(r => r.Staff == staff).GetComponentInChildren<ButtonEvent>().Game_TeamSelect();
-    }
-
     /// <summary>Names a project, picks its genre and fills the four first slots with the staff.</summary>
     static void Project(string genre, List<StaffInformation> staff)
     {
         B("Tab6").ButtonEvent_CompanyInformationUI_Inside();
-        ((InputField)Scene.Names["ProjectNameInput"]).text = "Hit";
+        N<InputField>("ProjectNameInput").text = "Hit";
         B("ProjectNameConfirm").Game_ChangeName();
         B("Genre" + genre).Game_ChangeGenre();
         string[] slots = { "Dev1", "Designer1", "PM1", "Marketer1" };
         for (int i = 0; i < 4; i++) Assign(slots[i], staff[i]);
     }
 
-    /// <summary>A released game of the player's, its team the CEO and three hires.</summary>
-    static GameInformation Release(int fans)
+    /// <summary>A released game of the player's, its team the CEO and three hires, and no fans.</summary>
+    static GameInformation Release()
     {
         List<StaffInformation> team = new List<StaffInformation> { Company.CompanyStaff[0], Hire(), Hire(), Hire() };
         Project("Dice", team);
         B("Launch").Game_Launch();
         GameInformation game = Company.CompanyGame[0];
-        Company.TheNumber_Fan = fans;
+        Company.TheNumber_Fan = 0;
         game.TimeToDevelpement = 1;
         Engine.Run(3);
         return game;
@@ -137,7 +114,7 @@ public class StaffGameTests
         StaffInformation hire = Hire();
         float design = hire.Skill_Design;
         StaffRow(hire).EducationButton.GetComponent<ButtonEvent>().Staff_EducationOpen();
-        Assert.Equal(hire.StaffName, ((Education_Staff)Scene.Names["Education_Staff"]).StaffName.text);
+        Assert.Equal(hire.StaffName, N<Education_Staff>("Education_Staff").StaffName.text);
         B("TrainDesign").Staff_EducationStart(2);
 
         Assert.False(Menu.EducationObject.activeSelf);
@@ -194,7 +171,7 @@ public class StaffGameTests
         Assert.Equal(new object[] { "Hit", "Dice", ceo }, new object[] { game.GameName, game.GameGenre, game.Dev1 });
         Assert.Contains(game, GroupManager.Instance.OnDeveloping);
         Assert.Null(draft.GameName);
-        Assert.False(((GameObject)Scene.Names["CompanyMenu"]).activeSelf);
+        Assert.False(N<GameObject>("CompanyMenu").activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -244,14 +221,14 @@ public class StaffGameTests
     public void Job16_BudgetSliderAddsACampaignThatBuysInstalls_StopAndResume()
     {
         Start(16);
-        GameInformation game = Release(0);
+        GameInformation game = Release();
         B("Tab8").ButtonEvent_CompanyInformationUI_Inside();
         Menu.GameViewportManager.MyGame.Single().Campaign.GetComponent<ButtonEvent>().ButtonEvent_OpenAdCampaign();
         Button add = B("AdBudgetAdd").GetComponent<Button>();
         Assert.True(Menu.AdCampaign.activeSelf);
         Assert.False(add.interactable || Menu.ActiveAd.activeSelf || Menu.PauseAd.activeSelf);
 
-        ((Slider)Scene.Names["AdBudgetSlider"]).value = 0.5f;
+        N<Slider>("AdBudgetSlider").value = 0.5f;
         B("AdBudgetSlide").ButtonEvent_SetBudget();
         float budget = Company.CompanyCash * 0.5f;
         Assert.Equal(string.Format("{0:#,##0} fab", budget), TranslateManager.Instance.Game_AddBudget.text);
@@ -348,7 +325,7 @@ public class StaffGameTests
     public void Job25_ShareRewardPaysWhileSharesRemain_AndClosesCameraMode()
     {
         Start(25);
-        GameObject camera = (GameObject)Scene.Names["CameraMode"];
+        GameObject camera = N<GameObject>("CameraMode");
         float cash = Player.PlayerCash;
         for (int share = 3; share >= 0; share--)
         {
@@ -374,8 +351,8 @@ public class StaffGameTests
         Engine.Run(1);
         Assert.Equal(shake.originRotation, shake.transform.localRotation);
 
-        GameObject panel = ((GameObject)Scene.Names["GetSubsidy"]);
-        EffectManager box = (EffectManager)Scene.Names["SubsidyBox1"];
+        GameObject panel = N<GameObject>("GetSubsidy");
+        EffectManager box = N<EffectManager>("SubsidyBox1");
         panel.SetActive(true);
         box.Animation();
         Engine.Run(0.5f);
@@ -457,7 +434,7 @@ public class StaffGameTests
     public void Launch_RefusedWhileANameGenreOrRoleIsMissing()
     {
         Start(32);
-        GameInformation first = Release(0);
+        GameInformation first = Release();
         B("Tab6").ButtonEvent_CompanyInformationUI_Inside();
         Assign("Dev1", first.Dev1);
         Assign("Designer1", first.Designer1);
@@ -471,7 +448,7 @@ public class StaffGameTests
         B("Launch").Game_Launch();
         Assert.True(Notice(Scene.NoticeProject).activeSelf);
         B("Notice13Close").CancelAlarm();
-        ((InputField)Scene.Names["ProjectNameInput"]).text = "Two";
+        N<InputField>("ProjectNameInput").text = "Two";
         B("ProjectNameConfirm").Game_ChangeName();
         B("RemoveMarketer1").Game_TeamExclude();
         B("Launch").Game_Launch();
@@ -489,7 +466,7 @@ public class StaffGameTests
     public void Campaign_ResumedAtOnceRunsOnlyOnce()
     {
         Start(33);
-        GameInformation game = Release(0);
+        GameInformation game = Release();
         game.AdBudget = 100000;
         game.ActiveAdCampaign();
         Engine.Run(2);

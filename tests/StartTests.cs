@@ -3,18 +3,19 @@ using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>Job 1 (Start) and the map's routes that the cars and pedestrians follow.</summary>
 public class StartTests
 {
-    static GroupManager Group { get { return (GroupManager)Scene.Names["GroupManager"]; } }
+    static GroupManager Group { get { return GroupManager.Instance; } }
 
     /// <summary>The map points of the player's and the rivals' companies.</summary>
     static List<Vector3> CompanyPoints()
     {
         List<Vector3> points = new List<Vector3>();
-        points.Add(((PlayerInformation)Scene.Names["Player"]).transform.position);
-        for (int i = 1; i <= 8; i++) points.Add(((PlayerInformation)Scene.Names["Rival" + i]).transform.position);
+        points.Add(Player.transform.position);
+        for (int i = 1; i <= 8; i++) points.Add(N<PlayerInformation>("Rival" + i).transform.position);
         return points;
     }
 
@@ -24,16 +25,16 @@ public class StartTests
         Scene.Build(1);
         Engine.Run(1);
 
-        TranslateManager translate = (TranslateManager)Scene.Names["TranslateManager"];
+        TranslateManager translate = TranslateManager.Instance;
         string english = translate.Language.text.Split('\n')[0].Split(',')[1].Trim();
         Assert.Equal(english, translate.Translation[0].text);
-        Assert.True(((GameObject)Scene.Names["Greeting"]).activeSelf);
+        Assert.True(N<GameObject>("Greeting").activeSelf);
         Assert.Equal(3, Group.Candidate.Count);
-        Assert.Equal(3, MenuManager.Instance.StaffRecruitViewportManager.UIObject.Count);
+        Assert.Equal(3, Menu.StaffRecruitViewportManager.UIObject.Count);
 
-        ((InputField)Scene.Names["PlayerNameInput"]).text = "Alice";
-        ((ButtonEvent)Scene.Names["NameConfirm"]).Player_ChangeName();
-        Assert.Equal("Alice", ((PlayerInformation)Scene.Names["Player"]).PlayerName);
+        N<InputField>("PlayerNameInput").text = "Alice";
+        B("NameConfirm").Player_ChangeName();
+        Assert.Equal("Alice", Player.PlayerName);
         Assert.Equal(9, Group.CarPersonAnimation.Count);
 
         // Each car that parks stands on its end point by its company; each passenger walks to its
