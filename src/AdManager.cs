@@ -48,9 +48,9 @@ public class AdManager : MonoBehaviour
     public int HowMany_Subsidy;
     public int TheNumberOfShare;
 
-    public const string gameId = "0000000";
-    public const string rewardedVideo = "rewardedVideo";
-    public const string banner = "banner";
+    const string gameId = "0000000";
+    const string rewardedVideo = "rewardedVideo";
+    const string banner = "banner";
 
     public static AdManager Instance;
 

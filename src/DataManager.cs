@@ -5,8 +5,8 @@ using Facebook.Unity;
 using Unity.Notifications.Android;
 
 /// <summary>
-/// The player's saved state and the analytics events. isNew is true for a player who has not
-/// finished the tutorial.
+/// Whether the player is new, the analytics events and the reminder notifications. isNew is true
+/// for a player who has not finished the tutorial.
 /// </summary>
 public class DataManager : MonoBehaviour
 {
@@ -15,10 +15,10 @@ public class DataManager : MonoBehaviour
 
     [Header("Notification")]
     public string ChannelId = "reminder";
-    public string NotificationTitle = "Your company is waiting";
-    public string NotificationText = "Your staff and games are waiting for their CEO.";
+    string NotificationTitle = "Your company is waiting";
+    string NotificationText = "Your staff and games are waiting for their CEO.";
     // Hours from now at which each reminder fires; one notification each.
-    public List<float> NotificationHours = new List<float> { 24, 72, 168 };
+    List<float> NotificationHours = new List<float> { 24, 72, 168 };
 
     public static DataManager Instance;
 
@@ -26,7 +26,7 @@ public class DataManager : MonoBehaviour
     {
         Instance = this;
 
-        // Facebook is set up before any event can be logged; ActivateApp counts the launch.
+        // The analytics SDK is set up before any event can be logged; ActivateApp counts the launch.
         if (!FB.IsInitialized)
         {
             FB.Init(InitCallback);
@@ -45,7 +45,7 @@ public class DataManager : MonoBehaviour
         }
         else
         {
-            Debug.Log("Failed to initialize the Facebook SDK");
+            Debug.Log("Failed to initialize the analytics SDK");
         }
     }
 

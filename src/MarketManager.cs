@@ -128,8 +128,8 @@ public class MarketManager : MonoBehaviour
 
     /// <summary>
     /// Once the buyer, a global company or a rival, has paid, the player gets the price and the
-    /// buyer the fans; the games stop, the CEO and the
-    /// bought specialists stay with the player and the other staff leave, as at a restart.
+    /// buyer the fans; the games stop, the CEO and the bought specialists stay with the player and
+    /// the other staff leave, as at a restart.
     /// ResetAll then gives the player a new company, which keeps the old name and logo, and the
     /// sale panel counts the price up.
     /// </summary>

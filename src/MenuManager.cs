@@ -97,11 +97,7 @@ public class MenuManager : MonoBehaviour
     /// </summary>
     public void ShopCheck(int AlarmNumber)
     {
-        IAPManager.Instance.CheckButtonInterActive();
-
-        // Tab 1 of the setting menu is the shop, in ScreenSize's order Shop, Goal, Setting. Its
-        // panels are closed first, as the menu's own tab buttons do, so only the shop is left open.
-        Resolution_Current_Setting.CloseAll();
+        // Tab 1 of the setting menu is the shop, in ScreenSize's order Shop, Goal, Setting.
         UIAnimationManager.Instance.SettingInformation_NumberCheck(1);
 
         AlarmManager.Instance.CancelCheckIfThereAreOthers(AlarmNumber);

@@ -32,10 +32,9 @@ public class ObjectPool : Singleton<ObjectPool>
         }
         else
         {
+            // The prefab is inactive, so the clone is too.
             Item = Object.Instantiate(PoolItem.Prefab, transform);
             Item.name = PoolItem.ObjectName;
-            // A prefab left active would give an active clone; callers expect an inactive one.
-            Item.SetActive(false);
         }
 
         if (parent != null)

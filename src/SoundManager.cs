@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the background music. The setting button switches isBGMMute and the source's mute
-/// together; Start applies the saved flag before the music begins.
+/// together; Start applies the flag before the music begins.
 /// </summary>
 public class SoundManager : MonoBehaviour
 {

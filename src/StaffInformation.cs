@@ -124,7 +124,7 @@ public class StaffInformation : MonoBehaviour
         SalarySetting();
     }
 
-    public void SalarySetting()
+    void SalarySetting()
     {
         Salary = (Skill_Dev + Skill_Design + Skill_ProductManagement + Skill_Marketing) * SalaryPerSkill;
     }
@@ -302,6 +302,5 @@ public class StaffInformation : MonoBehaviour
         isSkillMarket = false;
 
         ObjectPool.Instance.PushToPool("Staff", this.gameObject, null);
-        this.gameObject.SetActive(false);
     }
 }

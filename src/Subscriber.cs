@@ -11,8 +11,8 @@ public class Subscriber : MonoBehaviour
     public string ObjectName = "Subscriber";
 
     // World units per second, and seconds before the icon returns to the pool.
-    public float RisingSpeed = 1f;
-    public float RisingTime = 1f;
+    float RisingSpeed = 1f;
+    float RisingTime = 1f;
 
     public void StartAnimation()
     {
@@ -33,9 +33,8 @@ public class Subscriber : MonoBehaviour
         Disapear();
     }
 
-    public void Disapear()
+    void Disapear()
     {
         Singleton<ObjectPool>.Instance.PushToPool(ObjectName, gameObject, null);
-        gameObject.SetActive(false);
     }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// One tutorial guide image. TutorialManager keeps the guides sorted by
+/// One tutorial guide image. TutorialManager needs its guides sorted by
 /// CurrentTutorialGuideNumber and shows the one whose number equals the current step exactly, so
 /// the number must be set from the same float literal, for example 3.2.
 /// </summary>

@@ -83,7 +83,7 @@ public class UIAnimationManager : MonoBehaviour
     /// Shows tab 1 to 10 in ScreenSize's order (Profile, Value, Asset, MarketShare, MA, NewProject,
     /// Staff, Game, Rank, User) with its title in the current language, and fills it. Every other
     /// panel of both menus is closed first, and the setting menu with them, so one tab is open at a
-    /// time. Without a company yet only the names are shown.
+    /// time. Without a company yet, a tab that reads the company shows only the names.
     /// </summary>
     public void CompanyInformation_NumberCheck(int Current_CompanyTab)
     {

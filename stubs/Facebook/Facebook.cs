@@ -1,5 +1,5 @@
-// Stand-in for the Facebook SDK (Facebook.Unity) as the game uses it for analytics: FB.Init,
-// FB.ActivateApp and FB.LogAppEvent, which records each event in FB.LoggedEvents.
+// Stand-in for the analytics SDK the scripts name as Facebook.Unity: FB.Init, FB.ActivateApp and
+// FB.LogAppEvent, which records each event in FB.LoggedEvents.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -44,13 +44,13 @@ namespace Facebook.Unity
         /// <summary>Only checks that Init came first: there is no app install to report here.</summary>
         public static void ActivateApp()
         {
-            if (!initialized) throw new NullReferenceException("Facebook object is not yet loaded. Did you call FB.Init() ?");
+            if (!initialized) throw new NullReferenceException("FB.Init has not run");
         }
 
         /// <summary>Records the event's name and parameters (the game sums no values).</summary>
         public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
         {
-            if (!initialized) throw new NullReferenceException("Facebook object is not yet loaded. Did you call FB.Init() ?");
+            if (!initialized) throw new NullReferenceException("FB.Init has not run");
             LoggedEvents.Add(new LoggedEvent
             {
                 Name = logEvent,

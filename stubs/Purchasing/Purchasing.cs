@@ -159,7 +159,8 @@ namespace UnityEngine.Purchasing
             return new ConfigurationBuilder();
         }
 
-        /// <summary>The product's store-specific id is its Google Play id (the stand-in is an Android store).</summary>
+        /// <summary>The product's store-specific id is the one given for GooglePlay.Name, the store the
+        /// stand-in plays; without one it is the product id.</summary>
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
         {
             string storeId;
@@ -216,7 +217,7 @@ namespace UnityEngine.Purchasing
         }
     }
 
-    /// <summary>The stand-in store: controller, extension provider and Apple extensions in one.</summary>
+    /// <summary>The stand-in store: controller, extension provider and restore extension in one.</summary>
     class Store : IStoreController, IExtensionProvider, IAppleExtensions
     {
         readonly IStoreListener listener;

@@ -14,7 +14,7 @@ namespace UnityEngine
         public static readonly List<Exception> Exceptions = new List<Exception>();
 
         /// <summary>Fixed frame time, 1/60 s.</summary>
-        public const float DeltaTime = 1f / 60f;
+        internal const float DeltaTime = 1f / 60f;
 
         static long frames;
         static double now;               // exact clock: frames / 60

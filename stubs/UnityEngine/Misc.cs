@@ -14,7 +14,7 @@ namespace UnityEngine
             Engine.Log("", message);
         }
 
-        public static void LogError(object message)
+        internal static void LogError(object message)
         {
             Engine.Log("Error", message);
         }
@@ -107,13 +107,13 @@ namespace UnityEngine
     {
         public float orthographicSize = 5f;
 
-        /// <summary>The first camera on an active object.</summary>
+        /// <summary>The first camera tagged "MainCamera" on an active object.</summary>
         public static Camera main
         {
             get
             {
                 foreach (var c in Engine.TrackedOf<Camera>())
-                    if (c.gameObject.activeInHierarchy) return c;
+                    if (c.gameObject.activeInHierarchy && c.gameObject.tag == "MainCamera") return c;
                 return null;
             }
         }
@@ -202,7 +202,7 @@ namespace UnityEngine
     /// the game shows or checks depends on where it goes.</summary>
     public class Rigidbody2D : Component
     {
-        public Vector2 velocity;
+        internal Vector2 velocity;
 
         public void AddForce(Vector2 force, ForceMode2D mode)
         {

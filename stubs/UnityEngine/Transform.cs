@@ -20,16 +20,6 @@ namespace UnityEngine
             get { return parentField; }
         }
 
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
         /// <summary>Moves this object under p (null: to the root). worldPositionStays keeps the world
         /// position, rotation and (where the parent's scale allows) scale; otherwise the local values
         /// are kept. Activation changes that follow run Awake or stop coroutines.</summary>
@@ -85,7 +75,7 @@ namespace UnityEngine
             set { localScaleField = value; }
         }
 
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get { return parentField == null ? localScaleField : Vector3.Scale(parentField.lossyScale, localScaleField); }
         }
@@ -96,7 +86,7 @@ namespace UnityEngine
             set { localPositionField = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * (value - parentField.position); }
         }
 
-        public Quaternion rotation
+        internal Quaternion rotation
         {
             get { return parentField == null ? localRotationField : parentField.rotation * localRotationField; }
             set { localRotationField = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value; }
