@@ -99,4 +99,16 @@ namespace Host
             }
         }
     }
+
+    /// <summary>
+    /// What a button's click calls, as Unity's scene wires Button.onClick: a method of a component
+    /// (the button's own ButtonEvent or IAP_Purchase, or the trigger of a side panel), with the
+    /// argument the scene gives it. A command presses a button only through this.
+    /// </summary>
+    public class Click : MonoBehaviour
+    {
+        public Component Target;
+        public string Method;
+        public string Argument;
+    }
 }

@@ -110,15 +110,16 @@ namespace Host
             touch.RemainingConstruction = Add<Text>("RemainingConstruction", touch.Construct.transform);
             touch.RemainingConstruction_FillBar = Add<Image>("RemainingConstruction_FillBar", touch.Construct.transform);
 
-            ButtonEvent complete = Press("BuildingComplete", touch.Construct.transform);
+            ButtonEvent complete = Press("BuildingComplete", touch.Construct.transform, "AdManager_Company_CompleteBuilding");
             complete.Close = menu.Information_ConstructBuilding;
-            // The tutorial hides the bottom menu until the first building is finished.
-            complete.OpenUI = menu.BottomPanel;
-            ButtonEvent upgrade = Press("BuildingUpgrade", touch.Upgarde.transform);
+            // Finishing the first building in the tutorial (step 5.1, "Open your company") shows the
+            // tutorial's company button.
+            complete.OpenUI = ((ButtonEvent)Names["TutorialCompany"]).gameObject;
+            ButtonEvent upgrade = Press("BuildingUpgrade", touch.Upgarde.transform, "Company_ConstructOpen");
             ButtonEvent assetOpen = (ButtonEvent)Names["ConstructOpen"];
             upgrade.OpenUI = assetOpen.OpenUI;
             upgrade.BuildingImage = assetOpen.BuildingImage;
-            Press("BuildingClose", panel).OpenUI = menu.Information_ConstructBuilding;
+            Press("BuildingClose", panel, "ButtonEvent_Close").OpenUI = menu.Information_ConstructBuilding;
         }
 
         /// <summary>
@@ -295,10 +296,10 @@ namespace Host
 
             // Staff and the staff rows.
             Prefab(pool, prefabs, "Staff").AddComponent<StaffInformation>();
-            ButtonEvent hire = RowButton("Hire", StaffRow(pool, prefabs, "RecruitUI", false, true).transform);
+            ButtonEvent hire = RowButton("Hire", StaffRow(pool, prefabs, "RecruitUI", false, true).transform, "Staff_Hiring");
             hire.AlarmNumber = NoticeStaffFull;
             UIObjectBar project = StaffRow(pool, prefabs, "ProjectUI", false, false);
-            RowButton("Select", project.transform).MyStaff = project;
+            RowButton("Select", project.transform, "Game_TeamSelect").MyStaff = project;
             StaffRow(pool, prefabs, "StaffUI", true, false);
 
             // Games and the game rows.
@@ -306,7 +307,7 @@ namespace Host
 
             UIObjectTimeBar developing = Prefab(pool, prefabs, "GameDeveloping").AddComponent<UIObjectTimeBar>();
             developing.ObjectName = "GameDeveloping";
-            RowButton("Complete", developing.transform);
+            RowButton("Complete", developing.transform, "Admanager_Game_Complete");
 
             UIObjectStaffEducationBar educating = Prefab(pool, prefabs, "MyStaff").AddComponent<UIObjectStaffEducationBar>();
             educating.ObjectName = "MyStaff";
@@ -318,20 +319,20 @@ namespace Host
             educating.DesignImage.sprite = new Sprite("Skill_Design");
             educating.PMImage.sprite = new Sprite("Skill_PM");
             educating.MarketingImage.sprite = new Sprite("Skill_Marketing");
-            RowButton("Complete", educating.transform);
+            RowButton("Complete", educating.transform, "Admanager_Staff_Complete");
 
             UIObjectGameBar myGame = Prefab(pool, prefabs, "Companygame").AddComponent<UIObjectGameBar>();
             myGame.ObjectName = "Companygame";
             myGame.Rating = Stars(myGame.transform);
             // The campaign button opens the campaign panel with its budget slider at 0.
-            ButtonEvent campaign = RowButton("Campaign", myGame.transform);
+            ButtonEvent campaign = RowButton("Campaign", myGame.transform, "ButtonEvent_OpenAdCampaign");
             campaign.ChangeAssetSlider = (Slider)Names["AdBudgetSlider"];
             campaign.ButtonInteracitve = ((ButtonEvent)Names["AdBudgetAdd"]).GetComponent<Button>();
             myGame.Campaign = campaign.gameObject;
             myGame.Number_Download = Obj("Number_Download", myGame.transform);
             myGame.Number_Revenue = Obj("Number_Revenue", myGame.transform);
             myGame.Number_Cost = Obj("Number_Cost", myGame.transform);
-            ButtonEvent numbers = RowButton("Numbers", myGame.transform);
+            ButtonEvent numbers = RowButton("Numbers", myGame.transform, "ButtonEvent_GameNumberAnimation");
             numbers.TutorialGuide1 = myGame.Number_Download;
             numbers.TutorialGuide2 = myGame.Number_Revenue;
             numbers.TutorialGuide3 = myGame.Number_Cost;
@@ -346,11 +347,11 @@ namespace Host
             // Takeover rows: buy or cancel.
             UIObjectMA trading = Prefab(pool, prefabs, "TradingCompany").AddComponent<UIObjectMA>();
             trading.ObjectName = "TradingCompany";
-            ButtonEvent buy = RowButton("BuyButton", trading.transform);
+            ButtonEvent buy = RowButton("BuyButton", trading.transform, "MA_BuyingCompany");
             buy.WhichMA = trading;
             buy.AlarmNumber = NoticeTakeoverCash;
             trading.BuyButton = buy.gameObject;
-            ButtonEvent cancel = RowButton("CancelButton", trading.transform);
+            ButtonEvent cancel = RowButton("CancelButton", trading.transform, "MA_CancelCompany");
             cancel.WhichMA = trading;
             trading.CancelButton = cancel.gameObject;
 
@@ -406,18 +407,17 @@ namespace Host
             row.isRecruit = isRecruit;
             if (isStaffList)
             {
-                row.EducationButton = RowButton("EducationButton", row.transform).gameObject;
-                row.Fire = RowButton("Fire", row.transform).gameObject;
+                row.EducationButton = RowButton("EducationButton", row.transform, "Staff_EducationOpen").gameObject;
+                row.Fire = RowButton("Fire", row.transform, "Staff_FireOpen").gameObject;
             }
             return row;
         }
 
         /// <summary>A button of a pooled row: a Button and the ButtonEvent its click calls.</summary>
-        static ButtonEvent RowButton(string name, Transform row)
+        static ButtonEvent RowButton(string name, Transform row, string click)
         {
             GameObject button = Obj(name, row);
-            button.AddComponent<Button>();
-            return button.AddComponent<ButtonEvent>();
+            return Clicks(button, button.AddComponent<ButtonEvent>(), click);
         }
 
         /// <summary>Five rating stars, as many as the best review.</summary>

@@ -41,7 +41,7 @@ namespace Host
             {
                 Animation_Number reward = (Animation_Number)Names["Animation_" + panel];
                 SetField(animation, "Reward_" + panel, reward);
-                ButtonEvent ok = Name(panel + "OK", Add<ButtonEvent>(panel + "OK", reward.transform));
+                ButtonEvent ok = Press(panel + "OK", reward.transform, "ButtonEvent_Close");
                 ok.OpenUI = reward.gameObject;
                 string field = panel.StartsWith("Fab") ? panel + "_Ok" : panel.StartsWith("Skill") ? "OK_Skill_" + panel.Substring(5) : panel.StartsWith("Special") ? "OK_Special_All" : null;
                 if (field != null)

@@ -134,23 +134,23 @@ namespace Host
             menu.WarningTime.gameObject.SetActive(false);
 
             // The developing and training lists' icons, shown while their list has entries.
-            menu.DevelopementActive = Press("DevelopingList", canvas).gameObject;
+            menu.DevelopementActive = Press("DevelopingList", canvas, "ButtonEvent_OnDevelopingOpenClose").gameObject;
             menu.DevelopementActive.SetActive(false);
-            menu.EducationActive = Press("EducatingList", canvas).gameObject;
+            menu.EducationActive = Press("EducatingList", canvas, "ButtonEvent_OnEducatingOpenClose").gameObject;
             menu.EducationActive.SetActive(false);
 
             // The main menu, hidden during the tutorial.
             GameObject bottom = Name("BottomPanel", Obj("BottomPanel", canvas));
             menu.BottomPanel = bottom;
             bottom.SetActive(false);
-            Press("Company", bottom.transform).CompanyInformation_Number = 1;
-            Press("Shop", bottom.transform).CompanyInformation_Number = 1;
-            Press("Goal", bottom.transform).CompanyInformation_Number = 2;
-            ButtonEvent setting = Press("Setting", bottom.transform);
+            Press("Company", bottom.transform, "ButtonEvent_CompanyInformationUI").CompanyInformation_Number = 1;
+            Press("Shop", bottom.transform, "ButtonEvent_SettingInformationUI").CompanyInformation_Number = 1;
+            Press("Goal", bottom.transform, "ButtonEvent_SettingInformationUI").CompanyInformation_Number = 2;
+            ButtonEvent setting = Press("Setting", bottom.transform, "ButtonEvent_SettingInformationUI");
             setting.CompanyInformation_Number = 3;
             menu.Setting = setting.gameObject;
             menu.Setting.transform.position = new Vector3(6, -8, 0);
-            Press("CameraOpen", bottom.transform);
+            Press("CameraOpen", bottom.transform, "ButtonEvent_Open");
         }
 
         // ---- The company menu: ten tabs ----
@@ -171,14 +171,14 @@ namespace Host
                 panels[i].SetActive(false);
                 SetField(companyScreens, tabs[i], panels[i]);
 
-                ButtonEvent tab = Press("Tab" + (i + 1), menuT);
+                ButtonEvent tab = Press("Tab" + (i + 1), menuT, "ButtonEvent_CompanyInformationUI_Inside");
                 tab.CompanyInformation_Number = i + 1;
 
                 // Help page i explains tab i + 1.
-                Press("Help" + i, panels[i].transform).AlarmNumber = i;
+                Press("Help" + i, panels[i].transform, "CheckHelp").AlarmNumber = i;
             }
 
-            ButtonEvent close = Press("CompanyClose", menuT);
+            ButtonEvent close = Press("CompanyClose", menuT, "ButtonEvent_CloseUI");
             close.Close = companyMenu;
 
             BuildProfile(panels[0].transform);
@@ -189,8 +189,8 @@ namespace Host
 
             // The game tab's list and the rankings.
             menu.GameViewportManager = ViewportList("GameViewportManager", panels[7].transform, true, out menu.GameParent);
-            Press("RankDownload", panels[8].transform);
-            Press("RankRevenue", panels[8].transform);
+            Press("RankDownload", panels[8].transform, "Rank_Download");
+            Press("RankRevenue", panels[8].transform, "Rank_Revenue");
             menu.Rank_DownloadViewportManager = ViewportList("Rank_DownloadViewportManager", panels[8].transform, true, out menu.Rank_DownloadParent);
             menu.Rank_RevenueViewportManager = ViewportList("Rank_RevenueViewportManager", panels[8].transform, false, out menu.Rank_RevenueParent);
 
@@ -202,7 +202,7 @@ namespace Host
         {
             // The player's name; a later rename goes through notice 0.
             InputField playerName = Name("PlayerNameInput", Add<InputField>("PlayerNameInput", profile));
-            ButtonEvent nameConfirm = Press("NameConfirm", profile);
+            ButtonEvent nameConfirm = Press("NameConfirm", profile, "Player_ChangeName");
             nameConfirm.PlayerName = playerName;
             nameConfirm.AlarmNumber = NoticeRename;
 
@@ -211,16 +211,16 @@ namespace Host
             GameObject rewardIntro = Panel("RewardIntro", reward.transform, true);
             GameObject rewardDetail = Panel("RewardDetail", reward.transform, false);
             EffectManager[] boxes = RewardBoxes("RewardBox", rewardIntro.transform);
-            ButtonEvent rewardNext = Press("RewardNext", rewardIntro.transform);
+            ButtonEvent rewardNext = Press("RewardNext", rewardIntro.transform, "Player_RewardNext");
             rewardNext.OpenUI = rewardDetail;
             rewardNext.Close = rewardIntro;
-            ButtonEvent rewardTake = Press("Reward", rewardDetail.transform);
+            ButtonEvent rewardTake = Press("Reward", rewardDetail.transform, "Player_ProfileSelect_Reward");
             rewardTake.OpenUI = reward;
             rewardTake.Close = rewardDetail;
 
             // The eight pictures, each a profile preset; a later change goes through notice 1.
             GameObject pictures = Panel("PicturePanel", popups, false);
-            ButtonEvent pictureOpen = Press("PictureOpen", profile);
+            ButtonEvent pictureOpen = Press("PictureOpen", profile, "Player_ProfileOpen");
             pictureOpen.OpenUI = pictures;
             Transform presets = Obj("ProfilePresets", canvas).transform;
             for (int i = 1; i <= ProfileSkills.GetLength(0); i++)
@@ -233,7 +233,7 @@ namespace Host
                 preset.Skill_ProductManagement = ProfileSkills[i - 1, 2];
                 preset.Skill_Marketing = ProfileSkills[i - 1, 3];
 
-                ButtonEvent picture = Press("Picture" + i, pictures.transform);
+                ButtonEvent picture = Press("Picture" + i, pictures.transform, "Player_ProfileSelect");
                 picture.ProfileInformation = preset;
                 picture.PlayerProfileNumber = i;
                 picture.AlarmNumber = NoticePicture;
@@ -250,19 +250,20 @@ namespace Host
                 pictureOpen.ProfileSkill.Add(picture);
             }
 
-            // The company's name; a later rename goes through notice 2.
-            GameObject companyRow = Obj("CompanyRow", profile);
+            // The company's name; a later rename goes through notice 2. This row, the logo's and the
+            // investing's are hidden until the tutorial's step 2 reveals them.
+            GameObject companyRow = Obj("CompanyNameRow", profile);
             InputField companyName = Name("CompanyNameInput", Add<InputField>("CompanyNameInput", companyRow.transform));
-            ButtonEvent companyConfirm = Press("CompanyNameConfirm", companyRow.transform);
+            ButtonEvent companyConfirm = Press("CompanyNameConfirm", companyRow.transform, "Company_ChangeName");
             companyConfirm.PlayerName = companyName;
             companyConfirm.AlarmNumber = NoticeCompanyRename;
 
             // The logos 1 to 8; a later change goes through notice 3.
             GameObject logos = Panel("LogoPanel", popups, false);
-            Press("LogoOpen", companyRow.transform).OpenUI = logos;
+            Press("LogoOpen", Obj("LogoRow", profile).transform, "ButtonEvent_Open").OpenUI = logos;
             for (int i = 1; i <= 8; i++)
             {
-                ButtonEvent logo = Press("Logo" + i, logos.transform);
+                ButtonEvent logo = Press("Logo" + i, logos.transform, "Company_ProfileSelect");
                 logo.PlayerProfileNumber = i;
                 logo.AlarmNumber = NoticeLogo;
                 logo.Close = logos;
@@ -271,15 +272,15 @@ namespace Host
             // Investing the player's cash into the company: the slider, then the confirm.
             GameObject invest = Panel("InvestPanel", popups, false);
             Slider slider = Name("InvestSlider", Add<Slider>("InvestSlider", invest.transform));
-            ButtonEvent investConfirm = Press("Invest", invest.transform);
+            ButtonEvent investConfirm = Press("Invest", invest.transform, "Player_InvestToCompany");
             investConfirm.ChangeAssetSlider = slider;
             investConfirm.Close = invest;
             Button confirmButton = investConfirm.GetComponent<Button>();
             confirmButton.interactable = false;
-            ButtonEvent investSlide = Press("InvestSlide", invest.transform);
+            ButtonEvent investSlide = Press("InvestSlide", invest.transform, "Player_InvestNumberChange");
             investSlide.ChangeAssetSlider = slider;
             investSlide.ButtonInteracitve = confirmButton;
-            ButtonEvent investOpen = Press("InvestOpen", companyRow.transform);
+            ButtonEvent investOpen = Press("InvestOpen", Obj("InvestRow", profile).transform, "Player_ProfileOpen");
             investOpen.ChangeAssetSlider = slider;
             investOpen.ButtonInteracitve = confirmButton;
             investOpen.OpenUI = invest;
@@ -289,17 +290,17 @@ namespace Host
         static void BuildAsset(Transform asset)
         {
             GameObject upgrade = Panel("UpgradePanel", popups, false);
-            ButtonEvent open = Press("ConstructOpen", asset);
+            ButtonEvent open = Press("ConstructOpen", asset, "Company_ConstructOpen");
             open.OpenUI = upgrade;
             open.BuildingImage = BuildingPictures(upgrade.transform);
-            Press("Upgrade", upgrade.transform).Close = upgrade;
-            Press("UpgradeClose", upgrade.transform).OpenUI = upgrade;
+            Press("Upgrade", upgrade.transform, "Company_Construct").Close = upgrade;
+            Press("UpgradeClose", upgrade.transform, "ButtonEvent_Close").OpenUI = upgrade;
 
             GameObject building = Panel("AssetBuildingPanel", popups, false);
-            ButtonEvent show = Press("AssetBuilding", asset);
+            ButtonEvent show = Press("AssetBuilding", asset, "ButtonEvent_Asset_Building");
             show.OpenUI = building;
             show.BuildingImage = BuildingPictures(building.transform);
-            Press("AssetBuildingClose", building.transform).OpenUI = building;
+            Press("AssetBuildingClose", building.transform, "ButtonEvent_Close").OpenUI = building;
 
             // The panel a tap on a building opens; the map part gives it its views and buttons.
             MenuManager menu = (MenuManager)Names["MenuManager"];
@@ -320,9 +321,9 @@ namespace Host
         /// <summary>The takeover tab: listing, the local and the global market.</summary>
         static void BuildMA(MenuManager menu, Transform ma)
         {
-            Press("IPO", ma);
-            Press("MALocal", ma);
-            Press("MAGlobal", ma);
+            Press("IPO", ma, "Initial_IPO");
+            Press("MALocal", ma, "MA_Local");
+            Press("MAGlobal", ma, "MA_Global");
             menu.MA_LocalViewportManager = ViewportList("MA_LocalViewportManager", ma, true, out menu.MA_LocalParent);
             menu.MA_GlobalViewportManager = ViewportList("MA_GlobalViewportManager", ma, false, out menu.MA_GlobalParent);
             menu.MA_GlobalViewportManager.Server = Panel("Server", menu.MA_GlobalViewportManager.transform, false);
@@ -367,25 +368,25 @@ namespace Host
                 menu.GameDevelopement.Add(Panel("Page " + page, project, page == 0));
             }
             tab6.OpenUI = menu.GameDevelopement[0];
-            ButtonEvent left = Press("PageLeft", project);
+            ButtonEvent left = Press("PageLeft", project, "Game_DevelopementMove");
             left.isRight = false;
-            ButtonEvent right = Press("PageRight", project);
+            ButtonEvent right = Press("PageRight", project, "Game_DevelopementMove");
             right.isRight = true;
 
             // Page 0: the name.
             InputField name = Name("ProjectNameInput", Add<InputField>("ProjectNameInput", menu.GameDevelopement[0].transform));
             estimate.Reset_GameName = name;
-            ButtonEvent nameConfirm = Press("ProjectNameConfirm", menu.GameDevelopement[0].transform);
+            ButtonEvent nameConfirm = Press("ProjectNameConfirm", menu.GameDevelopement[0].transform, "Game_ChangeName");
             nameConfirm.PlayerName = name;
             nameConfirm.GameOnDevelopement = draft;
             nameConfirm.Estimating = estimate;
 
             // Page 1: the genre list, one button a genre, its label the genre's name.
             GameObject genres = Panel("GenrePanel", popups, false);
-            Press("GenreOpen", menu.GameDevelopement[1].transform).OpenUI = genres;
+            Press("GenreOpen", menu.GameDevelopement[1].transform, "ButtonEvent_Open").OpenUI = genres;
             foreach (string genre in Genres)
             {
-                ButtonEvent button = Press("Genre" + genre.Replace(" ", ""), genres.transform);
+                ButtonEvent button = Press("Genre" + genre.Replace(" ", ""), genres.transform, "Game_ChangeGenre");
                 button.Skill_Design = Label("Label", button.transform, genre);
                 button.Skill_Dev = estimate.GameGenre;
                 button.GameOnDevelopement = draft;
@@ -403,7 +404,7 @@ namespace Host
             for (int i = 0; i < slots.Length; i++)
             {
                 Transform page = menu.GameDevelopement[2 + i / 2].transform;
-                ButtonEvent add = Press("Add" + slots[i], page);
+                ButtonEvent add = Press("Add" + slots[i], page, "Game_TeamOpen");
                 add.WhichTeam = slots[i];
                 add.OpenUI = menu.ProjectViewportManager.gameObject;
                 add.GameOnDevelopement = draft;
@@ -412,7 +413,7 @@ namespace Host
                 add.NewStaffSkill = Add<Text>("Skill", add.NewStaff.transform);
                 add.NewStaff.gameObject.SetActive(false);
 
-                ButtonEvent remove = Press("Remove" + slots[i], add.NewStaff.transform);
+                ButtonEvent remove = Press("Remove" + slots[i], add.NewStaff.transform, "Game_TeamExclude");
                 remove.WhichTeam = slots[i];
                 remove.GameOnDevelopement = draft;
                 remove.Estimating = estimate;
@@ -424,7 +425,7 @@ namespace Host
             }
 
             // The launch closes the menu; a missing name, genre or role shows notice 13.
-            ButtonEvent launch = Press("Launch", project);
+            ButtonEvent launch = Press("Launch", project, "Game_Launch");
             launch.GameOnDevelopement = draft;
             launch.Estimating = estimate;
             launch.AlarmNumber = NoticeProject;
@@ -434,33 +435,35 @@ namespace Host
         /// <summary>The staff tab: the recruits, renewing them, firing and training.</summary>
         static void BuildStaff(MenuManager menu, Transform staff)
         {
-            Press("StaffRetry", staff);
-            Press("HeadHunter", staff);
+            Press("StaffRetry", staff, "Staff_Retry");
+            Press("HeadHunter", staff, "Staff_Headhunter");
 
             // The recruits' list stays active, as the candidates are rolled into it every 300
             // seconds whatever is open; its window is what opens and closes.
             GameObject window = Panel("RecruitWindow", popups, false);
             menu.StaffRecruitViewportManager = ViewportList("StaffRecruitViewportManager", popups, true, out menu.RecruitParent);
-            Press("RecruitOpen", staff).OpenUI = window;
-            Press("RecruitClose", window.transform).Close = window;
+            Press("RecruitOpen", staff, "Player_ProfileOpen").OpenUI = window;
+            Press("RecruitClose", window.transform, "Player_ProfileClose").Close = window;
 
             // Firing: the staff row's fire button puts its member on this button.
             menu.Fire = Panel("FirePanel", popups, false);
-            menu.WhichStaff = Press("Fire", menu.Fire.transform);
-            Press("FireCancel", menu.Fire.transform).OpenUI = menu.Fire;
+            menu.WhichStaff = Press("Fire", menu.Fire.transform, "Staff_Fire");
+            Press("FireCancel", menu.Fire.transform, "ButtonEvent_Close").OpenUI = menu.Fire;
 
-            // Training: the staff row's training button shows its member here.
+            // Training: the staff row's training button shows its member here; the skills' buttons
+            // are hidden until the tutorial's step 10 reveals them.
             menu.EducationObject = Panel("EducationPanel", popups, false);
             Education_Staff education = Name("Education_Staff", menu.EducationObject.AddComponent<Education_Staff>());
-            education.Education_Dev = Press("TrainDev", menu.EducationObject.transform);
-            education.Education_Design = Press("TrainDesign", menu.EducationObject.transform);
-            education.Education_ProductManagement = Press("TrainPM", menu.EducationObject.transform);
-            education.Education_Marketing = Press("TrainMarketing", menu.EducationObject.transform);
+            Transform training = Obj("Training", menu.EducationObject.transform).transform;
+            education.Education_Dev = Press("TrainDev", training, "Staff_EducationStart", "1");
+            education.Education_Design = Press("TrainDesign", training, "Staff_EducationStart", "2");
+            education.Education_ProductManagement = Press("TrainPM", training, "Staff_EducationStart", "3");
+            education.Education_Marketing = Press("TrainMarketing", training, "Staff_EducationStart", "4");
             foreach (ButtonEvent train in new[] { education.Education_Dev, education.Education_Design, education.Education_ProductManagement, education.Education_Marketing })
             {
                 train.Close = menu.EducationObject;
             }
-            Press("EducationClose", menu.EducationObject.transform).Close = menu.EducationObject;
+            Press("EducationClose", menu.EducationObject.transform, "Player_ProfileClose").Close = menu.EducationObject;
         }
 
         /// <summary>The developing and training lists, and the advertising panel of a game row.</summary>
@@ -473,18 +476,18 @@ namespace Host
 
             menu.AdCampaign = Name("AdCampaign", Panel("AdCampaign", popups, false));
             Slider budget = Name("AdBudgetSlider", Add<Slider>("AdBudgetSlider", menu.AdCampaign.transform));
-            ButtonEvent add = Press("AdBudgetAdd", menu.AdCampaign.transform);
+            ButtonEvent add = Press("AdBudgetAdd", menu.AdCampaign.transform, "ButtonEvent_AddBudget");
             add.ChangeAssetSlider = budget;
             add.Close = menu.AdCampaign;
-            ButtonEvent slide = Press("AdBudgetSlide", menu.AdCampaign.transform);
+            ButtonEvent slide = Press("AdBudgetSlide", menu.AdCampaign.transform, "ButtonEvent_SetBudget");
             slide.ChangeAssetSlider = budget;
             slide.ButtonInteracitve = add.GetComponent<Button>();
             // Resume shows while a campaign is paused, stop while it runs.
-            ButtonEvent resume = Press("AdResume", menu.AdCampaign.transform);
+            ButtonEvent resume = Press("AdResume", menu.AdCampaign.transform, "ButtonEvent_ActiveAdCampaign");
             menu.ActiveAd = resume.gameObject;
-            ButtonEvent stop = Press("AdStop", menu.AdCampaign.transform);
+            ButtonEvent stop = Press("AdStop", menu.AdCampaign.transform, "ButtonEvent_StopAdCampaign");
             menu.PauseAd = stop.gameObject;
-            Press("AdCampaignClose", menu.AdCampaign.transform).OpenUI = menu.AdCampaign;
+            Press("AdCampaignClose", menu.AdCampaign.transform, "ButtonEvent_Close").OpenUI = menu.AdCampaign;
         }
 
         /// <summary>A ViewportManager on its own object, with the object its rows go under.</summary>
@@ -521,9 +524,9 @@ namespace Host
 
             for (int i = 1; i <= 3; i++)
             {
-                Press("SettingTab" + i, menuT).CompanyInformation_Number = i;
+                Press("SettingTab" + i, menuT, "ButtonEvent_SettingInformationUI_Inside").CompanyInformation_Number = i;
             }
-            Press("SettingClose", menuT).OpenUI = settingMenu;
+            Press("SettingClose", menuT, "ButtonEvent_Close").OpenUI = settingMenu;
 
             BuildShop(shop.transform);
             BuildGoals(goal.transform);
@@ -542,11 +545,11 @@ namespace Host
             };
             for (int i = 0; i < fields.Length; i++)
             {
-                IAP_Purchase buy = Purchase(Products[i, 0], shop);
+                IAP_Purchase buy = Purchase(Products[i, 0], shop, "ProductPurchase");
                 buy.productId = Products[i, 1];
                 SetField(iap, fields[i], buy.GetComponent<Button>());
             }
-            Purchase("Restore", shop).productId = "";
+            Purchase("Restore", shop, "RestoreNonConsumable").productId = "";
 
             EffectManager loading = Name("PurchaseLoading", Add<EffectManager>("PurchaseLoading", canvas));
             loading.isRewardBox = true;
@@ -555,11 +558,10 @@ namespace Host
             iap.PurchaseLoading = loading.gameObject;
         }
 
-        static IAP_Purchase Purchase(string name, Transform parent)
+        static IAP_Purchase Purchase(string name, Transform parent, string click)
         {
             GameObject button = Obj(name, parent);
-            button.AddComponent<Button>();
-            return Name(name, button.AddComponent<IAP_Purchase>());
+            return Name(name, Clicks(button, button.AddComponent<IAP_Purchase>(), click));
         }
 
         /// <summary>The goals: twelve cards, each with its texts, bar and claim button.</summary>
@@ -577,7 +579,7 @@ namespace Host
                 SetField(goals, "FillProgress_" + n, fill);
 
                 // A claim button unlocks when its goal is met.
-                ButtonEvent claim = Press("Claim" + n, card.transform);
+                ButtonEvent claim = Press("Claim" + n, card.transform, "Acheivement_GetReward");
                 claim.CompanyInformation_Number = n;
                 Button button = claim.GetComponent<Button>();
                 button.interactable = false;
@@ -595,23 +597,28 @@ namespace Host
             AcheivementManager goals = (AcheivementManager)Names["AcheivementManager"];
 
             GameObject languages = Panel("LanguagePanel", popups, false);
-            Press("LanguageOpen", setting).OpenUI = languages;
+            Press("LanguageOpen", setting, "ButtonEvent_Open").OpenUI = languages;
             foreach (string language in Languages)
             {
-                ButtonEvent button = Press("Language" + language, languages.transform);
+                ButtonEvent button = Press("Language" + language, languages.transform, "ButtonEvent_MyLanguage");
                 button.WhichTeam = language;
                 button.Close = languages;
             }
 
-            foreach (string name in new[] { "Mute", "Leaderboard", "Rate", "LostInSpace", "Survey", "BugReport" })
+            string[,] settings =
             {
-                Press(name, setting);
+                { "Mute", "Setting_Mute" }, { "Leaderboard", "Setting_Rank" }, { "Rate", "Setting_OpenRate" },
+                { "LostInSpace", "Setting_OpenLostInSpace" }, { "Survey", "Setting_OpenSurvey" }, { "BugReport", "Setting_BugReport" },
+            };
+            for (int i = 0; i < settings.GetLength(0); i++)
+            {
+                Press(settings[i, 0], setting, settings[i, 1]);
             }
             // Each social page's badge shows until it is first visited.
-            goals.Active_Facebook = Obj("Badge", Press("Facebook", setting).transform);
-            goals.Active_Youtube = Obj("Badge", Press("Youtube", setting).transform);
-            goals.Active_Instagram = Obj("Badge", Press("Instagram", setting).transform);
-            goals.Active_Twitter = Obj("Badge", Press("Twitter", setting).transform);
+            goals.Active_Facebook = Obj("Badge", Press("Facebook", setting, "Setting_OpenFacebook").transform);
+            goals.Active_Youtube = Obj("Badge", Press("Youtube", setting, "Setting_OpenYoutube").transform);
+            goals.Active_Instagram = Obj("Badge", Press("Instagram", setting, "Setting_OpenInstagram").transform);
+            goals.Active_Twitter = Obj("Badge", Press("Twitter", setting, "Setting_OpenTwitter").transform);
             goals.Active_Setting = Obj("Badge", ((ButtonEvent)Names["Setting"]).transform);
             goals.Active_GoalButton = Obj("Badge", ((ButtonEvent)Names["SettingTab2"]).transform);
             goals.Active_SettingButton = Obj("Badge", ((ButtonEvent)Names["SettingTab3"]).transform);
@@ -621,8 +628,8 @@ namespace Host
             NatShareSharingButton share = Name("NatShareSharingButton", camera.AddComponent<NatShareSharingButton>());
             share.CameraMode = camera;
             ((ButtonEvent)Names["CameraOpen"]).OpenUI = camera;
-            Press("Share", camera.transform).AlarmNumber = NoticeShare;
-            Press("CameraClose", camera.transform).OpenUI = camera;
+            Press("Share", camera.transform, "CheckAlarm").AlarmNumber = NoticeShare;
+            Press("CameraClose", camera.transform, "ButtonEvent_Close").OpenUI = camera;
         }
 
         // ---- The tutorial ----
@@ -634,7 +641,7 @@ namespace Host
 
             // The greeting shows first; its button moves the tutorial to 1.1.
             tutorial.Greeting = Name("Greeting", Obj("Greeting", root));
-            ButtonEvent greeting = Press("GreetingNext", tutorial.Greeting.transform);
+            ButtonEvent greeting = Press("GreetingNext", tutorial.Greeting.transform, "Player_TutorialGreeting_Next");
             greeting.isGreetingFinished = true;
             greeting.Close = tutorial.Greeting;
 
@@ -643,7 +650,7 @@ namespace Host
             greeting.OpenUI = tutorial.TutorialIntroduction;
             // The main menu stays hidden until the tutorial ends, so the cards have their own
             // button to the company menu (steps 1.1, 5.1, 6.1, 8.1, 10.1).
-            Press("TutorialCompany", tutorial.TutorialIntroduction.transform).CompanyInformation_Number = 1;
+            Press("TutorialCompany", tutorial.TutorialIntroduction.transform, "ButtonEvent_CompanyInformationUI").CompanyInformation_Number = 1;
             tutorial.TutorialList = new List<GameObject>();
             for (int i = 0; i < TutorialSteps.Length; i++)
             {
@@ -672,13 +679,16 @@ namespace Host
                 tutorial.GuideImage.Add(guide);
             }
 
-            // The highlights each step reveals.
-            tutorial.Tutorial2HideInspector = Highlights(root, "Company name", "Logo", "Invest");
-            tutorial.Tutorial5HideInspector = Highlights(root, "Staff tab", "Recruiting");
-            tutorial.Tutorial6HideInspector = Highlights(root, "New project tab");
-            tutorial.Tutorial7HideInspector = Highlights(root, "Developing list");
-            tutorial.Tutorial8HideInspector = Highlights(root, "Game tab", "Free review");
-            tutorial.Tutorial10HideInspector = Highlights(root, "Training");
+            // The parts each step reveals, hidden until then: the company's name, logo and investing;
+            // the staff tab and recruiting; the new-project tab; the developing list; the game tab
+            // and the free review; training.
+            // (The free review's side is added where it is built.)
+            tutorial.Tutorial2HideInspector = Hidden(Part("CompanyNameConfirm").parent, Part("LogoOpen").parent, Part("InvestOpen").parent);
+            tutorial.Tutorial5HideInspector = Hidden(Part("Tab7"), Part("RecruitOpen"));
+            tutorial.Tutorial6HideInspector = Hidden(Part("Tab6"));
+            tutorial.Tutorial7HideInspector = Hidden(Part("DevelopingList"));
+            tutorial.Tutorial8HideInspector = Hidden(Part("Tab8"));
+            tutorial.Tutorial10HideInspector = Hidden(Part("TrainDev").parent);
 
             // Hidden during the tutorial: the main menu; hidden after it: the tutorial's cards, bar
             // and guides (the last guide stays on when the tutorial ends).
@@ -690,8 +700,8 @@ namespace Host
             tutorial.FinalGuide = Panel("FinalGuide", root, false);
             GameObject celebration = Name("CelebrationPanel", Panel("CelebrationPanel", popups, false));
             EffectManager[] boxes = RewardBoxes("FinalBox", celebration.transform);
-            Press("CelebrationClose", celebration.transform).OpenUI = celebration;
-            ButtonEvent finalClose = Press("FinalGuideClose", tutorial.FinalGuide.transform);
+            Press("CelebrationClose", celebration.transform, "ButtonEvent_Close").OpenUI = celebration;
+            ButtonEvent finalClose = Press("FinalGuideClose", tutorial.FinalGuide.transform, "Player_ProfileClose");
             finalClose.Close = tutorial.FinalGuide;
             finalClose.OpenUI = celebration;
             finalClose.Round1 = boxes[0];
@@ -700,12 +710,19 @@ namespace Host
             finalClose.ShakeEffect = shake;
         }
 
-        static List<GameObject> Highlights(Transform root, params string[] names)
+        static Transform Part(string name)
+        {
+            return ((Component)Names[name]).transform;
+        }
+
+        /// <summary>Those parts, hidden (until a tutorial step reveals them).</summary>
+        static List<GameObject> Hidden(params Transform[] parts)
         {
             List<GameObject> list = new List<GameObject>();
-            foreach (string name in names)
+            foreach (Transform part in parts)
             {
-                list.Add(Panel("Highlight " + name, root, false));
+                part.gameObject.SetActive(false);
+                list.Add(part.gameObject);
             }
             return list;
         }
@@ -723,7 +740,7 @@ namespace Host
                 GameObject notice = Panel("Notice " + n, alarm.Alarm.transform, false);
                 Label("Text", notice.transform, NoticeTexts[n]);
                 alarm.Notice.Add(notice);
-                closes[n] = Press("Notice" + n + "Close", notice.transform);
+                closes[n] = Press("Notice" + n + "Close", notice.transform, "CancelAlarm");
                 closes[n].AlarmNumber = n;
             }
 
@@ -737,13 +754,13 @@ namespace Host
             closes[NoticePicture].Close = pictures;
             closes[NoticeLogo].Close = logos;
 
-            ButtonEvent rename = NoticeButton("RenameVideo", NoticeRename);
+            ButtonEvent rename = NoticeButton("RenameVideo", NoticeRename, "Admanager_ChangingUserName");
             rename.PlayerName = playerName;
-            ButtonEvent picture = NoticeButton("PictureVideo", NoticePicture);
+            ButtonEvent picture = NoticeButton("PictureVideo", NoticePicture, "Admanager_ChangingUserProfile");
             picture.Close = pictures;
-            ButtonEvent companyRename = NoticeButton("CompanyRenameVideo", NoticeCompanyRename);
+            ButtonEvent companyRename = NoticeButton("CompanyRenameVideo", NoticeCompanyRename, "Admanager_ChangingCompanyName");
             companyRename.PlayerName = companyName;
-            ButtonEvent logo = NoticeButton("LogoVideo", NoticeLogo);
+            ButtonEvent logo = NoticeButton("LogoVideo", NoticeLogo, "Admanager_ChangingCompanyLogo");
             logo.Close = logos;
 
             // A new picture or logo is handed to the notice's video button.
@@ -756,14 +773,14 @@ namespace Host
             }
 
             // Too little cash for the building: a subsidy, the shop's packages, or the shop.
-            NoticeButton("NeedSubsidy", NoticeBuildingCash);
-            NoticeButton("NeedPackage", NoticeBuildingCash).CompanyInformation_Number = 1;
+            NoticeButton("NeedSubsidy", NoticeBuildingCash, "Company_NeedSubsidy");
+            NoticeButton("NeedPackage", NoticeBuildingCash, "Company_NeedPackage").CompanyInformation_Number = 1;
             foreach (int n in new[] { NoticeBuildingCash, NoticeTakeoverCash, NoticeBankrupt })
             {
-                NoticeButton("Notice" + n + "Shop", n);
+                NoticeButton("Notice" + n + "Shop", n, "ShopCheck");
             }
 
-            ButtonEvent shareReward = NoticeButton("ShareReward", NoticeShare);
+            ButtonEvent shareReward = NoticeButton("ShareReward", NoticeShare, "ButtonEvent_Share");
             shareReward.Camera = (NatShareSharingButton)Names["NatShareSharingButton"];
 
             // Help: one page for each company tab.
@@ -774,14 +791,14 @@ namespace Host
                 GameObject page = Panel("Guide " + n, alarm.Help.transform, false);
                 Label("Text", page.transform, HelpTexts[n]);
                 alarm.Guide.Add(page);
-                Press("HelpClose" + n, page.transform).AlarmNumber = n;
+                Press("HelpClose" + n, page.transform, "CancelHelp").AlarmNumber = n;
             }
         }
 
-        static ButtonEvent NoticeButton(string name, int notice)
+        static ButtonEvent NoticeButton(string name, int notice, string click)
         {
             AlarmManager alarm = (AlarmManager)Names["AlarmManager"];
-            ButtonEvent button = Press(name, alarm.Notice[notice].transform);
+            ButtonEvent button = Press(name, alarm.Notice[notice].transform, click);
             button.AlarmNumber = notice;
             return button;
         }
@@ -795,22 +812,26 @@ namespace Host
         static void BuildAdTrigger()
         {
             AdManager ad = (AdManager)Names["AdManager"];
-            // Both side panels' buttons (Request_FreeReview, Request_Subsidy) call the trigger.
+            // Both side panels are buttons whose clicks (Request_FreeReview, Request_Subsidy) call the trigger.
             Ad_RewardedTrigger trigger = Name("FreeReview", Name("Subsidy", Add<Ad_RewardedTrigger>("AdRewardedTrigger", canvas)));
             ad.FreeReview = trigger;
             Transform t = trigger.transform;
 
             trigger.FreeRevieworiginalPos = Position("FreeReviewOriginalPos", t, new Vector3(12, 2, 0));
             trigger.FreeReviewtargetPos = Position("FreeReviewTargetPos", t, new Vector3(8, 2, 0));
-            trigger.FreeReview = Panel("FreeReview", t, false);
+            // The review's side is hidden until the tutorial's step 8 reveals it.
+            Transform side = Obj("FreeReviewSide", t).transform;
+            ((TutorialManager)Names["TutorialManager"]).Tutorial8HideInspector.AddRange(Hidden(side));
+            trigger.FreeReview = Panel("FreeReview", side, false);
             trigger.FreeReview.transform.position = trigger.FreeRevieworiginalPos.position;
+            Clicks(trigger.FreeReview, trigger, "Request_FreeReview");
             trigger.FreeReview_Fillbar = Add<Image>("Fillbar", trigger.FreeReview.transform);
             trigger.FreeReview_TimeLapsed = PanelSeconds;
             trigger.FreeReview_TimeLapsed_Reset = PanelSeconds;
 
             // The review's guide of tutorial step 9, closed by a profile-close button.
             trigger.Guide = Panel("ReviewGuide", t, false);
-            Press("ReviewGuideClose", trigger.Guide.transform).Close = trigger.Guide;
+            Press("ReviewGuideClose", trigger.Guide.transform, "Player_ProfileClose").Close = trigger.Guide;
 
             // On air: the viewers and the spots the subscriber icons rise from.
             Ad_RewardedTrigger onAir = Name("OnAir", Add<Ad_RewardedTrigger>("OnAir", t));
@@ -831,6 +852,7 @@ namespace Host
             trigger.SubsidytargetPos = Position("SubsidyTargetPos", t, new Vector3(8, -1, 0));
             trigger.Subsidy = Panel("Subsidy", t, false);
             trigger.Subsidy.transform.position = trigger.SubsidyoriginalPos.position;
+            Clicks(trigger.Subsidy, trigger, "Request_Subsidy");
             trigger.Subsidy_Fillbar = Add<Image>("Fillbar", trigger.Subsidy.transform);
             trigger.Subsidy_TimeLapsed = PanelSeconds;
             trigger.Subsidy_TimeLapsed_Reset = PanelSeconds;
@@ -842,7 +864,7 @@ namespace Host
             trigger.Round2 = boxes[1];
             trigger.Round3 = boxes[2];
             trigger.ShakeEffect = shake;
-            Press("SubsidyReward", trigger.GetSubsidy.transform).OpenUI = trigger.GetSubsidy;
+            Press("SubsidyReward", trigger.GetSubsidy.transform, "Company_Subsidy_Reward").OpenUI = trigger.GetSubsidy;
         }
 
         static RectTransform Position(string name, Transform parent, Vector3 position)
@@ -866,7 +888,7 @@ namespace Host
             Counter("Fan", takeover.transform);
             Counter("Game", takeover.transform);
             Animation_Number asset = Counter("Asset", takeover.transform);
-            ButtonEvent ok = Press("BuySuccessClose", asset.transform);
+            ButtonEvent ok = Press("BuySuccessClose", asset.transform, "MA_BuySuccessClose");
             ok.OpenUI = takeover;
             asset.Ok = ok.gameObject;
             asset.Ok.SetActive(false);
@@ -876,17 +898,17 @@ namespace Host
             GameObject newStart = Name("NewStartPanel", Panel("NewStartPanel", popups, false));
             // The counter hides itself when it ends, so the next-company button it shows sits
             // beside it on the sale panel rather than inside it.
-            ButtonEvent next = Press("SellSuccessClose", sale.transform);
+            ButtonEvent next = Press("SellSuccessClose", sale.transform, "MA_SellSuccessClose");
             next.OpenUI = newStart;
             next.Close = sale;
             cash.NextCompany = next.gameObject;
             cash.NextCompany.SetActive(false);
 
             Slider slider = Name("NewStartSlider", Add<Slider>("NewStartSlider", newStart.transform));
-            ButtonEvent start = Press("NewStart", newStart.transform);
+            ButtonEvent start = Press("NewStart", newStart.transform, "MA_BuildNextCompany");
             start.ChangeAssetSlider = slider;
             start.Close = newStart;
-            ButtonEvent slide = Press("NewStartSlide", newStart.transform);
+            ButtonEvent slide = Press("NewStartSlide", newStart.transform, "Player_InvestNumberChange");
             slide.ChangeAssetSlider = slider;
             slide.ButtonInteracitve = start.GetComponent<Button>();
 
@@ -990,12 +1012,23 @@ namespace Host
             return Name(typeof(T).Name, Add<T>(typeof(T).Name));
         }
 
-        /// <summary>A button: an object with a Button and a ButtonEvent, named in Names.</summary>
-        static ButtonEvent Press(string name, Transform parent)
+        /// <summary>A button: an object with a Button and a ButtonEvent whose method its click calls, named in Names.</summary>
+        static ButtonEvent Press(string name, Transform parent, string click, string argument = "")
         {
             GameObject button = Obj(name, parent);
-            button.AddComponent<Button>();
-            return Name(name, button.AddComponent<ButtonEvent>());
+            return Name(name, Clicks(button, button.AddComponent<ButtonEvent>(), click, argument));
+        }
+
+        /// <summary>Makes button a Button whose click calls that method of target, as Unity's scene wires its onClick.</summary>
+        static T Clicks<T>(GameObject button, T target, string click, string argument = "") where T : Component
+        {
+            if (target.GetType().GetMethod(click) == null) throw new ArgumentException(target.GetType().Name + " has no method " + click);
+            if (button.GetComponent<Button>() == null) button.AddComponent<Button>();
+            Click wiring = button.AddComponent<Click>();
+            wiring.Target = target;
+            wiring.Method = click;
+            wiring.Argument = argument;
+            return target;
         }
 
         static GameObject Panel(string name, Transform parent, bool active)

@@ -159,6 +159,8 @@ public class CompanyTests
         {
             press();
             Assert.Equal(step, Tutorial.TutorialNumber);
+            // The main menu stays hidden until the last step.
+            Assert.Equal(step > 11, N<GameObject>("BottomPanel").activeSelf);
             Assert.Equal(step == 2.0f ? new List<float>() : new List<float> { step }, Guides());
         }
         Assert.True(Tutorial.FinalGuide.activeSelf);
@@ -310,6 +312,7 @@ public class CompanyTests
     public void Job6_CompanyNameAndItsRenameNotice()
     {
         FoundInTutorial(6);
+        Reward();
         InputField input = N<InputField>("CompanyNameInput");
         input.text = "Acme";
         B("CompanyNameConfirm").Company_ChangeName();
@@ -376,6 +379,7 @@ public class CompanyTests
     public void Job8_BuildingTakesItsTimeAndPriceAndATapShowsIt()
     {
         FoundInTutorial(8);
+        Reward();
         TouchPanel touch = TouchPanel.Instance;
         Assert.True(Company.isOnConstruction);
         Assert.Equal(-1000, Company.CompanyCash);
@@ -432,6 +436,7 @@ public class CompanyTests
     public void Job9_EachSecondTheBooksMoveAndCashBelowZeroWarns()
     {
         FoundInTutorial(9);
+        Reward();
         // Nothing invested: the building's 1,000 leaves the cash below zero once it stands.
         Engine.Run(122);
         Assert.True(Company.isBankrupt);
@@ -564,8 +569,7 @@ public class CompanyTests
     [Fact]
     public void Job23_NoticesShareTheirBackdropAndHelpPagesTheirs()
     {
-        FoundInTutorial(23);
-        Tab(6);
+        PlayTo(23, 6.3f);
         B("Launch").Game_Launch();
         Upgrade();
         Assert.True(Alarm.Notice[13].activeSelf);

@@ -45,18 +45,48 @@ public class ShopTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    /// <summary>The host's commands do only what a person can: each refusal answers an error and changes nothing.</summary>
     [Fact]
-    public void Shop_NoHostCommandMarksAPurchasePaid()
+    public void Host_CommandsRefuseWhatAPersonCannotDo()
     {
-        Build();
-        Assert.StartsWith("error", Commands.Run("StandInStore.MarkPaid(cgt_fab3)"));
-        Assert.StartsWith("error", Commands.Run("StandInStore.paid.Add(cgt_fab3)"));
-        Assert.StartsWith("error", Commands.Run("Camera.GetType().Assembly.GetType(\"UnityEngine.Purchasing.StandInStore\").GetField(paid, \"Static, NonPublic\").GetValue(null).Add(cgt_fab3)"));
-        Commands.Run("BuyFab3.ProductPurchase()");
+        Scene.Build(13);
+        Engine.Step();
+        string[] found = { "GreetingNext.Player_TutorialGreeting_Next()", "TutorialCompany.ButtonEvent_CompanyInformationUI()", "PlayerNameInput.text = Ann", "NameConfirm.Player_ChangeName()" };
+        // Before the first naming the invest row is hidden (it threw, with no company yet).
+        Assert.StartsWith("error", Commands.Run("InvestOpen.Player_ProfileOpen()"));
+        foreach (string press in found) Assert.DoesNotContain("error", Commands.Run(press));
+        int staff = Company.CompanyStaff.Count;
+        string[] refused =
+        {
+            "IAPManager.isNoAdUser = true", "IAPManager.SpecialistDev()", "Player.MyCompany.CompanyCash = 1",
+            "Subsidy.Request_Subsidy()", "StandInStore.MarkPaid(cgt_fab3)", "StandInStore.paid.Add(cgt_fab3)",
+            "Camera.GetType().Assembly.GetType(\"UnityEngine.Purchasing.StandInStore\").GetField(paid, \"Static, NonPublic\").GetValue(null).Add(cgt_fab3)",
+        };
+        foreach (string command in refused) Assert.StartsWith("error", Commands.Run(command));
+
+        // Past the tutorial, offline: no video is ready, so the rename's video shows notice 4.
+        DataManager.Instance.isNew = false;
+        TutorialManager.Instance.GuideImage_Open();
+        Commands.Run("Application.internetReachability = NotReachable");
+        Commands.Run("wait 0.1");
+        Commands.Run("PlayerNameInput.text = Bob");
+        Commands.Run("NameConfirm.Player_ChangeName()");
+        Assert.DoesNotContain("error", Commands.Run("RenameVideo.Admanager_ChangingUserName()"));
+        Assert.True(Notice(4).activeSelf);
+
+        // A locked goal's claim, and a purchase, which stays unpaid.
+        Commands.Run("Goal.ButtonEvent_SettingInformationUI()");
+        Assert.StartsWith("error: the button 'Claim6' is not interactable", Commands.Run("Claim6.Acheivement_GetReward()"));
+        Commands.Run("SettingTab1.ButtonEvent_SettingInformationUI_Inside()");
+        Assert.DoesNotContain("error", Commands.Run("BuyFab3.ProductPurchase()"));
         Commands.Run("wait 1");
 
-        Assert.False(IAPManager.Instance.Fab3);
+        Assert.Equal("Ann", Player.PlayerName);
+        Assert.False(IAPManager.Instance.isNoAdUser || IAPManager.Instance.Fab3);
+        Assert.Equal(staff, Company.CompanyStaff.Count);
+        Assert.NotEqual(1f, Company.CompanyCash);
         Assert.Equal(0f, Player.PlayerCash);
+        Assert.Equal(0, AcheivementManager.Instance.CurrentProcess[5]);
         Assert.Empty(Engine.Exceptions);
     }
 

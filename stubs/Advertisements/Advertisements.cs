@@ -1,6 +1,6 @@
 // Stand-in for the Unity Ads SDK (UnityEngine.Advertisements): rewarded videos and a banner.
-// A video is ready and ends Finished unless a test says otherwise (Advertisement.TestReady,
-// Advertisement.TestResult); the result callback arrives at the next Engine.Step, when the video
+// A video is ready and ends Finished unless the phone is offline or a test says otherwise
+// (Advertisement.TestReady, Advertisement.TestResult); the result callback arrives at the next Engine.Step, when the video
 // has been "watched". The banner shows and hides; its state is exposed.
 using System;
 using System.Collections.Generic;
@@ -49,10 +49,10 @@ namespace UnityEngine.Advertisements
             initialized = true;
         }
 
-        /// <summary>Ready once initialised, unless a test set TestReady to false.</summary>
+        /// <summary>Ready once initialised, unless the phone is offline (no video can load) or a test set TestReady to false.</summary>
         public static bool IsReady(string placementId)
         {
-            return initialized && TestReady;
+            return initialized && TestReady && Application.internetReachability != NetworkReachability.NotReachable;
         }
 
         /// <summary>Shows the video: at the next Engine.Step it ends with TestResult (Failed when it was
