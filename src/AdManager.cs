@@ -168,10 +168,10 @@ public class AdManager : MonoBehaviour
             HowMany_HeadHunter++;
             AcheivementManager.Instance.CurrentGoalStatus(8);
         }
-        if (FreeReviewReady)
+        if (FreeReviewReady && !FreeReview.FreeReview_On_GameObject.gameObject.activeSelf)
         {
-            // The flag stays set while the review runs, as without ads; FreeReviewOn clears it at
-            // the end.
+            // The flag stays set while the review is on air, as without ads (FreeReviewOn clears
+            // it at the end); a video finished meanwhile was watched for another reward.
             Subscriber += UnityEngine.Random.Range(300, 10000);
             WhichGame = GroupManager.Instance.Player.MyCompany.CompanyGame[UnityEngine.Random.Range(0, GroupManager.Instance.Player.MyCompany.CompanyGame.Count)];
             WhichGame.InfluenceMarketing();

@@ -28,7 +28,7 @@ public class AdTests
         GameInformation draft = Menu.GameOnDevelopement;
         draft.GameName = "Hit";
         draft.GameGenre = Scene.Genres[0];
-        draft.TimeToDevelpement = 100;
+        draft.TimeToDevelpement = 1000;
         draft.Dev1 = draft.Designer1 = draft.PM1 = draft.Marketer1 = GroupManager.Instance.Candidate[0];
         B("Launch").Game_Launch();
         GameInformation game = Company.CompanyGame[0];
@@ -41,11 +41,17 @@ public class AdTests
 
         trigger.Request_FreeReview();
         Assert.False(trigger.FreeReview_On_GameObject.gameObject.activeSelf);
-        Engine.Run(5);
+        Engine.Run(5.5f);
         Assert.True(trigger.FreeReview_On_GameObject.gameObject.activeSelf);
         Assert.Same(game, AdManager.Instance.WhichGame);
         Assert.True(game.Download > 0);
         Assert.Equal("1 / 5", AcheivementManager.Instance.Progress_9.text);
+        // The game's early-finish video, watched while the review is on air, pays no review.
+        int subscribers = AdManager.Instance.Subscriber;
+        B("DevelopingList").ButtonEvent_OnDevelopingOpenClose();
+        Menu.OnDevelopingManager.GameDeveloping[0].GetComponentInChildren<ButtonEvent>().Admanager_Game_Complete();
+        Engine.Step();
+        Assert.Equal(subscribers, AdManager.Instance.Subscriber);
         Engine.Run(trigger.FreeReview_On_GameObject.FreeReview_On_Reset);
         Assert.False(trigger.FreeReview_On_GameObject.gameObject.activeSelf);
         Assert.False(trigger.isFreeReviewOn);
