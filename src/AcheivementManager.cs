@@ -482,13 +482,13 @@ public class AcheivementManager : MonoBehaviour {
         }
 
         // Goals 8 to 10 have a single int target and reward rather than tiers. They have no
-        // completed state and stay claimable whenever the counter is at or above the target.
+        // completed state: each claim, counted in CurrentProcess, moves the target one more on.
         if (MissionNumber == 8 || MissionNumber == 0) {
-            Progress_8.text = string.Format("{0:#,##0} / {1:#,##0}", AdManager.Instance.HowMany_HeadHunter, CriteriaMission_8);
+            Progress_8.text = string.Format("{0:#,##0} / {1:#,##0}", AdManager.Instance.HowMany_HeadHunter, CriteriaMission_8 * (CurrentProcess[7] + 1));
             Cash_8.text = string.Format("{0:#,##0}", MissionReward_8);
-            FillProgress_8.fillAmount = (float)AdManager.Instance.HowMany_HeadHunter / (float)CriteriaMission_8;
+            FillProgress_8.fillAmount = (float)AdManager.Instance.HowMany_HeadHunter / (float)(CriteriaMission_8 * (CurrentProcess[7] + 1));
 
-            if (AdManager.Instance.HowMany_HeadHunter >= CriteriaMission_8) {
+            if (AdManager.Instance.HowMany_HeadHunter >= CriteriaMission_8 * (CurrentProcess[7] + 1)) {
                 if (!Claim_8.interactable) {
                     StarAnimation();
                 }
@@ -497,11 +497,11 @@ public class AcheivementManager : MonoBehaviour {
         }
 
         if (MissionNumber == 9 || MissionNumber == 0) {
-            Progress_9.text = string.Format("{0:#,##0} / {1:#,##0}", AdManager.Instance.HowMany_Review, CriteriaMission_9);
+            Progress_9.text = string.Format("{0:#,##0} / {1:#,##0}", AdManager.Instance.HowMany_Review, CriteriaMission_9 * (CurrentProcess[8] + 1));
             Cash_9.text = string.Format("{0:#,##0}", MissionReward_9);
-            FillProgress_9.fillAmount = (float)AdManager.Instance.HowMany_Review / (float)CriteriaMission_9;
+            FillProgress_9.fillAmount = (float)AdManager.Instance.HowMany_Review / (float)(CriteriaMission_9 * (CurrentProcess[8] + 1));
 
-            if (AdManager.Instance.HowMany_Review >= CriteriaMission_9) {
+            if (AdManager.Instance.HowMany_Review >= CriteriaMission_9 * (CurrentProcess[8] + 1)) {
                 if (!Claim_9.interactable) {
                     StarAnimation();
                 }
@@ -510,11 +510,11 @@ public class AcheivementManager : MonoBehaviour {
         }
 
         if (MissionNumber == 10 || MissionNumber == 0) {
-            Progress_10.text = string.Format("{0:#,##0} / {1:#,##0}", AdManager.Instance.HowMany_Subsidy, CriteriaMission_10);
+            Progress_10.text = string.Format("{0:#,##0} / {1:#,##0}", AdManager.Instance.HowMany_Subsidy, CriteriaMission_10 * (CurrentProcess[9] + 1));
             Cash_10.text = string.Format("{0:#,##0}", MissionReward_10);
-            FillProgress_10.fillAmount = (float)AdManager.Instance.HowMany_Subsidy / (float)CriteriaMission_10;
+            FillProgress_10.fillAmount = (float)AdManager.Instance.HowMany_Subsidy / (float)(CriteriaMission_10 * (CurrentProcess[9] + 1));
 
-            if (AdManager.Instance.HowMany_Subsidy >= CriteriaMission_10) {
+            if (AdManager.Instance.HowMany_Subsidy >= CriteriaMission_10 * (CurrentProcess[9] + 1)) {
                 if (!Claim_10.interactable) {
                     StarAnimation();
                 }
@@ -598,9 +598,8 @@ public class AcheivementManager : MonoBehaviour {
         }
         if (MissionNumber == 8) {
             GroupManager.Instance.Player.PlayerCash += MissionReward_8;
-            // CurrentProcess[7] is only counted up here. Nothing in this class reads it, and the
-            // target and reward stay the same, so this goal can be claimed again as long as the
-            // counter still meets the target.
+            // CurrentProcess[7] counts the claims, so the next claim needs the target reached
+            // once more.
             CurrentProcess[7] += 1;
             Claim_8.interactable = false;
 

@@ -508,11 +508,11 @@ public class StaffGameTests
     }
 
     /// <summary>
-    /// A tiered goal's last claim pays its reward and leaves it done ("-", locked); a one-target
-    /// goal stays claimable while its counter meets the target; no star while the menu shows.
+    /// A tiered goal's last claim pays its reward and leaves it done ("-", locked); a repeat goal
+    /// pays once, and again after five more subsidies; no star while the menu shows.
     /// </summary>
     [Fact]
-    public void Goals_LastTierEndsDone_RepeatGoalsPayAgain()
+    public void Goals_LastTierEndsDone_RepeatGoalPaysOncePerFiveMore()
     {
         Start(35);
         B("Goal").ButtonEvent_SettingInformationUI();
@@ -528,12 +528,13 @@ public class StaffGameTests
         Assert.Equal(cash + Goals.MissionReward_5.Last(), Player.PlayerCash);
         Assert.Equal(new object[] { "50 / 50", "-", false }, new object[] { Goals.Progress_5.text, Goals.Cash_5.text, Goals.Claim_5.interactable });
 
-        AdManager.Instance.HowMany_Review = Goals.CriteriaMission_9;
-        Goals.CurrentGoalStatus(9);
+        for (int i = 0; i < 5; i++) B("SubsidyReward").Company_Subsidy_Reward();
         cash = Player.PlayerCash;
-        B("Claim9").Acheivement_GetReward();
-        Assert.Equal(cash + Goals.MissionReward_9, Player.PlayerCash);
-        Assert.True(Goals.Claim_9.interactable);
+        B("Claim10").Acheivement_GetReward();
+        Assert.Equal(cash + Goals.MissionReward_10, Player.PlayerCash);
+        Assert.Equal(new object[] { "5 / 10", false }, new object[] { Goals.Progress_10.text, Goals.Claim_10.interactable });
+        for (int i = 0; i < 5; i++) B("SubsidyReward").Company_Subsidy_Reward();
+        Assert.True(Goals.Claim_10.interactable);
         Assert.Empty(Engine.Exceptions);
     }
 }
