@@ -352,13 +352,12 @@ public class ButtonEvent : MonoBehaviour
     }
     public void Player_ChangeName()
     {
-        // In the tutorial, an empty stored name means this is the first naming, which also sets up
-        // the player and every competitor.
+        // In the tutorial, a player with no company yet means this is the first naming, which also
+        // sets up the player and every competitor.
         bool isFirstName = true;
         if (DataManager.Instance.isNew)
         {
-            // The comparison is with the empty string, so a null name counts as already named.
-            if (GroupManager.Instance.Player.PlayerName == "")
+            if (GroupManager.Instance.Player.MyCompany == null)
             {
                 isFirstName = true;
 

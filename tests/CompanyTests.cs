@@ -23,13 +23,13 @@ public class CompanyTests
     static AlarmManager Alarm { get { return AlarmManager.Instance; } }
 
     /// <summary>A new player greets, opens the company and gives a name: the nine companies are founded.</summary>
-    static void FoundInTutorial(int seed)
+    static void FoundInTutorial(int seed, string name = "Alice")
     {
         Scene.Build(seed);
         Engine.Step();
         B("GreetingNext").Player_TutorialGreeting_Next();
         B("TutorialCompany").ButtonEvent_CompanyInformationUI();
-        N<InputField>("PlayerNameInput").text = "Alice";
+        N<InputField>("PlayerNameInput").text = name;
         B("NameConfirm").Player_ChangeName();
     }
 
@@ -237,6 +237,18 @@ public class CompanyTests
         B("RenameVideo").Admanager_ChangingUserName();
         Engine.Step();
         Assert.Equal("Bob", Player.PlayerName);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    /// <summary>The companies are founded by the first naming only, even an empty one.</summary>
+    [Fact]
+    public void EmptyFirstNameThenARealOne_FoundsOnce()
+    {
+        FoundInTutorial(15, "");
+        N<InputField>("PlayerNameInput").text = "Alice";
+        B("NameConfirm").Player_ChangeName();
+        Assert.Equal("Alice", Player.PlayerName);
+        Assert.Equal(9, GroupManager.Instance.CarPersonAnimation.Count);
         Assert.Empty(Engine.Exceptions);
     }
 
