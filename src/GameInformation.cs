@@ -446,11 +446,14 @@ public class GameInformation : MonoBehaviour
         }
         else
         {
-            GroupManager.Instance.RankGame.Add(this);
+            if (GroupManager.Instance.RankGame.Contains(this) == false)
+            {
+                GroupManager.Instance.RankGame.Add(this);
+            }
 
             MyCompany.CompanyTotalDownload += Download;
             MyCompany.CompanyRevenue += Revenue;
-            MyCompany.CompanyAdCost += TotalCost;
+            MyCompany.CompanyAdCost -= TotalCost;
             MyCompany.TheNumber_ActiveUser += TheNumber_ActiveUser;
 
             isGlobal = false;

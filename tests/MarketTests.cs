@@ -127,6 +127,27 @@ public class MarketTests
     }
 
     [Fact]
+    public void ABoughtRivalsGames_KeepTheirAdSpendingAsACost_AndAreRankedOnce()
+    {
+        Start(5);
+        Engine.Run(1100);
+        CompanyInformation bought = Rival(1).MyCompany;
+        Played(bought);
+        Engine.Run(2);
+        B("MALocal").MA_Local();
+        Invest(5000000);
+        // The buyer's own spending, then the bought games' spending: both costs, each game ranked once.
+        Company.CompanyAdCost = -100;
+        float spent = bought.CompanyGame.Sum(g => g.TotalCost);
+        Assert.True(spent > 0);
+        Row(Menu.MA_LocalViewportManager, bought).BuyButton.GetComponent<ButtonEvent>().MA_BuyingCompany();
+        Assert.Equal(-100 - spent, Company.CompanyAdCost, 0);
+        Assert.Equal(GroupManager.Instance.RankGame.Distinct().Count(), GroupManager.Instance.RankGame.Count);
+        Assert.Contains(Company.CompanyGame[0], GroupManager.Instance.RankGame);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void Buying_NeedsMoreCashThanThePrice_AndTheRivalStartsAgain()
     {
         Start(2);
