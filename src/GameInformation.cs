@@ -461,8 +461,9 @@ public class GameInformation : MonoBehaviour
             AdBudget = 0f;
         }
 
-        // Only a false argument starts an ad campaign here.
-        if (isPlayer == false)
+        // A rival buyer starts a released game's campaign here; a game in development advertises
+        // from its release on, and only for a rival.
+        if (isPlayer == false && isOnDevelopement == false)
         {
             ActiveAdCampaign();
         }

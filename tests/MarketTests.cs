@@ -147,6 +147,56 @@ public class MarketTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    /// <summary>
+    /// The seller's company starts a game and lists itself; a rival with cash buys it while the
+    /// game is still in development. Returns that game.
+    /// </summary>
+    static GameInformation BoughtInDevelopment(PlayerInformation seller, PlayerInformation buyer)
+    {
+        CompanyInformation sold = seller.MyCompany;
+        sold.DevelopCompetitiorGame(false);
+        GameInformation game = sold.CompanyGame.Last();
+        Assert.True(game.AdBudget > 0);
+        buyer.MyCompany.CompanyCash = 10000000;
+        Played(sold);
+        Engine.Run(3);
+        Assert.NotSame(sold, game.MyCompany);
+        Assert.True(game.isOnDevelopement);
+        return game;
+    }
+
+    [Fact]
+    public void ABoughtGameInDevelopment_AdvertisesFromItsRelease_AndNeverForThePlayer()
+    {
+        Start(6);
+        Engine.Run(125);
+
+        // Bought by a rival, then by the player: released without an ad campaign.
+        GameInformation game = BoughtInDevelopment(Rival(2), Rival(4));
+        Played(game.MyCompany);
+        Engine.Run(2);
+        B("MALocal").MA_Local();
+        Invest(100000000);
+        Row(Menu.MA_LocalViewportManager, game.MyCompany).BuyButton.GetComponent<ButtonEvent>().MA_BuyingCompany();
+        Assert.Same(Company, game.MyCompany);
+        float adCost = Company.CompanyAdCost;
+        Engine.Run(game.TimeToDevelpement + 60);
+        Assert.False(game.isOnDevelopement);
+        Assert.Equal(0, game.TotalCost);
+        Assert.Equal(adCost, Company.CompanyAdCost);
+
+        // Bought by a rival: no downloads and no spending until its release, then advertised.
+        game = BoughtInDevelopment(Rival(1), Rival(3));
+        Engine.Run(game.TimeToDevelpement - 5);
+        Assert.True(game.isOnDevelopement);
+        Assert.Equal(0, game.Download);
+        Assert.Equal(0, game.TotalCost);
+        Engine.Run(60);
+        Assert.False(game.isOnDevelopement);
+        Assert.True(game.TotalCost > 0);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void Buying_NeedsMoreCashThanThePrice_AndTheRivalStartsAgain()
     {
