@@ -461,8 +461,8 @@ public class GameInformation : MonoBehaviour
             AdBudget = 0f;
         }
 
-        // A rival buyer starts a released game's campaign here; a game in development advertises
-        // from its release on, and only for a rival.
+        // A released game's budget was just emptied, so its campaign ends at the first check; a
+        // game in development advertises from its release on (DevelopingEnd), and only for a rival.
         if (isPlayer == false && isOnDevelopement == false)
         {
             ActiveAdCampaign();
