@@ -77,6 +77,12 @@ public class BlockCarWayPoints : MonoBehaviour
                         temp_waypoint = PossibleRoute[i];
                     }
                 }
+                // At a dead end, where no neighbour passes, the car turns back the way it came, or
+                // stays here if it came from nowhere.
+                if (temp_waypoint == null)
+                {
+                    temp_waypoint = Car.PrevPoint != null ? Car.PrevPoint : this;
+                }
                 Car.PrevPoint = Car.Road;
 
                 Car.Road = temp_waypoint;

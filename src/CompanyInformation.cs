@@ -423,10 +423,9 @@ public class CompanyInformation : MonoBehaviour
                 {
 
                     // Rivals build the next level only when holding ten times its price, for
-                    // example 5,000,000 cash for a 500,000 building. This reads
-                    // Building_Price[BuildingNumber + 1], so the list needs one entry past the
-                    // highest level a rival reaches.
-                    if (CompanyCash >= Building_Price[BuildingNumber + 1] * 10 && !isOnConstruction)
+                    // example 5,000,000 cash for a 500,000 building. At the highest level, the last
+                    // entry of Building_Price, there is none to build.
+                    if (BuildingNumber + 1 < Building_Price.Count && CompanyCash >= Building_Price[BuildingNumber + 1] * 10 && !isOnConstruction)
                     {
                         Construction();
                     }
@@ -973,6 +972,10 @@ public class CompanyInformation : MonoBehaviour
             Current_Building_Price = 0;
             NextBuilding_ConstrucTime = 0;
             NextBuilding_ResetTime = 0;
+            // A construction still running ends here, so the first building is built and paid for
+            // again.
+            StopCoroutine("ConstructNow");
+            isOnConstruction = false;
 
 
             // The index steps back after each removal so the next element is not skipped;

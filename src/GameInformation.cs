@@ -271,8 +271,9 @@ public class GameInformation : MonoBehaviour
             int Come = Random.Range(0, (int)(DailyAdBudget / ( CPI_Design - CPI_Marketer)));
 
             // On the last tick, the remaining budget buys floor(AdBudget / cost) installs. If that
-            // is under one install, the budget is zeroed so the loop can end.
-            if (DailyAdBudget > AdBudget)
+            // is under one install, the budget is zeroed so the loop can end. A daily share that
+            // buys under two installs always draws 0 above, so that tick is the last too.
+            if (DailyAdBudget > AdBudget || DailyAdBudget < 2 * (CPI_Design - CPI_Marketer))
             {
                 Come = (int)(AdBudget / (CPI_Design-CPI_Marketer));
                 if (Come < 1)

@@ -108,12 +108,12 @@ public class GroupManager : MonoBehaviour
 
                 //Road
                 int Road = Random.Range(0, 4);
-                int Destination_Number = Random.Range(0, 9);
+                int Destination_Number = Random.Range(0, CarPersonAnimation.Count);
 
                 //Destination
                 {
-                    // Destination_Number runs from 0 to 8, so when fewer than nine destinations
-                    // exist some ticks fail this check and fall to the else branch.
+                    // Destination_Number is drawn among the companies on the map, however many
+                    // there are, so this check holds.
                     if (Destination_Number < CarPersonAnimation.Count)
                     {
                         CarMove.Finaldenstination = CarPersonAnimation[Destination_Number];
@@ -221,13 +221,15 @@ public class GroupManager : MonoBehaviour
         // is cleared right away so the next refresh goes back to three.
         if (!AdManager.Instance.HeadHunterReady)
         {
-            // The recruit UI bars go back to the pool first so the list only shows the new batch.
-            // Candidate itself is never cleared here, so it keeps growing across refreshes.
+            // The recruit UI bars go back to the pool first so the list only shows the new batch;
+            // a hired candidate's bar left the list at hiring, so the others' staff go back too.
             for (int i = 0; i < MenuManager.Instance.StaffRecruitViewportManager.UIObject.Count; i++)
             {
+                ObjectPool.Instance.PushToPool("Staff", MenuManager.Instance.StaffRecruitViewportManager.UIObject[i].Staff.gameObject);
                 ObjectPool.Instance.PushToPool("RecruitUI", MenuManager.Instance.StaffRecruitViewportManager.UIObject[i].gameObject);
             }
             MenuManager.Instance.StaffRecruitViewportManager.UIObject.Clear();
+            Candidate.Clear();
 
             for (int i = 0; i < 3; i++)
             {
@@ -258,9 +260,11 @@ public class GroupManager : MonoBehaviour
         {
             for (int i = 0; i < MenuManager.Instance.StaffRecruitViewportManager.UIObject.Count; i++)
             {
+                ObjectPool.Instance.PushToPool("Staff", MenuManager.Instance.StaffRecruitViewportManager.UIObject[i].Staff.gameObject);
                 ObjectPool.Instance.PushToPool("RecruitUI", MenuManager.Instance.StaffRecruitViewportManager.UIObject[i].gameObject);
             }
             MenuManager.Instance.StaffRecruitViewportManager.UIObject.Clear();
+            Candidate.Clear();
 
             for (int i = 0; i < 1; i++)
             {

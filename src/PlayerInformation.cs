@@ -146,16 +146,17 @@ public class PlayerInformation : MonoBehaviour
                 CameraProfile.GetComponent<Image>().sprite = UIAnimationManager.Instance.PlayerImage[7];
             }
 
-            // Removes the value found at index PlayerProfile, before the rivals draw, so no rival
-            // gets the player's portrait.
-            UIAnimationManager.Instance.PlayerImageCount.Remove(UIAnimationManager.Instance.PlayerImageCount[PlayerProfile]);
+            // Removes the value PlayerProfile, before the rivals draw, so no rival gets the player's
+            // portrait.
+            UIAnimationManager.Instance.PlayerImageCount.Remove(PlayerProfile);
 
             for (int i = 0; i < GroupManager.Instance.Competitor.Count; i++)
             {
                 GroupManager.Instance.Competitor[i].CompetitorProfileSetting();
             }
 
-            // Appends 0 to 8 after every rival has drawn.
+            // Refills 0 to 8, without what the rivals left, after every rival has drawn.
+            UIAnimationManager.Instance.PlayerImageCount.Clear();
             UIAnimationManager.Instance.PlayerImageCount.Add(0);
             UIAnimationManager.Instance.PlayerImageCount.Add(1);
             UIAnimationManager.Instance.PlayerImageCount.Add(2);
@@ -186,13 +187,14 @@ public class PlayerInformation : MonoBehaviour
         if (isPlayer)
         {
             CompanyProfileScreenLogo.GetComponent<Image>().sprite = UIAnimationManager.Instance.CompanyLogo[CompanyLogo];
-            UIAnimationManager.Instance.CompanyLogoCount.Remove(UIAnimationManager.Instance.CompanyLogoCount[CompanyLogo]);
+            UIAnimationManager.Instance.CompanyLogoCount.Remove(CompanyLogo);
 
             for (int i = 0; i < GroupManager.Instance.Competitor.Count; i++)
             {
                 GroupManager.Instance.Competitor[i].CompetitorLogoSetting();
             }
 
+            UIAnimationManager.Instance.CompanyLogoCount.Clear();
             UIAnimationManager.Instance.CompanyLogoCount.Add(0);
             UIAnimationManager.Instance.CompanyLogoCount.Add(1);
             UIAnimationManager.Instance.CompanyLogoCount.Add(2);

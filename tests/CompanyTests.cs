@@ -516,6 +516,30 @@ public class CompanyTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    /// <summary>A countdown that runs out during an upgrade ends it: the first building is paid for and takes its time again.</summary>
+    [Fact]
+    public void Bankruptcy_DuringAnUpgrade_TheFirstBuildingIsPaidAndBuiltAgain()
+    {
+        FoundInTutorial(93);
+        B("PictureOpen").Player_ProfileOpen();
+        B("Picture3").Player_ProfileSelect();
+        Engine.Run(122);
+        Hire();
+        Company.CompanyCash = 10001;
+        Upgrade();
+        Assert.True(Company.isOnConstruction);
+
+        for (int frame = 0; frame < 250 * 60 && Company.CompanyCapital == 0; frame++) Engine.Step();
+        Assert.Equal(0, Company.BuildingNumber);
+        Assert.True(Company.isOnConstruction);
+        Assert.Equal(4000, Company.CompanyCash, 0);
+        Engine.Run(2);
+        Assert.Equal(0, Company.BuildingNumber);
+        Engine.Run(120);
+        Assert.Equal(1, Company.BuildingNumber);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void Job10_RivalsBuildDevelopAdvertiseListAndBuy()
     {

@@ -82,6 +82,7 @@ public class StaffGameTests
         // The next three come when the 300 seconds from the start run out; the office is full.
         Engine.Run(180);
         Assert.Equal(3, Menu.StaffRecruitViewportManager.UIObject.Count);
+        Assert.Equal(3, GroupManager.Instance.Candidate.Count);
         Hire();
         Assert.True(Notice(Scene.NoticeStaffFull).activeSelf);
         Assert.Equal(4, Company.CompanyStaff.Count);
@@ -480,6 +481,25 @@ public class StaffGameTests
             spent = game.TotalCost;
         }
         Assert.Equal(1, ticks);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    /// <summary>A budget whose daily share buys under two installs is spent at once, and the campaign ends.</summary>
+    [Fact]
+    public void Campaign_ASmallBudgetIsSpentAndEnds()
+    {
+        Start(35);
+        GameInformation game = Release();
+        float cost = game.CPI_Design - game.CPI_Marketer;
+        B("Tab8").ButtonEvent_CompanyInformationUI_Inside();
+        Menu.GameViewportManager.MyGame.Single().Campaign.GetComponent<ButtonEvent>().ButtonEvent_OpenAdCampaign();
+        N<Slider>("AdBudgetSlider").value = 40 * cost / Company.CompanyCash;
+        B("AdBudgetSlide").ButtonEvent_SetBudget();
+        B("AdBudgetAdd").ButtonEvent_AddBudget();
+        Engine.Run(11);
+        Assert.False(game.isOnAdCampaign);
+        Assert.Equal(0, game.AdBudget);
+        Assert.InRange(game.TotalCost, 39 * cost, 40 * cost);
         Assert.Empty(Engine.Exceptions);
     }
 
