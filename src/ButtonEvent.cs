@@ -608,9 +608,13 @@ public class ButtonEvent : MonoBehaviour
     public void Company_Construct()
     {
         Close.SetActive(false);
-        // The price checked is for the next building (BuildingNumber + 1). Building_Price needs at
-        // least one entry past the current building number, and the cash must be strictly greater
-        // than the price, not equal to it.
+        // The price checked is for the next building (BuildingNumber + 1), and the cash must be
+        // strictly greater than the price, not equal to it. The highest level, the last entry of
+        // Building_Price, has no next building.
+        if (GroupManager.Instance.Player.MyCompany.BuildingNumber + 1 >= GroupManager.Instance.Player.MyCompany.Building_Price.Count)
+        {
+            return;
+        }
         if (GroupManager.Instance.Player.MyCompany.CompanyCash > GroupManager.Instance.Player.MyCompany.Building_Price[(GroupManager.Instance.Player.MyCompany.BuildingNumber + 1)])
         {
             GroupManager.Instance.Player.MyCompany.Construction();
@@ -2032,13 +2036,13 @@ public class ButtonEvent : MonoBehaviour
             shake_intensity -= shakeDecay;
             yield return null;
         }
-        // Only the rotation is restored when the shake ends. The position keeps its last jittered
-        // offset from ShakingPosition.
+        // The position and the rotation are put back when the shake ends.
         ShakingStopped();
         yield return null;
     }
     void ShakingStopped()
     {
+        transform.localPosition = ShakingPosition;
         transform.localRotation = originRotation;
     }
     public void Shake()

@@ -72,10 +72,11 @@ public class TouchPanel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             }
         }
 
-        // A tap on empty space clears the selection and hides the panel, and closes the tutorial
-        // guide for new players.
+        // A tap on empty space clears the selection and hides the panel, ending its opening, and
+        // closes the tutorial guide for new players.
         if (hit.collider == null)
         {
+            StopCoroutine("ConstructionUI_Animation");
             Company = null;
 
             if (DataManager.Instance.isNew)

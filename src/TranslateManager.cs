@@ -450,8 +450,11 @@ public class TranslateManager : MonoBehaviour
         Upgrade_Building_Level.text = string.Format("{0:#,##0}", GroupManager.Instance.Player.MyCompany.BuildingNumber);
         Upgrade_Building_MaxWorker.text = string.Format("{0:#,##0}", GroupManager.Instance.Player.MyCompany.BuildingNumber * 4);
         // This shows the price of the next level, read from Building_Price at BuildingNumber + 1.
-        // At the highest level the index runs past the array and throws.
-        Upgrade_Building_Price.text = string.Format("{0:#,##0}", GroupManager.Instance.Player.MyCompany.Building_Price[GroupManager.Instance.Player.MyCompany.BuildingNumber + 1]);
+        // The highest level, the last entry, has no next one, and the label keeps its price.
+        if (GroupManager.Instance.Player.MyCompany.BuildingNumber + 1 < GroupManager.Instance.Player.MyCompany.Building_Price.Count)
+        {
+            Upgrade_Building_Price.text = string.Format("{0:#,##0}", GroupManager.Instance.Player.MyCompany.Building_Price[GroupManager.Instance.Player.MyCompany.BuildingNumber + 1]);
+        }
     }
 
     public void Player_User_Fan()

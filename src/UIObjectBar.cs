@@ -87,8 +87,8 @@ public class UIObjectBar : MonoBehaviour
         {
             if (IAPManager.Instance.Skilldev)
             {
-                // Started by name every time this runs while the row is active, so repeated
-                // refreshes stack rotations and spin faster.
+                // Restarted by name, so a refreshed row keeps one rotation.
+                StopCoroutine("DevEffect");
                 StartCoroutine("DevEffect");
             }
             else
@@ -98,6 +98,7 @@ public class UIObjectBar : MonoBehaviour
 
             if (IAPManager.Instance.Skilldes)
             {
+                StopCoroutine("DesEffect");
                 StartCoroutine("DesEffect");
             }
             else
@@ -107,6 +108,7 @@ public class UIObjectBar : MonoBehaviour
 
             if (IAPManager.Instance.Skillpm)
             {
+                StopCoroutine("PMEffect");
                 StartCoroutine("PMEffect");
             }
             else
@@ -116,6 +118,7 @@ public class UIObjectBar : MonoBehaviour
 
             if (IAPManager.Instance.Skillmarket)
             {
+                StopCoroutine("MarketerEffect");
                 StartCoroutine("MarketerEffect");
             }
             else

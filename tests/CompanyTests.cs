@@ -444,6 +444,24 @@ public class CompanyTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    /// <summary>At the highest level nothing more is built, for the player or a rival, and the books and panels go on.</summary>
+    [Fact]
+    public void Building_TheHighestLevelBuildsNoFurther()
+    {
+        FoundInTutorial(82);
+        Engine.Run(121);
+        CompanyInformation rival = GroupManager.Instance.Competitor[0].MyCompany;
+        int top = Company.Building_Price.Count - 1;
+        Company.BuildingNumber = rival.BuildingNumber = top;
+        Company.CompanyCash = rival.CompanyCash = 1e12f;
+        Engine.Run(2);
+        Assert.False(rival.isOnConstruction);
+        Upgrade();
+        Assert.False(Company.isOnConstruction);
+        Assert.Equal(top, Company.BuildingNumber);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void Job9_EachSecondTheBooksMoveAndCashBelowZeroWarns()
     {
