@@ -462,10 +462,9 @@ public class TranslateManager : MonoBehaviour
         Top_CorporateValueNumber.text = string.Format("{0:#,##0} fab", GroupManager.Instance.Player.MyCompany.CompanyValue);
         Value_CompanyValueNumber.text = string.Format("{0:#,##0} fab", GroupManager.Instance.Player.MyCompany.CompanyValue);
         Value_CompanyActiveUser.text = string.Format("{0:#,##0}", GroupManager.Instance.Player.MyCompany.TheNumber_ActiveUser);
-        // If both values are integer types, this is integer division and the fraction is dropped.
-        // With zero total downloads that division throws DivideByZeroException. With
-        // floating-point types it gives infinity or NaN instead.
-        Value_CompanyProfitperDownload.text = string.Format("{0:#,##0}", GroupManager.Instance.Player.MyCompany.CompanyProfit / GroupManager.Instance.Player.MyCompany.CompanyTotalDownload);
+        // Before the first download there is no profit per download, and 0 shows, as the company
+        // value does.
+        Value_CompanyProfitperDownload.text = string.Format("{0:#,##0}", GroupManager.Instance.Player.MyCompany.CompanyTotalDownload > 0 ? GroupManager.Instance.Player.MyCompany.CompanyProfit / GroupManager.Instance.Player.MyCompany.CompanyTotalDownload : 0);
         // The selling price is asset plus value. For example, asset 1,000 and value 2,500 show
         // "3,500 = 1,000 + 2,500".
         Value_SellingPrice.text = string.Format("{0:#,##0} = {1:#,##0} + {2:#,##0}",
