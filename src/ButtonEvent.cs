@@ -308,7 +308,7 @@ public class ButtonEvent : MonoBehaviour
                 {
                     TutorialManager.Instance.TutorialNumber = 11.1f;
                     // Tutorial step 10.7 leads to 11.1, and the final guide is shown here.
-                    // Reaching 11 or more later ends the tutorial in Player_ProfileClose.
+                    // Closing it later ends the tutorial in Player_ProfileClose.
                     TutorialManager.Instance.FinalGuide.SetActive(true);
                     TutorialManager.Instance.GuideImage_Open();
                 }
@@ -438,7 +438,8 @@ public class ButtonEvent : MonoBehaviour
             }
             if (TutorialManager.Instance.TutorialNumber == 5.3f || TutorialManager.Instance.TutorialNumber == 5.35f)
             {
-                TutorialManager.Instance.TutorialNumber = 5.4f;
+                // Staff already four (hired after the guide went back a step) skip the hiring.
+                TutorialManager.Instance.TutorialNumber = GroupManager.Instance.Player.MyCompany.CompanyStaff.Count >= 4 ? 5.5f : 5.4f;
                 TutorialManager.Instance.GuideImage_Open();
             }
         }
@@ -669,9 +670,10 @@ public class ButtonEvent : MonoBehaviour
             {
                 TutorialManager.Instance.GuideImage_Close();
             }
-            // Step 11 or higher finishes the tutorial. isNew is cleared, notifications start and
-            // the banner ad first appears here.
-            if (TutorialManager.Instance.TutorialNumber >= 11f)
+            // Closing the final guide at step 11 or higher finishes the tutorial (another panel
+            // closed then only closes). isNew is cleared, notifications start and the banner ad
+            // first appears here.
+            if (TutorialManager.Instance.TutorialNumber >= 11f && Close == TutorialManager.Instance.FinalGuide)
             {
                 DataManager.Instance.isNew = false;
                 DataManager.Instance.InitNotification();

@@ -979,7 +979,7 @@ public class CompanyInformation : MonoBehaviour
 
 
             // The index steps back after each removal so the next element is not skipped;
-            // specialists are kept.
+            // specialists are kept, and free again, since their project stops with the games below.
             for (int i = 0; i < CompanyStaff.Count; i++)
             {
                 if(CompanyStaff[i].isSpecialist == false)
@@ -987,6 +987,10 @@ public class CompanyInformation : MonoBehaviour
                     CompanyStaff[i].StopAll();
                     CompanyStaff.Remove(CompanyStaff[i]);
                     i -= 1;
+                }
+                else
+                {
+                    CompanyStaff[i].WorkingTime = 0;
                 }
                 
             }
@@ -1004,6 +1008,7 @@ public class CompanyInformation : MonoBehaviour
             }
             CompanyGame[i].StopAll();
         }
+        GroupManager.Instance.CheckList();
 
             CompanyGame.Clear();
 

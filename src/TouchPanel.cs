@@ -163,6 +163,14 @@ public class TouchPanel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         {
             if (Company == GroupManager.Instance.Player.MyCompany)
             {
+                // A first building that already stands has nothing left to finish, so the
+                // tutorial's tap moves on as finishing it would.
+                if (DataManager.Instance.isNew && (TutorialManager.Instance.TutorialNumber == 4.1f || TutorialManager.Instance.TutorialNumber == 4.2f))
+                {
+                    TutorialManager.Instance.TutorialNumber = 5.1f;
+                    TutorialManager.Instance.GuideImage_Open();
+                }
+
                 // Building number 10 hides the upgrade button.
                 if (GroupManager.Instance.Player.MyCompany.BuildingNumber != 10)
                 {

@@ -208,6 +208,32 @@ public class CompanyTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    /// <summary>
+    /// A step already done when its guide comes moves on: a building that stands before its tap,
+    /// and staff hired up to four after the guide went back a step.
+    /// </summary>
+    [Fact]
+    public void Tutorial_AStepDoneBeforeItsGuide_MovesOn()
+    {
+        PlayTo(26, 4.1f);
+        Engine.Run(121);
+        Tap(Player.transform.position);
+        Assert.Equal(new List<float> { 5.1f }, Guides());
+
+        PlayTo(27, 5.4f);
+        Hire();
+        B("CompanyClose").ButtonEvent_CloseUI();
+        Hire();
+        Hire();
+        B("TutorialCompany").ButtonEvent_CompanyInformationUI();
+        Tab(7);
+        B("RecruitOpen").Player_ProfileOpen();
+        Assert.Equal(new List<float> { 5.5f }, Guides());
+        B("RecruitClose").Player_ProfileClose();
+        Assert.Equal(6.2f, Tutorial.TutorialNumber);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void Job3_FirstNamingFoundsTheCompaniesAndARenameOpensItsNotice()
     {

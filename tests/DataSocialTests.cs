@@ -23,9 +23,12 @@ public class DataSocialTests
         B("Invest").Player_InvestToCompany();
     }
 
-    /// <summary>Before step 11 closing the final guide only hides it (job 2 has the close that ends the tutorial).</summary>
+    /// <summary>
+    /// Before step 11 closing the final guide only hides it, and at step 11 closing another panel
+    /// only closes it (job 2 has the close that ends the tutorial).
+    /// </summary>
     [Fact]
-    public void ClosingTheFinalGuideBeforeStep11_OnlyHidesIt()
+    public void TheTutorialEndsOnlyByClosingTheFinalGuideAtStep11()
     {
         Scene.Build(1);
         Engine.Step();
@@ -34,6 +37,10 @@ public class DataSocialTests
         tutorial.FinalGuide.SetActive(true);
         B("FinalGuideClose").Player_ProfileClose();
         Assert.False(tutorial.FinalGuide.activeSelf);
+        tutorial.TutorialNumber = 11.1f;
+        Menu.EducationObject.SetActive(true);
+        B("EducationClose").Player_ProfileClose();
+        Assert.False(Menu.EducationObject.activeSelf);
         Assert.True(DataManager.Instance.isNew);
         Assert.Empty(AndroidNotificationCenter.Scheduled);
         Assert.False(Advertisement.Banner.isShowing);

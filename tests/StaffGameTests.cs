@@ -176,6 +176,25 @@ public class StaffGameTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    /// <summary>A bankruptcy restart stops the project in development, and the CEO it kept is free for the next one.</summary>
+    [Fact]
+    public void Bankruptcy_StopsTheProject_AndFreesTheCEO()
+    {
+        Start(15);
+        StaffInformation ceo = Company.CompanyStaff[0];
+        Project("Dice", new List<StaffInformation> { ceo, Hire(), Hire(), Hire() });
+        B("Launch").Game_Launch();
+        Assert.True(ceo.isWorking);
+        Company.CompanyCash = -1;
+        Engine.Run(102);
+        Assert.Equal(0, Company.BuildingNumber);
+        Engine.Run(1);
+        Assert.Equal(new[] { ceo }, Company.CompanyStaff);
+        Assert.False(ceo.isWorking);
+        Assert.False(Menu.DevelopementActive.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void Job15_DevelopmentCountsDown_ThenFansDownloadRevenueAndUsers()
     {
