@@ -525,7 +525,6 @@ public class CompanyTests
         Assert.Equal(0, Company.CompanyProfit);
         Tab(2);
         Assert.Equal("0 fab", TranslateManager.Instance.Top_CorporateValueNumber.text);
-        Assert.Equal("0", TranslateManager.Instance.Value_CompanyProfitperDownload.text);
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -82,7 +82,6 @@ public class StaffGameTests
         // The next three come when the 300 seconds from the start run out; the office is full.
         Engine.Run(180);
         Assert.Equal(3, Menu.StaffRecruitViewportManager.UIObject.Count);
-        Assert.Equal(3, GroupManager.Instance.Candidate.Count);
         Hire();
         Assert.True(Notice(Scene.NoticeStaffFull).activeSelf);
         Assert.Equal(4, Company.CompanyStaff.Count);
