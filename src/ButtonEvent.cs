@@ -1598,15 +1598,15 @@ public class ButtonEvent : MonoBehaviour
             // all of them are returned on close.
             for (int i = 0; i < GroupManager.Instance.OnDeveloping.Count; i++)
             {
-                UnityEngine.GameObject GameDeveloping = Singleton<ObjectPool>.Instance.PopFromPool("GameDeveloping");
-                UIObjectTimeBar GameObject = GameDeveloping.GetComponent<UIObjectTimeBar>();
+                GameObject GameDeveloping = Singleton<ObjectPool>.Instance.PopFromPool("GameDeveloping");
+                UIObjectTimeBar UIObject = GameDeveloping.GetComponent<UIObjectTimeBar>();
                 GameDeveloping.transform.SetParent(MenuManager.Instance.OnDevelopingParent, false);
-                MenuManager.Instance.OnDevelopingManager.GameDeveloping.Add(GameObject);
+                MenuManager.Instance.OnDevelopingManager.GameDeveloping.Add(UIObject);
                 GameDeveloping.transform.localScale = new Vector3(1, 1);
                 GameDeveloping.SetActive(true);
 
-                GameObject.Game = GroupManager.Instance.OnDeveloping[i];
-                GameObject.CheckTimeLeft();
+                UIObject.Game = GroupManager.Instance.OnDeveloping[i];
+                UIObject.CheckTimeLeft();
             }
             if (DataManager.Instance.isNew == true && TutorialManager.Instance.TutorialNumber == 7.1f)
             {
