@@ -1706,10 +1706,10 @@ public class ButtonEvent : MonoBehaviour
     // Ad Campaign
     public void ButtonEvent_OpenAdCampaign()
     {
-        GameInformation GoByThis = GetComponentInParent<UIObjectGameBar>().Game;
+        GameInformation Game = GetComponentInParent<UIObjectGameBar>().Game;
         MenuManager.Instance.CurrentGame = this;
         MenuManager.Instance.HowMuchBudget = 0;
-        TranslateManager.Instance.Game_AdBudget(GoByThis);
+        TranslateManager.Instance.Game_AdBudget(Game);
         if (ChangeAssetSlider != null)
         {
             ChangeAssetSlider.value = 0;
@@ -1717,9 +1717,9 @@ public class ButtonEvent : MonoBehaviour
         }
         // A game with no budget shows neither the start nor the pause control, only the budget
         // slider.
-        if (GoByThis.AdBudget > 0)
+        if (Game.AdBudget > 0)
         {
-            if (GoByThis.isOnAdCampaign)
+            if (Game.isOnAdCampaign)
             {
                 MenuManager.Instance.ActiveAd.SetActive(false);
                 MenuManager.Instance.PauseAd.SetActive(true);
