@@ -91,9 +91,9 @@ public class GameInformation : MonoBehaviour
     IEnumerator OnDeveloping()
     {
         WaitForSeconds Delay = new WaitForSeconds(1f);
-        bool True = true;
+        bool isDeveloping = true;
 
-        while(True)
+        while(isDeveloping)
         {
             TimeToDevelpement--;
 
@@ -132,7 +132,7 @@ public class GameInformation : MonoBehaviour
 
             if (TimeToDevelpement <= 0f)
             {
-                True = false;
+                isDeveloping = false;
             }
 
             yield return Delay;
@@ -340,24 +340,24 @@ public class GameInformation : MonoBehaviour
         {
             // Loses between 0 and floor(users * (1 - Retention)) users. The +1 makes that bound
             // reachable. Example: 200 users at 0.75 lose 0 to 50.
-            int NUMBER = Random.Range(0, (int)(TheNumber_ActiveUser * (1f-Retention)) + 1); //Lose
-            TheNumber_ActiveUser -= NUMBER;
-            MyCompany.TheNumber_ActiveUser -= NUMBER;
-            int ReviewNumber = Random.Range(0, NUMBER);
+            int Lost = Random.Range(0, (int)(TheNumber_ActiveUser * (1f-Retention)) + 1); //Lose
+            TheNumber_ActiveUser -= Lost;
+            MyCompany.TheNumber_ActiveUser -= Lost;
+            int ReviewNumber = Random.Range(0, Lost);
             // Above a review of 3, 1% of the lost users become fans. Otherwise 10% of them are
             // taken from the fan count, which never goes below 0.
             if (Review > 3f)
             {
-                if (NUMBER * 0.01f >= 1f)
+                if (Lost * 0.01f >= 1f)
                 {
-                    MyCompany.TheNumber_Fan += (int)(NUMBER * 0.01f);
+                    MyCompany.TheNumber_Fan += (int)(Lost * 0.01f);
                 }
             }
             else
             {
-                if (MyCompany.TheNumber_Fan >= (NUMBER * 0.1f))
+                if (MyCompany.TheNumber_Fan >= (Lost * 0.1f))
                 {
-                    MyCompany.TheNumber_Fan -= (int)(NUMBER * 0.1f);
+                    MyCompany.TheNumber_Fan -= (int)(Lost * 0.1f);
                 }
                 else
                 {
