@@ -63,15 +63,15 @@ public class Controller_Car : MonoBehaviour
     public Color32 CarColor6;
 
     /// <summary>
-    /// Random.Range with int bounds excludes the upper bound, so num is 0 to 5 and each of the six
+    /// Random.Range with int bounds excludes the upper bound, so Colour is 0 to 5 and each of the six
     /// colours is equally likely. All eight sprites get the same colour so the car keeps its colour
     /// when it turns.
     /// </summary>
     public void CarColorCheck()
     {
-        int num = UnityEngine.Random.Range(0, 6);
+        int Colour = UnityEngine.Random.Range(0, 6);
 
-        if (num == 0)
+        if (Colour == 0)
         {
             LeftUp.GetComponent<SpriteRenderer>().color = CarColor1;
             LeftDown.GetComponent<SpriteRenderer>().color = CarColor1;
@@ -83,7 +83,7 @@ public class Controller_Car : MonoBehaviour
             Right.GetComponent<SpriteRenderer>().color = CarColor1;
         }
 
-        if (num == 1)
+        if (Colour == 1)
         {
             LeftUp.GetComponent<SpriteRenderer>().color = CarColor2;
             LeftDown.GetComponent<SpriteRenderer>().color = CarColor2;
@@ -95,7 +95,7 @@ public class Controller_Car : MonoBehaviour
             Right.GetComponent<SpriteRenderer>().color = CarColor2;
         }
 
-        if (num == 2)
+        if (Colour == 2)
         {
             LeftUp.GetComponent<SpriteRenderer>().color = CarColor3;
             LeftDown.GetComponent<SpriteRenderer>().color = CarColor3;
@@ -107,7 +107,7 @@ public class Controller_Car : MonoBehaviour
             Right.GetComponent<SpriteRenderer>().color = CarColor3;
         }
 
-        if (num == 3)
+        if (Colour == 3)
         {
             LeftUp.GetComponent<SpriteRenderer>().color = CarColor4;
             LeftDown.GetComponent<SpriteRenderer>().color = CarColor4;
@@ -119,7 +119,7 @@ public class Controller_Car : MonoBehaviour
             Right.GetComponent<SpriteRenderer>().color = CarColor4;
         }
 
-        if (num == 4)
+        if (Colour == 4)
         {
             LeftUp.GetComponent<SpriteRenderer>().color = CarColor5;
             LeftDown.GetComponent<SpriteRenderer>().color = CarColor5;
@@ -131,7 +131,7 @@ public class Controller_Car : MonoBehaviour
             Right.GetComponent<SpriteRenderer>().color = CarColor5;
         }
 
-        if (num == 5)
+        if (Colour == 5)
         {
             LeftUp.GetComponent<SpriteRenderer>().color = CarColor6;
             LeftDown.GetComponent<SpriteRenderer>().color = CarColor6;
@@ -189,10 +189,10 @@ public class Controller_Car : MonoBehaviour
             }
 
             Vector3 dir = Road.transform.position - transform.position;
-            Vector2 v3 = (Road.transform.position - transform.position).normalized;
+            Vector2 Heading = (Road.transform.position - transform.position).normalized;
             // Atan2(x, y) measures the angle from straight up, clockwise, in degrees from -180 to
             // 180. Up is 0, right is 90, left is -90 and down is 180 or -180.
-            float Angle = Mathf.Atan2(v3.x, v3.y) * 180 / Mathf.PI;
+            float Angle = Mathf.Atan2(Heading.x, Heading.y) * 180 / Mathf.PI;
             // This is reset to 720 every frame, so the check below always passes and the facing is
             // re-evaluated each frame.
             float Angleimsi = 720.0f;
