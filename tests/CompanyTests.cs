@@ -10,7 +10,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 2 to 10 and 23: the tutorial, names, pictures, investing, building, economy, rivals, notices.</summary>
+/// <summary>The tutorial, names, pictures, investing, building, economy, rivals, notices.</summary>
 public class CompanyTests
 {
     /// <summary>A button, which a person can press only while it shows (Play.B presses it anyway).</summary>
@@ -151,7 +151,7 @@ public class CompanyTests
     }
 
     [Fact]
-    public void Job2_TutorialPlaysThroughEachStepShowingOnlyItsGuide()
+    public void TutorialPlaysThroughEachStepShowingOnlyItsGuide()
     {
         FoundInTutorial(2);
         Assert.Equal(new List<float> { 1.3f }, Guides());
@@ -235,7 +235,7 @@ public class CompanyTests
     }
 
     [Fact]
-    public void Job3_FirstNamingFoundsTheCompaniesAndARenameOpensItsNotice()
+    public void FirstNamingFoundsTheCompaniesAndARenameOpensItsNotice()
     {
         FoundInTutorial(3);
         Assert.Equal(9, GroupManager.Instance.CarPersonAnimation.Count);
@@ -279,7 +279,7 @@ public class CompanyTests
     }
 
     [Fact]
-    public void Job4_PictureAndLogoAreThePlayersAndTheRivalsTakeTheOthers()
+    public void PictureAndLogoAreThePlayersAndTheRivalsTakeTheOthers()
     {
         FoundInTutorial(4);
         B("PictureOpen").Player_ProfileOpen();
@@ -323,7 +323,7 @@ public class CompanyTests
     }
 
     [Fact]
-    public void Job5_StartingRewardAndTheSubsidyOfTheBuildingNotice()
+    public void StartingRewardAndTheSubsidyOfTheBuildingNotice()
     {
         FoundInTutorial(5);
         Reward();
@@ -347,7 +347,7 @@ public class CompanyTests
     }
 
     [Fact]
-    public void Job6_CompanyNameAndItsRenameNotice()
+    public void CompanyNameAndItsRenameNotice()
     {
         FoundInTutorial(6);
         Reward();
@@ -373,7 +373,7 @@ public class CompanyTests
     }
 
     [Fact]
-    public void Job7_InvestingShowsBothSharesAndMovesTheCompanysShare()
+    public void InvestingShowsBothSharesAndMovesTheCompanysShare()
     {
         FoundInTutorial(7);
         Reward();
@@ -414,7 +414,7 @@ public class CompanyTests
     }
 
     [Fact]
-    public void Job8_BuildingTakesItsTimeAndPriceAndATapShowsIt()
+    public void BuildingTakesItsTimeAndPriceAndATapShowsIt()
     {
         FoundInTutorial(8);
         Reward();
@@ -489,7 +489,7 @@ public class CompanyTests
     }
 
     [Fact]
-    public void Job9_EachSecondTheBooksMoveAndCashBelowZeroWarns()
+    public void EachSecondTheBooksMoveAndCashBelowZeroWarns()
     {
         FoundInTutorial(9);
         Reward();
@@ -585,7 +585,7 @@ public class CompanyTests
     }
 
     [Fact]
-    public void Job10_RivalsBuildDevelopAdvertiseListAndBuy()
+    public void RivalsBuildDevelopAdvertiseListAndBuy()
     {
         FoundInTutorial(10);
         Engine.Run(125);
@@ -647,7 +647,7 @@ public class CompanyTests
     }
 
     [Fact]
-    public void Job23_NoticesShareTheirBackdropAndHelpPagesTheirs()
+    public void NoticesShareTheirBackdropAndHelpPagesTheirs()
     {
         PlayTo(23, 6.3f);
         B("Launch").Game_Launch();
