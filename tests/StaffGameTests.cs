@@ -7,9 +7,8 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// Jobs 11 to 16 (recruiting, firing, training, projects, release, advertising), 20 (goals), 24
-/// (settings), 25 (share) and 27 (effects), played as a player past the tutorial, and the rules
-/// they rest on.
+/// Recruiting, firing, training, projects, release, advertising, goals, settings, share and
+/// effects, played as a player past the tutorial, and the rules they rest on.
 /// </summary>
 public class StaffGameTests
 {
@@ -60,10 +59,10 @@ public class StaffGameTests
         return game;
     }
 
-    // ---------------------------------------------------------------- the jobs
+    // ---------------------------------------------------------------- played as a player
 
     [Fact]
-    public void Job11_RecruitsEvery300Seconds_HiresUpToTheBuilding_AndPaysSalaries()
+    public void RecruitsEvery300Seconds_HiresUpToTheBuilding_AndPaysSalaries()
     {
         Start(11);
         Assert.Equal(3, Menu.StaffRecruitViewportManager.UIObject.Count);
@@ -90,7 +89,7 @@ public class StaffGameTests
     }
 
     [Fact]
-    public void Job12_FiringRemovesTheMemberAndStopsTheSalary()
+    public void FiringRemovesTheMemberAndStopsTheSalary()
     {
         Start(12);
         StaffInformation hire = Hire();
@@ -108,7 +107,7 @@ public class StaffGameTests
     }
 
     [Fact]
-    public void Job13_TrainingCountsDownThenRaisesTheSkillAndGoal5()
+    public void TrainingCountsDownThenRaisesTheSkillAndGoal5()
     {
         Start(13);
         StaffInformation hire = Hire();
@@ -137,7 +136,7 @@ public class StaffGameTests
     }
 
     [Fact]
-    public void Job14_ProjectPagesNameGenreTeamEstimateAndLaunch()
+    public void ProjectPagesNameGenreTeamEstimateAndLaunch()
     {
         Start(14);
         StaffInformation ceo = Company.CompanyStaff[0];
@@ -195,7 +194,7 @@ public class StaffGameTests
     }
 
     [Fact]
-    public void Job15_DevelopmentCountsDown_ThenFansDownloadRevenueAndUsers()
+    public void DevelopmentCountsDown_ThenFansDownloadRevenueAndUsers()
     {
         Start(15);
         List<StaffInformation> team = new List<StaffInformation> { Company.CompanyStaff[0], Hire(), Hire(), Hire() };
@@ -237,7 +236,7 @@ public class StaffGameTests
     }
 
     [Fact]
-    public void Job16_BudgetSliderAddsACampaignThatBuysInstalls_StopAndResume()
+    public void BudgetSliderAddsACampaignThatBuysInstalls_StopAndResume()
     {
         Start(16);
         GameInformation game = Release();
@@ -277,7 +276,7 @@ public class StaffGameTests
     }
 
     [Fact]
-    public void Job20_AMetGoalCelebrates_AndItsClaimPaysAndMovesOn()
+    public void AMetGoalCelebrates_AndItsClaimPaysAndMovesOn()
     {
         Start(20);
         Hire();
@@ -303,7 +302,7 @@ public class StaffGameTests
     }
 
     [Fact]
-    public void Job24_LanguagesMusicAndLinks()
+    public void LanguagesMusicAndLinks()
     {
         Start(24);
         TranslateManager translate = TranslateManager.Instance;
@@ -341,7 +340,7 @@ public class StaffGameTests
     }
 
     [Fact]
-    public void Job25_ShareRewardPaysWhileSharesRemain_AndClosesCameraMode()
+    public void ShareRewardPaysWhileSharesRemain_AndClosesCameraMode()
     {
         Start(25);
         GameObject camera = N<GameObject>("CameraMode");
@@ -360,7 +359,7 @@ public class StaffGameTests
     }
 
     [Fact]
-    public void Job27_AShakeEndsAtRest_AndARewardBoxSpinsWhileShown()
+    public void AShakeEndsAtRest_AndARewardBoxSpinsWhileShown()
     {
         Scene.Build(27);
         ButtonEvent shake = B("Shake");
