@@ -6,8 +6,8 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// Jobs 26 (company tabs and market share), 17 (my games) and 18 (rankings), and the rules of
-/// UIAnimationManager's tabs, staff list, pie and takeover result.
+/// Company tabs and market share, my games and rankings, and the rules of UIAnimationManager's
+/// tabs, staff list, pie and takeover result.
 /// </summary>
 public class PanelTests
 {
@@ -35,7 +35,7 @@ public class PanelTests
     }
 
     [Fact]
-    public void Job26_CompanyTabsShowTheCompany()
+    public void CompanyTabsShowTheCompany()
     {
         Start(1);
         Assert.Equal(new[] { Menu.Resolution_Current.Profile }, OpenPanels());
@@ -57,7 +57,7 @@ public class PanelTests
     }
 
     [Fact]
-    public void Job17_MyGamesHaveBarsAgainstTheLargest()
+    public void MyGamesHaveBarsAgainstTheLargest()
     {
         Start(2);
         // The starting reward, all invested, pays for the team and the campaign.
@@ -100,7 +100,7 @@ public class PanelTests
     }
 
     [Fact]
-    public void Job18_RankingListsEveryReleasedGameByDownloads()
+    public void RankingListsEveryReleasedGameByDownloads()
     {
         Start(3);
         Engine.Run(720);
