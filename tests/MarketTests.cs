@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>Job 19 (takeovers) and the rules of buying, a bought rival and a cancelled listing.</summary>
+/// <summary>Takeovers and the rules of buying, a bought rival and a cancelled listing.</summary>
 public class MarketTests
 {
     static PlayerInformation Rival(int n) { return N<PlayerInformation>("Rival" + n); }
@@ -48,7 +48,7 @@ public class MarketTests
     }
 
     [Fact]
-    public void Job19_ListBuyAndSellTheCompany()
+    public void ListBuyAndSellTheCompany()
     {
         Start(1);
         ViewportManager local = Menu.MA_LocalViewportManager;
