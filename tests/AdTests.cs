@@ -6,8 +6,7 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// AdManager: the free review and subsidy panels (job 21) and the rewarded videos of the other
-/// jobs' buttons.
+/// AdManager: the free review and subsidy panels and the rewarded videos of the other buttons.
 /// </summary>
 public class AdTests
 {
@@ -21,7 +20,7 @@ public class AdTests
     }
 
     [Fact]
-    public void Job21_ReviewAndSubsidyPanelsPayAfterTheirVideos()
+    public void ReviewAndSubsidyPanelsPayAfterTheirVideos()
     {
         Start(21);
         // A game in development, its team drawn from the candidates.
@@ -72,7 +71,7 @@ public class AdTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>A skipped video drops the rename (job 3 has the finished one).</summary>
+    /// <summary>A skipped video drops the rename (FirstNamingFoundsTheCompaniesAndARenameOpensItsNotice has the finished one).</summary>
     [Fact]
     public void RenameThroughASkippedVideo_KeepsTheName()
     {
