@@ -12,8 +12,8 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// DataManager and SocialRankManager: the final guide before the tutorial's end (job 2), the
-/// scores they report and the leaderboard (job 24), and the analytics events.
+/// DataManager and SocialRankManager: the final guide before the tutorial's end, the scores they
+/// report and the leaderboard, and the analytics events.
 /// </summary>
 public class DataSocialTests
 {
@@ -25,7 +25,8 @@ public class DataSocialTests
 
     /// <summary>
     /// Before step 11 closing the final guide only hides it, and at step 11 closing another panel
-    /// only closes it (job 2 has the close that ends the tutorial).
+    /// only closes it (TutorialPlaysThroughEachStepShowingOnlyItsGuide has the close that ends
+    /// the tutorial).
     /// </summary>
     [Fact]
     public void TheTutorialEndsOnlyByClosingTheFinalGuideAtStep11()
