@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>Job 22 (the shop): purchases through the billing stand-in, paid only by a test's own call.</summary>
+/// <summary>The shop: purchases through the billing stand-in, paid only by a test's own call.</summary>
 public class ShopTests
 {
     static IAP_Purchase Buy(string name) { return N<IAP_Purchase>(name); }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>Job 1 (Start) and the map's routes that the cars and pedestrians follow.</summary>
+/// <summary>The start and the map's routes that the cars and pedestrians follow.</summary>
 public class StartTests
 {
     static GroupManager Group { get { return GroupManager.Instance; } }
