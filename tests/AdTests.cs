@@ -71,7 +71,10 @@ public class AdTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>A skipped video drops the rename (FirstNamingFoundsTheCompaniesAndARenameOpensItsNotice has the finished one).</summary>
+    /// <summary>
+    /// A skipped video drops the rename (FirstNamingFoundsTheCompaniesAndARenameOpensItsNotice has
+    /// the finished one).
+    /// </summary>
     [Fact]
     public void RenameThroughASkippedVideo_KeepsTheName()
     {
