@@ -149,13 +149,13 @@ namespace Host
             }
 
             // Start roads: west, east, south, north, each 0.6 blocks outside the grid.
-            float o = Block * 0.6f, top = (n - 1) * Block;
+            float outside = Block * 0.6f, top = (n - 1) * Block;
             group.StartRoad = new List<BlockCarWayPoints>
             {
-                StartRoad(roads.transform, "StartRoad West", -o, Block, cross[0, 1]),
-                StartRoad(roads.transform, "StartRoad East", top + o, 2 * Block, cross[n - 1, 2]),
-                StartRoad(roads.transform, "StartRoad South", 2 * Block, -o, cross[2, 0]),
-                StartRoad(roads.transform, "StartRoad North", Block, top + o, cross[1, n - 1]),
+                StartRoad(roads.transform, "StartRoad West", -outside, Block, cross[0, 1]),
+                StartRoad(roads.transform, "StartRoad East", top + outside, 2 * Block, cross[n - 1, 2]),
+                StartRoad(roads.transform, "StartRoad South", 2 * Block, -outside, cross[2, 0]),
+                StartRoad(roads.transform, "StartRoad North", Block, top + outside, cross[1, n - 1]),
             };
         }
 
