@@ -961,10 +961,9 @@ namespace Host
         static void BuildTranslations()
         {
             TranslateManager translate = (TranslateManager)Names["TranslateManager"];
-            Transform top = topBar;
             Dictionary<string, Transform> places = new Dictionary<string, Transform>
             {
-                { "Top_", top },
+                { "Top_", topBar },
                 { "Camera_", ((GameObject)Names["CameraMode"]).transform },
                 { "CompanyTab_", companyMenu.transform },
                 { "Profile_", companyScreens.Profile.transform },
@@ -999,7 +998,7 @@ namespace Host
             translate.Translation = new List<Text>();
             for (int i = 0; i < TranslationLabels.Length; i++)
             {
-                Transform holder = holders[i] == "" ? top : ((ButtonEvent)Names[holders[i]]).transform;
+                Transform holder = holders[i] == "" ? topBar : ((ButtonEvent)Names[holders[i]]).transform;
                 translate.Translation.Add(Label("Translation " + i, holder, TranslationLabels[i]));
             }
         }
