@@ -157,17 +157,17 @@ public class NewProjectPoint : MonoBehaviour
     public void Estimated_Review()
     {
         // Five developer skill points give one star; Skill_Dev 10 gives a 2.0 rating.
-        float a = Skill_Dev / 5;
+        float Review = Skill_Dev / 5;
 
         if (Skill_Dev == 0)
         {
             Project.Review = 0;
         }
 
-        int intA = (int)a;
+        int FullStars = (int)Review;
         // This assignment always runs, so the zero case above makes no difference to the stored
         // Review.
-        Project.Review = a;
+        Project.Review = Review;
         // Retention is an eighth of the review; a 2.0 review gives 0.25.
         Project.Retention = Project.Review / 8;
 
@@ -177,16 +177,16 @@ public class NewProjectPoint : MonoBehaviour
             Rating[i].SetActive(false);
         }
 
-        // Needs at least intA entries in Rating, or indexing throws.
-        for (int i = 0; i < intA; i++)
+        // Needs at least FullStars entries in Rating, or indexing throws.
+        for (int i = 0; i < FullStars; i++)
         {
             Rating[i].SetActive(true);
-            // After the full stars, a keeps only the fractional part, which decides the half star.
-            a = a - 1;
+            // After the full stars, Review keeps only the fractional part, which decides the half star.
+            Review = Review - 1;
         }
 
         // Strictly above one half: a 2.5 rating shows two stars and no half star.
-        if (a > 0.5f)
+        if (Review > 0.5f)
         {
             HalfRating.SetActive(true);
         }
@@ -196,15 +196,15 @@ public class NewProjectPoint : MonoBehaviour
     {
         // PM skill 25 reaches the genre's Maxarpu; PM skill 10 with Maxarpu 5 gives 10 / 25 * 5 =
         // 2.
-        float b = Skill_ProductManagement / 25 * Maxarpu;
+        float ARPU = Skill_ProductManagement / 25 * Maxarpu;
 
         if (Skill_ProductManagement == 0)
         {
-            b = 0;
+            ARPU = 0;
         }
 
-        Project.ARPU = b;
-        Revenue.text = string.Format("{0:0.00} fab", b);
+        Project.ARPU = ARPU;
+        Revenue.text = string.Format("{0:0.00} fab", ARPU);
     }
 
     public void Estimated_Cost_Design()
@@ -212,41 +212,41 @@ public class NewProjectPoint : MonoBehaviour
         // Higher design skill lowers the cost per install; with Max_cpi_Design 4 and skill 8 it is
         // 0.5. At zero skill the division gives infinity, so the check below replaces it with the
         // maximum.
-        float c = Max_cpi_Design / Skill_Design;
+        float CPI_Design = Max_cpi_Design / Skill_Design;
 
         if (Skill_Design == 0)
         {
-            c = Max_cpi_Design;
+            CPI_Design = Max_cpi_Design;
         }
 
-        Project.CPI_Design = c;
-        Cost_Design.text = string.Format("{0:0.00} fab", c);
+        Project.CPI_Design = CPI_Design;
+        Cost_Design.text = string.Format("{0:0.00} fab", CPI_Design);
     }
 
     public void Estimated_Cost_Marketing()
     {
         // Marketing skill 25 gives 90% of the design CPI; skill 10 with CPI_Design 2 gives 10 / 25
         // * 1.8 = 0.72.
-        float d = Skill_Marketing / 25 * (Project.CPI_Design * 0.9f);
+        float CPI_Marketer = Skill_Marketing / 25 * (Project.CPI_Design * 0.9f);
 
         if (Skill_Marketing == 0)
         {
-            d = 0;
+            CPI_Marketer = 0;
         }
 
-        Project.CPI_Marketer = d;
-        Cost_Marketing.text = string.Format("- {0:0.00} fab", d);
+        Project.CPI_Marketer = CPI_Marketer;
+        Cost_Marketing.text = string.Format("- {0:0.00} fab", CPI_Marketer);
     }
 
     public void Estimated_DevelopingTime()
     {
         // Build time scales by 1 / Skill_Dev; at zero skill the factor falls back to 1, the
         // genre's full time.
-        float a = 1 / Skill_Dev;
+        float TimeFactor = 1 / Skill_Dev;
 
         if (Skill_Dev == 0)
         {
-            a = 1;
+            TimeFactor = 1;
         }
 
 
@@ -254,144 +254,144 @@ public class NewProjectPoint : MonoBehaviour
         // entries in this order. An unmatched label leaves the previous project's values in place.
         if (GameGenre.text == "Action")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[0] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[0] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[0] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[0] * TimeFactor;
             Maxarpu = Genre_Maxarpu[0];
             Max_cpi_Design = Genre_Max_cpi_Design[0];
         }
 
         if (GameGenre.text == "Adventure")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[1] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[1] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[1] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[1] * TimeFactor;
             Maxarpu = Genre_Maxarpu[1];
             Max_cpi_Design = Genre_Max_cpi_Design[1];
         }
 
         if (GameGenre.text == "Arcade")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[2] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[2] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[2] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[2] * TimeFactor;
             Maxarpu = Genre_Maxarpu[2];
             Max_cpi_Design = Genre_Max_cpi_Design[2];
         }
 
         if (GameGenre.text == "Board")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[3] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[3] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[3] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[3] * TimeFactor;
             Maxarpu = Genre_Maxarpu[3];
             Max_cpi_Design = Genre_Max_cpi_Design[3];
         }
 
         if (GameGenre.text == "Card")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[4] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[4] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[4] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[4] * TimeFactor;
             Maxarpu = Genre_Maxarpu[4];
             Max_cpi_Design = Genre_Max_cpi_Design[4];
         }
 
         if (GameGenre.text == "Casino")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[5] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[5] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[5] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[5] * TimeFactor;
             Maxarpu = Genre_Maxarpu[5];
             Max_cpi_Design = Genre_Max_cpi_Design[5];
         }
 
         if (GameGenre.text == "Dice")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[6] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[6] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[6] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[6] * TimeFactor;
             Maxarpu = Genre_Maxarpu[6];
             Max_cpi_Design = Genre_Max_cpi_Design[6];
         }
 
         if (GameGenre.text == "Educational")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[7] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[7] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[7] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[7] * TimeFactor;
             Maxarpu = Genre_Maxarpu[7];
             Max_cpi_Design = Genre_Max_cpi_Design[7];
         }
 
         if (GameGenre.text == "Family")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[8] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[8] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[8] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[8] * TimeFactor;
             Maxarpu = Genre_Maxarpu[8];
             Max_cpi_Design = Genre_Max_cpi_Design[8];
         }
 
         if (GameGenre.text == "Music")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[9] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[9] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[9] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[9] * TimeFactor;
             Maxarpu = Genre_Maxarpu[9];
             Max_cpi_Design = Genre_Max_cpi_Design[9];
         }
 
         if (GameGenre.text == "Puzzle")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[10] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[10] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[10] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[10] * TimeFactor;
             Maxarpu = Genre_Maxarpu[10];
             Max_cpi_Design = Genre_Max_cpi_Design[10];
         }
 
         if (GameGenre.text == "Racing")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[11] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[11] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[11] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[11] * TimeFactor;
             Maxarpu = Genre_Maxarpu[11];
             Max_cpi_Design = Genre_Max_cpi_Design[11];
         }
 
         if (GameGenre.text == "Role Playing")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[12] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[12] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[12] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[12] * TimeFactor;
             Maxarpu = Genre_Maxarpu[12];
             Max_cpi_Design = Genre_Max_cpi_Design[12];
         }
 
         if (GameGenre.text == "Simulation")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[13] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[13] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[13] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[13] * TimeFactor;
             Maxarpu = Genre_Maxarpu[13];
             Max_cpi_Design = Genre_Max_cpi_Design[13];
         }
 
         if (GameGenre.text == "Sports")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[14] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[14] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[14] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[14] * TimeFactor;
             Maxarpu = Genre_Maxarpu[14];
             Max_cpi_Design = Genre_Max_cpi_Design[14];
         }
 
         if (GameGenre.text == "Strategy")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[15] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[15] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[15] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[15] * TimeFactor;
             Maxarpu = Genre_Maxarpu[15];
             Max_cpi_Design = Genre_Max_cpi_Design[15];
         }
 
         if (GameGenre.text == "Trivia")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[16] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[16] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[16] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[16] * TimeFactor;
             Maxarpu = Genre_Maxarpu[16];
             Max_cpi_Design = Genre_Max_cpi_Design[16];
         }
 
         if (GameGenre.text == "Word")
         {
-            Project.TimeToDevelpement = Genre_DevelopingTime[17] * a;
-            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[17] * a;
+            Project.TimeToDevelpement = Genre_DevelopingTime[17] * TimeFactor;
+            Project.TimeToDevelpement_Setting = Genre_DevelopingTime[17] * TimeFactor;
             Maxarpu = Genre_Maxarpu[17];
             Max_cpi_Design = Genre_Max_cpi_Design[17];
         }
