@@ -184,9 +184,9 @@ public class Ad_RewardedTrigger : MonoBehaviour
                 GameObject Star = Singleton<ObjectPool>.Instance.PopFromPool("Subscriber", null);
                 Subscriber temp_Star = Star.GetComponent<Subscriber>();
                 // Subscriber must hold at least one transform or the index below throws.
-                int num = Random.Range(0, Subscriber.Count);
+                int Spot = Random.Range(0, Subscriber.Count);
 
-                Star.transform.position = Subscriber[num].position;
+                Star.transform.position = Subscriber[Spot].position;
                 Star.SetActive(true);
                 temp_Star.StartAnimation();
 
