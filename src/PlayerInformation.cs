@@ -71,12 +71,12 @@ public class PlayerInformation : MonoBehaviour
     }
 
     /// <summary>
-    /// With a non-null Player, this sets the player's portrait and then lets each rival draw from
+    /// With a non-null Profile, this sets the player's portrait and then lets each rival draw from
     /// the images that remain. With null, it only records the number.
     /// </summary>
-    public void Check_PlayerImage(StaffInformation Player, int PlayerProfileNumber)
+    public void Check_PlayerImage(StaffInformation Profile, int PlayerProfileNumber)
     {
-        if (Player != null)
+        if (Profile != null)
         {
             // A profile of 0 means no CEO staff exists yet, so one is created. Otherwise the first
             // staff member is updated.
@@ -85,13 +85,13 @@ public class PlayerInformation : MonoBehaviour
                 GameObject CeoStaff = ObjectPool.Instance.PopFromPool("Staff", null);
                 CeoStaff.transform.SetParent(GroupManager.Instance.Player.MyCompany.transform, false);
                 MyCompany.CompanyStaff.Add(CeoStaff.GetComponent<StaffInformation>());
-                CeoStaff.GetComponent<StaffInformation>().PlayerSetting(Player);
+                CeoStaff.GetComponent<StaffInformation>().PlayerSetting(Profile);
                 CeoStaff.GetComponent<StaffInformation>().isSpecialist = true;
                 CeoStaff.SetActive(true);
             }
             else
             {
-                MyCompany.CompanyStaff[0].PlayerSetting(Player);
+                MyCompany.CompanyStaff[0].PlayerSetting(Profile);
             }
 
             PlayerProfile = PlayerProfileNumber;
