@@ -65,10 +65,10 @@ public class TouchPanel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         {
             // The collider may sit on a child of the company object, so the lookup goes up the
             // parents.
-            CompanyInformation Instance = hit.collider.gameObject.GetComponentInParent<CompanyInformation>();
-            if (Instance != null)
+            CompanyInformation HitCompany = hit.collider.gameObject.GetComponentInParent<CompanyInformation>();
+            if (HitCompany != null)
             {
-                Company = Instance;
+                Company = HitCompany;
             }
         }
 
