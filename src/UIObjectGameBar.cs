@@ -39,7 +39,7 @@ public class UIObjectGameBar : MonoBehaviour
         GameName.text = Game.GameName;
         GameGenre.text = Game.GameGenre;
         float rate = Game.Review;
-        int rateAM = (int)rate;
+        int wholeStars = (int)rate;
         HalfRating.SetActive(false);
         for (int i = 0; i < Rating.Count; i++)
         {
@@ -47,7 +47,7 @@ public class UIObjectGameBar : MonoBehaviour
         }
         // Whole stars first, then a half star when the rest is above 0.5, the same rule as the
         // project estimate.
-        for (int i = 0; i < rateAM; i++)
+        for (int i = 0; i < wholeStars; i++)
         {
             Rating[i].SetActive(true);
             rate = rate - 1;
@@ -61,7 +61,7 @@ public class UIObjectGameBar : MonoBehaviour
         // left empty.
         if (MenuManager.Instance.MaxDownload != 0)
         {
-            Download.fillAmount = (float)Game.Download / (float)MenuManager.Instance.MaxDownload;
+            Download.fillAmount = (float)Game.Download / MenuManager.Instance.MaxDownload;
         }
         else
         {
