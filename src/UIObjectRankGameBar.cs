@@ -39,7 +39,7 @@ public class UIObjectRankGameBar : MonoBehaviour
         // Whole stars come from the integer part. For example, Review 3.7 gives 3 stars, and the
         // 0.7 left over gives a half star. Exactly 3.5 leaves 0.5, which does not pass the check,
         // so no half star is shown. Rating needs at least (int)Review entries.
-        int TempVarInt = (int) TempRating;
+        int WholeStars = (int) TempRating;
 
         // Everything is hidden first so a reused row never keeps stars from its previous game.
         HalfRating.SetActive(false);
@@ -48,7 +48,7 @@ public class UIObjectRankGameBar : MonoBehaviour
             Rating[i].SetActive(false);
         }
 
-        for (int i = 0; i < TempVarInt; i++)
+        for (int i = 0; i < WholeStars; i++)
         {
             Rating[i].SetActive(true);
             TempRating--;
@@ -65,9 +65,9 @@ public class UIObjectRankGameBar : MonoBehaviour
             // A zero maximum would divide by zero, so the bar is left empty instead.
             if (MenuManager.Instance.Rank_MaxDownload != 0)
             {
-                // The float casts force float division. For example, 250 of 1000 gives a fill of
+                // The float cast forces float division. For example, 250 of 1000 gives a fill of
                 // 0.25.
-                Download.fillAmount = (float)Game.Download / (float)MenuManager.Instance.Rank_MaxDownload;
+                Download.fillAmount = (float)Game.Download / MenuManager.Instance.Rank_MaxDownload;
             }
             else
             {
@@ -80,7 +80,7 @@ public class UIObjectRankGameBar : MonoBehaviour
             Revenue.color = new Color32(190, 252, 193, 255);
             if (MenuManager.Instance.Rank_MaxRevenue != 0)
             {
-                Revenue.fillAmount = Game.Revenue / MenuManager.Instance.Rank_MaxRevenue * 1f;
+                Revenue.fillAmount = Game.Revenue / MenuManager.Instance.Rank_MaxRevenue;
             }
             else
             {
