@@ -35,7 +35,7 @@ public class UIObjectTimeBar : MonoBehaviour
             int hours = (int)Game.TimeToDevelpement / 3600;
             int minutes = ((int)Game.TimeToDevelpement % 3600) / 60;
             int seconds = ((int)Game.TimeToDevelpement % 3600) % 60;
-            TimeLeft.text = string.Format("{0:00} : {1:00} : {2:00}", hours, minutes, seconds); ;
+            TimeLeft.text = string.Format("{0:00} : {1:00} : {2:00}", hours, minutes, seconds);
             yield return null;
         }
         gameObject.SetActive(false);
