@@ -134,20 +134,20 @@ public class CompanyInformation : MonoBehaviour
 
     public void CheckCompanyName()
     {
-        // Random.Range with ints excludes the upper bound, so k is 1 to 20; index 0 of the word
+        // Random.Range with ints excludes the upper bound, so Name is 1 to 20; index 0 of the word
         // list is never used.
-        int k = Random.Range(1, 21);
+        int Name = Random.Range(1, 21);
         bool isContinue = true;
         for (int i = 0; i < GroupManager.Instance.CarPersonAnimation.Count; i++)
         {
-            if (GroupManager.Instance.CarPersonAnimation[i].CompanyName == TranslateManager.Instance.NameWords[3][k])
+            if (GroupManager.Instance.CarPersonAnimation[i].CompanyName == TranslateManager.Instance.NameWords[3][Name])
             {
                 isContinue = false;
             }
         }
         if (isContinue)
         {
-            CompanyName = string.Format("{0}", TranslateManager.Instance.NameWords[3][k]);
+            CompanyName = string.Format("{0}", TranslateManager.Instance.NameWords[3][Name]);
         }
         else
         {
@@ -434,8 +434,8 @@ public class CompanyInformation : MonoBehaviour
                     // at the end of the tick recomputes CompanySellingNumber from scratch.
                     if (CompanyValue >= MarketManager.Instance.AvailableIPOValue && MarketManager.Instance.MALocalMarket.Contains(this) == false)
                     {
-                        float k = Random.Range(0.5f, 1.5f);
-                        CompanySellingNumber *= k;
+                        float Factor = Random.Range(0.5f, 1.5f);
+                        CompanySellingNumber *= Factor;
                         MarketManager.Instance.MALocalMarket.Add(this);
                     }
 
@@ -614,88 +614,88 @@ public class CompanyInformation : MonoBehaviour
     public void Competitor_GameGenre(GameInformation NewGame, bool isGlobal)
     {
 
-        // k picks one of 18 genres and also indexes Genre_DevelopingTime, which needs at least 18
-        // entries.
-        int k = Random.Range(0, 18);
+        // Genre picks one of 18 genres and also indexes Genre_DevelopingTime, which needs at least
+        // 18 entries.
+        int Genre = Random.Range(0, 18);
 
-        if (k == 0)
+        if (Genre == 0)
         {
             NewGame.GameGenre = "Action";
         }
-        if (k == 1)
+        if (Genre == 1)
         {
             NewGame.GameGenre = "Adventure";
         }
-        if (k == 2)
+        if (Genre == 2)
         {
             NewGame.GameGenre = "Arcade";
         }
-        if (k == 3)
+        if (Genre == 3)
         {
             NewGame.GameGenre = "Board";
         }
-        if (k == 4)
+        if (Genre == 4)
         {
             NewGame.GameGenre = "Card";
         }
 
-        if (k == 5)
+        if (Genre == 5)
         {
             NewGame.GameGenre = "Casino";
         }
-        if (k == 6)
+        if (Genre == 6)
         {
             NewGame.GameGenre = "Dice";
         }
-        if (k == 7)
+        if (Genre == 7)
         {
             NewGame.GameGenre = "Educational";
         }
-        if (k == 8)
+        if (Genre == 8)
         {
             NewGame.GameGenre = "Family";
         }
-        if (k == 9)
+        if (Genre == 9)
         {
             NewGame.GameGenre = "Music";
         }
-        if (k == 10)
+        if (Genre == 10)
         {
             NewGame.GameGenre = "Puzzle";
         }
-        if (k == 11)
+        if (Genre == 11)
         {
             NewGame.GameGenre = "Racing";
         }
-        if (k == 12)
+        if (Genre == 12)
         {
             NewGame.GameGenre = "Role Playing";
         }
-        if (k == 13)
+        if (Genre == 13)
         {
             NewGame.GameGenre = "Simulation";
         }
-        if (k == 14)
+        if (Genre == 14)
         {
             NewGame.GameGenre = "Sports";
         }
-        if (k == 15)
+        if (Genre == 15)
         {
             NewGame.GameGenre = "Strategy";
         }
-        if (k == 16)
+        if (Genre == 16)
         {
             NewGame.GameGenre = "Trivia";
         }
-        if (k == 17)
+        if (Genre == 17)
         {
             NewGame.GameGenre = "Word";
         }
 
         if (isGlobal == false)
         {
-            NewGame.TimeToDevelpement = GroupManager.Instance.Genre_DevelopingTime[k] * 0.4f;
-            NewGame.TimeToDevelpement_Setting = GroupManager.Instance.Genre_DevelopingTime[k] * 0.4f;
+            NewGame.TimeToDevelpement = GroupManager.Instance.Genre_DevelopingTime[Genre] * 0.4f;
+            NewGame.TimeToDevelpement_Setting = GroupManager.Instance.Genre_DevelopingTime[Genre] * 0.4f;
         }
         else
         {
@@ -860,8 +860,8 @@ public class CompanyInformation : MonoBehaviour
         CompanyName = string.Format("{0}", TranslateManager.Instance.NameWords[4][Random.Range(1, 17)]);
 
 
-        int k = Random.Range(0, UIAnimationManager.Instance.CompanyLogoCount.Count);
-        CompanyLogo = UIAnimationManager.Instance.CompanyLogo[k];
+        int Logo = Random.Range(0, UIAnimationManager.Instance.CompanyLogoCount.Count);
+        CompanyLogo = UIAnimationManager.Instance.CompanyLogo[Logo];
 
 
         CompanyCash += Random.Range(100000000, 300000000);
