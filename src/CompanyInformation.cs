@@ -714,8 +714,7 @@ public class CompanyInformation : MonoBehaviour
         float tP_CPI_Marketer = Random.Range(15, 25);
 
         // Review is 3 to 4.8; Retention is an eighth of that.
-        float Review = tP_Review / 5;
-        NewGame.Review = Review;
+        NewGame.Review = tP_Review / 5;
         if (tP_Review == 0)
         {
             NewGame.Review = 0;
@@ -724,8 +723,7 @@ public class CompanyInformation : MonoBehaviour
         
         NewGame.Retention = NewGame.Review / 8;
 
-        float ARPU = (tP_ARPU / 25) * 10;
-        NewGame.ARPU = ARPU;
+        NewGame.ARPU = (tP_ARPU / 25) * 10;
         if (tP_ARPU == 0)
         {
             NewGame.ARPU = 0;
