@@ -92,8 +92,7 @@ public class TranslateManager : MonoBehaviour
             // Splitting on every comma means a cell holding a comma becomes two cells and moves
             // every later word one slot right. No quoting is honoured. A trailing '\r' from
             // Windows line endings stays on the last cell of each row.
-            string[] _Words = Data[i].Split(new char[] { ',' });
-            Words.Add(_Words);
+            Words.Add(Data[i].Split(new char[] { ',' }));
         }
 
         // The name table is parsed the same way as the language table but kept apart in NameWords.
@@ -104,8 +103,7 @@ public class TranslateManager : MonoBehaviour
         }
         for (int i = 0; i < NameData.Count; i++)
         {
-            string[] _NameWords = NameData[i].Split(new char[] { ',' });
-            NameWords.Add(_NameWords);
+            NameWords.Add(NameData[i].Split(new char[] { ',' }));
         }
         
         // These log calls index rows 0 to 5 directly, so a name table with fewer than six lines
