@@ -473,9 +473,9 @@ public class TranslateManager : MonoBehaviour
         Users_Fan.text = string.Format("{0:#,##0}", GroupManager.Instance.Player.MyCompany.TheNumber_Fan);
     }
 
-    public void Game_AdBudget(GameInformation RemaingBudget)
+    public void Game_AdBudget(GameInformation Game)
     {
-        Game_RemainingBudget.text = string.Format("{0:#,##0} fab", RemaingBudget.AdBudget);
+        Game_RemainingBudget.text = string.Format("{0:#,##0} fab", Game.AdBudget);
         // The add-budget field is reset to zero whenever a game's budget is shown.
         Game_AddBudget.text = "0 fab";
     }
