@@ -233,7 +233,7 @@ public class Animation_Number : MonoBehaviour
     /// </summary>
     IEnumerator HowManyPlusFan()
     {
-        SetNumberAnimation((int)UIAnimationManager.Instance.PlusFanNumber);
+        SetNumberAnimation(UIAnimationManager.Instance.PlusFanNumber);
 
         int PlusDegit = 0;
         bool Finished = false;
@@ -253,7 +253,7 @@ public class Animation_Number : MonoBehaviour
                 PlusAnimation = true;
             }
 
-            if (PlusNumber < (int)UIAnimationManager.Instance.PlusFanNumber)
+            if (PlusNumber < UIAnimationManager.Instance.PlusFanNumber)
             {
                 if (PlusNumber < (TotalNumber[PlusDegit] * ((int)Mathf.Pow(10, PlusDegit))))
                 {
@@ -306,7 +306,7 @@ public class Animation_Number : MonoBehaviour
     /// </summary>
     IEnumerator HowManyPlusGame()
     {
-        SetNumberAnimation((int)UIAnimationManager.Instance.PlusGameNumber);
+        SetNumberAnimation(UIAnimationManager.Instance.PlusGameNumber);
 
         int PlusDegit = 0;
         bool Finished = false;
@@ -326,7 +326,7 @@ public class Animation_Number : MonoBehaviour
                 PlusAnimation = true;
             }
 
-            if (PlusNumber < (int)UIAnimationManager.Instance.PlusGameNumber)
+            if (PlusNumber < UIAnimationManager.Instance.PlusGameNumber)
             {
                 if (PlusNumber < (TotalNumber[PlusDegit] * ((int)Mathf.Pow(10, PlusDegit))))
                 {
