@@ -815,9 +815,9 @@ public class Animation_Number : MonoBehaviour
         Special_All[0].transform.position = UIAnimationManager.Instance.Special_StartPos[0].transform.position;
         Special_All[0].SetActive(true);
 
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             Vector3 dirVec = UIAnimationManager.Instance.Special_TargetPos[0].transform.position - Special_All[0].transform.position;
             Vector3 direction = dirVec.normalized;
@@ -833,7 +833,7 @@ public class Animation_Number : MonoBehaviour
             else
             {
                 direction *= dirVecMag;
-                isTrue = false;
+                isMoving = false;
             }
 
             Special_All[0].transform.position += direction;
@@ -905,9 +905,9 @@ public class Animation_Number : MonoBehaviour
         Special_All[1].transform.position = UIAnimationManager.Instance.Special_StartPos[1].transform.position;
         Special_All[1].SetActive(true);
 
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             Vector3 dirVec = UIAnimationManager.Instance.Special_TargetPos[1].transform.position - Special_All[1].transform.position;
             Vector3 direction = dirVec.normalized;
@@ -920,7 +920,7 @@ public class Animation_Number : MonoBehaviour
             else
             {
                 direction *= dirVecMag;
-                isTrue = false;
+                isMoving = false;
             }
 
             Special_All[1].transform.position += direction;
@@ -987,9 +987,9 @@ public class Animation_Number : MonoBehaviour
         Special_All[2].transform.position = UIAnimationManager.Instance.Special_StartPos[2].transform.position;
         Special_All[2].SetActive(true);
 
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             Vector3 dirVec = UIAnimationManager.Instance.Special_TargetPos[2].transform.position - Special_All[2].transform.position;
             Vector3 direction = dirVec.normalized;
@@ -1002,7 +1002,7 @@ public class Animation_Number : MonoBehaviour
             else
             {
                 direction *= dirVecMag;
-                isTrue = false;
+                isMoving = false;
             }
 
             Special_All[2].transform.position += direction;
@@ -1069,9 +1069,9 @@ public class Animation_Number : MonoBehaviour
         Special_All[3].transform.position = UIAnimationManager.Instance.Special_StartPos[3].transform.position;
         Special_All[3].SetActive(true);
 
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             Vector3 dirVec = UIAnimationManager.Instance.Special_TargetPos[3].transform.position - Special_All[3].transform.position;
             Vector3 direction = dirVec.normalized;
@@ -1084,7 +1084,7 @@ public class Animation_Number : MonoBehaviour
             else
             {
                 direction *= dirVecMag;
-                isTrue = false;
+                isMoving = false;
             }
 
             Special_All[3].transform.position += direction;
@@ -1163,9 +1163,9 @@ public class Animation_Number : MonoBehaviour
         Special_All[0].transform.position = UIAnimationManager.Instance.Special_StartPos[0].transform.position;
         Special_All[0].SetActive(true);
 
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             Vector3 dirVec = UIAnimationManager.Instance.Special_TargetPos[0].transform.position - Special_All[0].transform.position;
             Vector3 direction = dirVec.normalized;
@@ -1178,7 +1178,7 @@ public class Animation_Number : MonoBehaviour
             else
             {
                 direction *= dirVecMag;
-                isTrue = false;
+                isMoving = false;
             }
 
             Special_All[0].transform.position += direction;
@@ -1246,9 +1246,9 @@ public class Animation_Number : MonoBehaviour
         Special_All[1].transform.position = UIAnimationManager.Instance.Special_StartPos[1].transform.position;
         Special_All[1].SetActive(true);
 
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             Vector3 dirVec = UIAnimationManager.Instance.Special_TargetPos[1].transform.position - Special_All[1].transform.position;
             Vector3 direction = dirVec.normalized;
@@ -1261,7 +1261,7 @@ public class Animation_Number : MonoBehaviour
             else
             {
                 direction *= dirVecMag;
-                isTrue = false;
+                isMoving = false;
             }
 
             Special_All[1].transform.position += direction;
@@ -1339,9 +1339,9 @@ public class Animation_Number : MonoBehaviour
         Special_All[0].transform.position = UIAnimationManager.Instance.Special_StartPos[0].transform.position;
         Special_All[0].SetActive(true);
 
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             Vector3 dirVec = UIAnimationManager.Instance.Special_TargetPos[0].transform.position - Special_All[0].transform.position;
             Vector3 direction = dirVec.normalized;
@@ -1354,7 +1354,7 @@ public class Animation_Number : MonoBehaviour
             else
             {
                 direction *= dirVecMag;
-                isTrue = false;
+                isMoving = false;
             }
 
             Special_All[0].transform.position += direction;
@@ -1422,9 +1422,9 @@ public class Animation_Number : MonoBehaviour
         Special_All[1].transform.position = UIAnimationManager.Instance.Special_StartPos[1].transform.position;
         Special_All[1].SetActive(true);
 
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             Vector3 dirVec = UIAnimationManager.Instance.Special_TargetPos[1].transform.position - Special_All[1].transform.position;
             Vector3 direction = dirVec.normalized;
@@ -1437,7 +1437,7 @@ public class Animation_Number : MonoBehaviour
             else
             {
                 direction *= dirVecMag;
-                isTrue = false;
+                isMoving = false;
             }
 
             Special_All[1].transform.position += direction;
@@ -1514,9 +1514,9 @@ public class Animation_Number : MonoBehaviour
         Special_All[0].transform.position = UIAnimationManager.Instance.Special_StartPos[0].transform.position;
         Special_All[0].SetActive(true);
 
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             Vector3 dirVec = UIAnimationManager.Instance.Special_TargetPos[0].transform.position - Special_All[0].transform.position;
             Vector3 direction = dirVec.normalized;
@@ -1529,7 +1529,7 @@ public class Animation_Number : MonoBehaviour
             else
             {
                 direction *= dirVecMag;
-                isTrue = false;
+                isMoving = false;
             }
 
             Special_All[0].transform.position += direction;
@@ -1596,9 +1596,9 @@ public class Animation_Number : MonoBehaviour
         Special_All[1].transform.position = UIAnimationManager.Instance.Special_StartPos[1].transform.position;
         Special_All[1].SetActive(true);
 
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             Vector3 dirVec = UIAnimationManager.Instance.Special_TargetPos[1].transform.position - Special_All[1].transform.position;
             Vector3 direction = dirVec.normalized;
@@ -1611,7 +1611,7 @@ public class Animation_Number : MonoBehaviour
             else
             {
                 direction *= dirVecMag;
-                isTrue = false;
+                isMoving = false;
             }
 
             Special_All[1].transform.position += direction;
@@ -1688,9 +1688,9 @@ public class Animation_Number : MonoBehaviour
         Special_All[0].transform.position = UIAnimationManager.Instance.Special_StartPos[0].transform.position;
         Special_All[0].SetActive(true);
 
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             Vector3 dirVec = UIAnimationManager.Instance.Special_TargetPos[0].transform.position - Special_All[0].transform.position;
             Vector3 direction = dirVec.normalized;
@@ -1703,7 +1703,7 @@ public class Animation_Number : MonoBehaviour
             else
             {
                 direction *= dirVecMag;
-                isTrue = false;
+                isMoving = false;
             }
 
             Special_All[0].transform.position += direction;
@@ -1770,9 +1770,9 @@ public class Animation_Number : MonoBehaviour
         Special_All[1].transform.position = UIAnimationManager.Instance.Special_StartPos[1].transform.position;
         Special_All[1].SetActive(true);
 
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             Vector3 dirVec = UIAnimationManager.Instance.Special_TargetPos[1].transform.position - Special_All[1].transform.position;
             Vector3 direction = dirVec.normalized;
@@ -1785,7 +1785,7 @@ public class Animation_Number : MonoBehaviour
             else
             {
                 direction *= dirVecMag;
-                isTrue = false;
+                isMoving = false;
             }
 
             Special_All[1].transform.position += direction;
