@@ -291,7 +291,7 @@ public class AcheivementManager : MonoBehaviour {
                     // gives 0.25. Image clamps it to 0..1, so a value past the target shows a full
                     // bar. A target of 0 divides by zero in float and gives infinity or NaN, not
                     // an exception.
-                    FillProgress_1.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyValue / (float)CriteriaMission_1[CurrentProcess[0]];
+                    FillProgress_1.fillAmount = GroupManager.Instance.Player.MyCompany.CompanyValue / CriteriaMission_1[CurrentProcess[0]];
 
                     // The claim button is only ever set true here, never reset to false. It stays
                     // unlocked until UpdatedReward consumes it, even if the value drops below the
@@ -311,7 +311,7 @@ public class AcheivementManager : MonoBehaviour {
                     // with CurrentProcess[0] at 0 would read index -1.
                     Progress_1.text = string.Format("{0:#,##0} / {1:#,##0}", GroupManager.Instance.Player.MyCompany.CompanyValue, CriteriaMission_1[CurrentProcess[0] - 1]);
                     Cash_1.text = "-";
-                    FillProgress_1.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyValue / (float)CriteriaMission_1[CurrentProcess[0] - 1];
+                    FillProgress_1.fillAmount = GroupManager.Instance.Player.MyCompany.CompanyValue / CriteriaMission_1[CurrentProcess[0] - 1];
                 }
             }
 
@@ -319,7 +319,7 @@ public class AcheivementManager : MonoBehaviour {
                 if (CurrentProcess[1] != CriteriaMission_2.Count) {
                     Progress_2.text = string.Format("{0:#,##0} / {1:#,##0}", GroupManager.Instance.Player.MyCompany.BuildingNumber, CriteriaMission_2[CurrentProcess[1]]);
                     Cash_2.text = string.Format("{0:#,##0}", MissionReward_2[CurrentProcess[1]]);
-                    FillProgress_2.fillAmount = (float)GroupManager.Instance.Player.MyCompany.BuildingNumber / (float)CriteriaMission_2[CurrentProcess[1]];
+                    FillProgress_2.fillAmount = (float)GroupManager.Instance.Player.MyCompany.BuildingNumber / CriteriaMission_2[CurrentProcess[1]];
 
                     if (GroupManager.Instance.Player.MyCompany.BuildingNumber >= CriteriaMission_2[CurrentProcess[1]]) {
                         if (!Claim_2.interactable) {
@@ -331,7 +331,7 @@ public class AcheivementManager : MonoBehaviour {
                 else {
                     Progress_2.text = string.Format("{0:#,##0} / {1:#,##0}", GroupManager.Instance.Player.MyCompany.BuildingNumber, CriteriaMission_2[CurrentProcess[1] - 1]);
                     Cash_2.text = "-";
-                    FillProgress_2.fillAmount = (float)GroupManager.Instance.Player.MyCompany.BuildingNumber / (float)CriteriaMission_2[CurrentProcess[1] - 1];
+                    FillProgress_2.fillAmount = (float)GroupManager.Instance.Player.MyCompany.BuildingNumber / CriteriaMission_2[CurrentProcess[1] - 1];
                 }
             }
 
@@ -339,7 +339,7 @@ public class AcheivementManager : MonoBehaviour {
                 if (CurrentProcess[2] != CriteriaMission_3.Count) {
                     Progress_3.text = string.Format("{0:#,##0} / {1:#,##0}", GroupManager.Instance.Player.MyCompany.CompanyGame.Count, CriteriaMission_3[CurrentProcess[2]]);
                     Cash_3.text = string.Format("{0:#,##0}", MissionReward_3[CurrentProcess[2]]);
-                    FillProgress_3.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyGame.Count / (float)CriteriaMission_3[CurrentProcess[2]];
+                    FillProgress_3.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyGame.Count / CriteriaMission_3[CurrentProcess[2]];
 
                     if (GroupManager.Instance.Player.MyCompany.CompanyGame.Count >= CriteriaMission_3[CurrentProcess[2]]) {
                         if (!Claim_3.interactable) {
@@ -351,7 +351,7 @@ public class AcheivementManager : MonoBehaviour {
                 else {
                     Progress_3.text = string.Format("{0:#,##0} / {1:#,##0}", GroupManager.Instance.Player.MyCompany.CompanyGame.Count, CriteriaMission_3[CurrentProcess[2] - 1]);
                     Cash_3.text = "-";
-                    FillProgress_3.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyGame.Count / (float)CriteriaMission_3[CurrentProcess[2] - 1];
+                    FillProgress_3.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyGame.Count / CriteriaMission_3[CurrentProcess[2] - 1];
                 }
             }
 
@@ -359,7 +359,7 @@ public class AcheivementManager : MonoBehaviour {
                 if (CurrentProcess[3] != CriteriaMission_4.Count) {
                     Progress_4.text = string.Format("{0:#,##0} / {1:#,##0}", GroupManager.Instance.Player.MyCompany.CompanyStaff.Count, CriteriaMission_4[CurrentProcess[3]]);
                     Cash_4.text = string.Format("{0:#,##0}", MissionReward_4[CurrentProcess[3]]);
-                    FillProgress_4.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyStaff.Count / (float)CriteriaMission_4[CurrentProcess[3]];
+                    FillProgress_4.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyStaff.Count / CriteriaMission_4[CurrentProcess[3]];
 
                     if (GroupManager.Instance.Player.MyCompany.CompanyStaff.Count >= CriteriaMission_4[CurrentProcess[3]]) {
                         if (!Claim_4.interactable) {
@@ -371,7 +371,7 @@ public class AcheivementManager : MonoBehaviour {
                 else {
                     Progress_4.text = string.Format("{0:#,##0} / {1:#,##0}", GroupManager.Instance.Player.MyCompany.CompanyStaff.Count, CriteriaMission_4[CurrentProcess[3] - 1]);
                     Cash_4.text = "-";
-                    FillProgress_4.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyStaff.Count / (float)CriteriaMission_4[CurrentProcess[3] - 1];
+                    FillProgress_4.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyStaff.Count / CriteriaMission_4[CurrentProcess[3] - 1];
                 }
             }
 
@@ -379,7 +379,7 @@ public class AcheivementManager : MonoBehaviour {
                 if (CurrentProcess[4] != CriteriaMission_5.Count) {
                     Progress_5.text = string.Format("{0:#,##0} / {1:#,##0}", GroupManager.Instance.Player.MyCompany.CompanyTotalEducation, CriteriaMission_5[CurrentProcess[4]]);
                     Cash_5.text = string.Format("{0:#,##0}", MissionReward_5[CurrentProcess[4]]);
-                    FillProgress_5.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyTotalEducation / (float)CriteriaMission_5[CurrentProcess[4]];
+                    FillProgress_5.fillAmount = GroupManager.Instance.Player.MyCompany.CompanyTotalEducation / CriteriaMission_5[CurrentProcess[4]];
 
                     if (GroupManager.Instance.Player.MyCompany.CompanyTotalEducation >= CriteriaMission_5[CurrentProcess[4]]) {
                         if (!Claim_5.interactable) {
@@ -391,7 +391,7 @@ public class AcheivementManager : MonoBehaviour {
                 else {
                     Progress_5.text = string.Format("{0:#,##0} / {1:#,##0}", GroupManager.Instance.Player.MyCompany.CompanyTotalEducation, CriteriaMission_5[CurrentProcess[4] - 1]);
                     Cash_5.text = "-";
-                    FillProgress_5.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyTotalEducation / (float)CriteriaMission_5[CurrentProcess[4] - 1];
+                    FillProgress_5.fillAmount = GroupManager.Instance.Player.MyCompany.CompanyTotalEducation / CriteriaMission_5[CurrentProcess[4] - 1];
                 }
             }
 
@@ -401,7 +401,7 @@ public class AcheivementManager : MonoBehaviour {
                     // negative spending still counts toward the target.
                     Progress_6.text = string.Format("{0:#,##0} / {1:#,##0}", Mathf.Abs(GroupManager.Instance.Player.MyCompany.CompanyAdCost), CriteriaMission_6[CurrentProcess[5]]);
                     Cash_6.text = string.Format("{0:#,##0}", MissionReward_6[CurrentProcess[5]]);
-                    FillProgress_6.fillAmount = (float)Mathf.Abs(GroupManager.Instance.Player.MyCompany.CompanyAdCost) / (float)CriteriaMission_6[CurrentProcess[5]];
+                    FillProgress_6.fillAmount = Mathf.Abs(GroupManager.Instance.Player.MyCompany.CompanyAdCost) / CriteriaMission_6[CurrentProcess[5]];
 
                     if (Mathf.Abs(GroupManager.Instance.Player.MyCompany.CompanyAdCost) >= CriteriaMission_6[CurrentProcess[5]]) {
                         if (!Claim_6.interactable) {
@@ -413,7 +413,7 @@ public class AcheivementManager : MonoBehaviour {
                 else {
                     Progress_6.text = string.Format("{0:#,##0} / {1:#,##0}", Mathf.Abs(GroupManager.Instance.Player.MyCompany.CompanyAdCost), CriteriaMission_6[CurrentProcess[5] - 1]);
                     Cash_6.text = "-";
-                    FillProgress_6.fillAmount = (float)Mathf.Abs(GroupManager.Instance.Player.MyCompany.CompanyAdCost) / (float)CriteriaMission_6[CurrentProcess[5] - 1];
+                    FillProgress_6.fillAmount = Mathf.Abs(GroupManager.Instance.Player.MyCompany.CompanyAdCost) / CriteriaMission_6[CurrentProcess[5] - 1];
                 }
             }
 
@@ -421,7 +421,7 @@ public class AcheivementManager : MonoBehaviour {
                 if (CurrentProcess[6] != CriteriaMission_7.Count) {
                     Progress_7.text = string.Format("{0:#,##0} / {1:#,##0}", GroupManager.Instance.Player.MyCompany.CompanyTotalDownload, CriteriaMission_7[CurrentProcess[6]]);
                     Cash_7.text = string.Format("{0:#,##0}", MissionReward_7[CurrentProcess[6]]);
-                    FillProgress_7.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyTotalDownload / (float)CriteriaMission_7[CurrentProcess[6]];
+                    FillProgress_7.fillAmount = GroupManager.Instance.Player.MyCompany.CompanyTotalDownload / CriteriaMission_7[CurrentProcess[6]];
 
                     if (GroupManager.Instance.Player.MyCompany.CompanyTotalDownload >= CriteriaMission_7[CurrentProcess[6]]) {
                         if (!Claim_7.interactable) {
@@ -433,7 +433,7 @@ public class AcheivementManager : MonoBehaviour {
                 else {
                     Progress_7.text = string.Format("{0:#,##0} / {1:#,##0}", GroupManager.Instance.Player.MyCompany.CompanyTotalDownload, CriteriaMission_7[CurrentProcess[6] - 1]);
                     Cash_7.text = "-";
-                    FillProgress_7.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyTotalDownload / (float)CriteriaMission_7[CurrentProcess[6] - 1];
+                    FillProgress_7.fillAmount = GroupManager.Instance.Player.MyCompany.CompanyTotalDownload / CriteriaMission_7[CurrentProcess[6] - 1];
                 }
             }
 
@@ -441,7 +441,7 @@ public class AcheivementManager : MonoBehaviour {
                 if (CurrentProcess[10] != CriteriaMission_11.Count) {
                     Progress_11.text = string.Format("{0:#,##0} / {1:#,##0}", GroupManager.Instance.Player.MyCompany.CompanyTotalMA, CriteriaMission_11[CurrentProcess[10]]);
                     Cash_11.text = string.Format("{0:#,##0}", MissionReward_11[CurrentProcess[10]]);
-                    FillProgress_11.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyTotalMA / (float)CriteriaMission_11[CurrentProcess[10]];
+                    FillProgress_11.fillAmount = GroupManager.Instance.Player.MyCompany.CompanyTotalMA / CriteriaMission_11[CurrentProcess[10]];
 
                     if (GroupManager.Instance.Player.MyCompany.CompanyTotalMA >= CriteriaMission_11[CurrentProcess[10]]) {
                         if (!Claim_11.interactable) {
@@ -453,7 +453,7 @@ public class AcheivementManager : MonoBehaviour {
                 else {
                     Progress_11.text = string.Format("{0:#,##0} / {1:#,##0}", GroupManager.Instance.Player.MyCompany.CompanyTotalMA, CriteriaMission_11[CurrentProcess[10] - 1]);
                     Cash_11.text = "-";
-                    FillProgress_11.fillAmount = (float)GroupManager.Instance.Player.MyCompany.CompanyTotalMA / (float)CriteriaMission_11[CurrentProcess[10] - 1];
+                    FillProgress_11.fillAmount = GroupManager.Instance.Player.MyCompany.CompanyTotalMA / CriteriaMission_11[CurrentProcess[10] - 1];
                 }
             }
 
@@ -464,7 +464,7 @@ public class AcheivementManager : MonoBehaviour {
                 if (CurrentProcess[11] != CriteriaMission_12.Count) {
                     Progress_12.text = string.Format("{0:#,##0} / {1:#,##0}", GroupManager.Instance.Player.PlayerCash, CriteriaMission_12[CurrentProcess[11]]);
                     Cash_12.text = string.Format("{0:#,##0}", MissionReward_12[CurrentProcess[11]]);
-                    FillProgress_12.fillAmount = (float)GroupManager.Instance.Player.PlayerCash / (float)CriteriaMission_12[CurrentProcess[11]];
+                    FillProgress_12.fillAmount = GroupManager.Instance.Player.PlayerCash / CriteriaMission_12[CurrentProcess[11]];
 
                     if (GroupManager.Instance.Player.PlayerCash >= CriteriaMission_12[CurrentProcess[11]]) {
                         if (!Claim_12.interactable) {
@@ -476,7 +476,7 @@ public class AcheivementManager : MonoBehaviour {
                 else {
                     Progress_12.text = string.Format("{0:#,##0} / {1:#,##0}", GroupManager.Instance.Player.PlayerCash, CriteriaMission_12[CurrentProcess[11] - 1]);
                     Cash_12.text = "-";
-                    FillProgress_12.fillAmount = (float)GroupManager.Instance.Player.PlayerCash / (float)CriteriaMission_12[CurrentProcess[11] - 1];
+                    FillProgress_12.fillAmount = GroupManager.Instance.Player.PlayerCash / CriteriaMission_12[CurrentProcess[11] - 1];
                 }
             }
         }
@@ -486,7 +486,7 @@ public class AcheivementManager : MonoBehaviour {
         if (MissionNumber == 8 || MissionNumber == 0) {
             Progress_8.text = string.Format("{0:#,##0} / {1:#,##0}", AdManager.Instance.HowMany_HeadHunter, CriteriaMission_8 * (CurrentProcess[7] + 1));
             Cash_8.text = string.Format("{0:#,##0}", MissionReward_8);
-            FillProgress_8.fillAmount = (float)AdManager.Instance.HowMany_HeadHunter / (float)(CriteriaMission_8 * (CurrentProcess[7] + 1));
+            FillProgress_8.fillAmount = (float)AdManager.Instance.HowMany_HeadHunter / (CriteriaMission_8 * (CurrentProcess[7] + 1));
 
             if (AdManager.Instance.HowMany_HeadHunter >= CriteriaMission_8 * (CurrentProcess[7] + 1)) {
                 if (!Claim_8.interactable) {
@@ -499,7 +499,7 @@ public class AcheivementManager : MonoBehaviour {
         if (MissionNumber == 9 || MissionNumber == 0) {
             Progress_9.text = string.Format("{0:#,##0} / {1:#,##0}", AdManager.Instance.HowMany_Review, CriteriaMission_9 * (CurrentProcess[8] + 1));
             Cash_9.text = string.Format("{0:#,##0}", MissionReward_9);
-            FillProgress_9.fillAmount = (float)AdManager.Instance.HowMany_Review / (float)(CriteriaMission_9 * (CurrentProcess[8] + 1));
+            FillProgress_9.fillAmount = (float)AdManager.Instance.HowMany_Review / (CriteriaMission_9 * (CurrentProcess[8] + 1));
 
             if (AdManager.Instance.HowMany_Review >= CriteriaMission_9 * (CurrentProcess[8] + 1)) {
                 if (!Claim_9.interactable) {
@@ -512,7 +512,7 @@ public class AcheivementManager : MonoBehaviour {
         if (MissionNumber == 10 || MissionNumber == 0) {
             Progress_10.text = string.Format("{0:#,##0} / {1:#,##0}", AdManager.Instance.HowMany_Subsidy, CriteriaMission_10 * (CurrentProcess[9] + 1));
             Cash_10.text = string.Format("{0:#,##0}", MissionReward_10);
-            FillProgress_10.fillAmount = (float)AdManager.Instance.HowMany_Subsidy / (float)(CriteriaMission_10 * (CurrentProcess[9] + 1));
+            FillProgress_10.fillAmount = (float)AdManager.Instance.HowMany_Subsidy / (CriteriaMission_10 * (CurrentProcess[9] + 1));
 
             if (AdManager.Instance.HowMany_Subsidy >= CriteriaMission_10 * (CurrentProcess[9] + 1)) {
                 if (!Claim_10.interactable) {
