@@ -23,8 +23,8 @@ public class Animation_Star : MonoBehaviour
         // Growth is per frame, not per second: 0.05 per frame takes 18 frames from 0.1 to 1.
         while (transform.localScale.x < 1)
         {
-            float numa = transform.localScale.x + 0.05f;
-            transform.localScale = new Vector2(numa, numa);
+            float scale = transform.localScale.x + 0.05f;
+            transform.localScale = new Vector2(scale, scale);
 
             transform.Rotate(Vector3.forward, 2f);
 
@@ -39,8 +39,8 @@ public class Animation_Star : MonoBehaviour
         // is pooled whether or not it has arrived.
         while (transform.localScale.x > 0.1f)
         {
-            float numa = transform.localScale.x - 0.04f;
-            transform.localScale = new Vector2(numa, numa);
+            float scale = transform.localScale.x - 0.04f;
+            transform.localScale = new Vector2(scale, scale);
 
             var dir = MenuManager.Instance.Setting.transform.position - transform.position;
 
