@@ -30,16 +30,16 @@ public class CelebrationInformation : MonoBehaviour
 
     public void AddForceRight()
     {
-        float num = UnityEngine.Random.Range(1f, 2f);
-        rigidbody2D.AddForce(transform.up * num, ForceMode2D.Impulse);
-        rigidbody2D.AddForce(transform.right * num * 0.5f, ForceMode2D.Impulse);
+        float force = UnityEngine.Random.Range(1f, 2f);
+        rigidbody2D.AddForce(transform.up * force, ForceMode2D.Impulse);
+        rigidbody2D.AddForce(transform.right * force * 0.5f, ForceMode2D.Impulse);
     }
 
     public void AddForceLeft()
     {
-        float num = UnityEngine.Random.Range(1f, 2f);
-        rigidbody2D.AddForce(transform.up * num, ForceMode2D.Impulse);
-        rigidbody2D.AddForce(transform.right * -num * 0.5f, ForceMode2D.Impulse);
+        float force = UnityEngine.Random.Range(1f, 2f);
+        rigidbody2D.AddForce(transform.up * force, ForceMode2D.Impulse);
+        rigidbody2D.AddForce(transform.right * -force * 0.5f, ForceMode2D.Impulse);
     }
 
     /// <summary>
@@ -54,8 +54,8 @@ public class CelebrationInformation : MonoBehaviour
 
             // Shrinks the y scale past zero to flip the confetti, then resets at -0.03 so it keeps
             // tumbling.
-            float numa = transform.localScale.y - 0.0005f;
-            transform.localScale = new Vector2(0.03f, numa);
+            float scaleY = transform.localScale.y - 0.0005f;
+            transform.localScale = new Vector2(0.03f, scaleY);
 
             if (transform.localScale.y <= -0.03f)
             {
