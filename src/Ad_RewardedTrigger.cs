@@ -58,9 +58,9 @@ public class Ad_RewardedTrigger : MonoBehaviour
     /// </summary>
     IEnumerator FreeReviewMovingPanel()
     {
-        var isTrue = true;
+        var isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             var dir = FreeReviewtargetPos.transform.position - FreeReview.transform.position;
 
@@ -75,7 +75,7 @@ public class Ad_RewardedTrigger : MonoBehaviour
             else
             {
                 move *= distance;
-                isTrue = false;
+                isMoving = false;
             }
             FreeReview.transform.position += move;
 
@@ -212,9 +212,9 @@ public class Ad_RewardedTrigger : MonoBehaviour
     /// </summary>
     IEnumerator FreeReviewPanelBack()
     {
-        var isTrue = true;
+        var isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             var dir = FreeRevieworiginalPos.transform.position - FreeReview.transform.position;
 
@@ -229,7 +229,7 @@ public class Ad_RewardedTrigger : MonoBehaviour
             else
             {
                 move *= distance;
-                isTrue = false;
+                isMoving = false;
             }
             FreeReview.transform.position += move;
 
@@ -256,9 +256,9 @@ public class Ad_RewardedTrigger : MonoBehaviour
 
     IEnumerator SubsidyMovingPanel()
     {
-        var isTrue = true;
+        var isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             var dir = SubsidytargetPos.transform.position - Subsidy.transform.position;
 
@@ -273,7 +273,7 @@ public class Ad_RewardedTrigger : MonoBehaviour
             else
             {
                 move *= distance;
-                isTrue = false;
+                isMoving = false;
             }
             Subsidy.transform.position += move;
 
@@ -335,9 +335,9 @@ public class Ad_RewardedTrigger : MonoBehaviour
 
     IEnumerator SubsidyPanelBack()
     {
-        var isTrue = true;
+        var isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             var dir = SubsidyoriginalPos.transform.position - Subsidy.transform.position;
 
@@ -352,7 +352,7 @@ public class Ad_RewardedTrigger : MonoBehaviour
             else
             {
                 move *= distance;
-                isTrue = false;
+                isMoving = false;
             }
             Subsidy.transform.position += move;
 

@@ -168,9 +168,9 @@ public class Controller_Car : MonoBehaviour
     /// </summary>
     IEnumerator CarMoveCoroutine()
     {
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue == true)
+        while (isMoving == true)
         {
             DustTime -= Time.deltaTime;
 
@@ -327,7 +327,7 @@ public class Controller_Car : MonoBehaviour
                     direction = direction * distance;
 
                     LeavetheCar();
-                    isTrue = false;
+                    isMoving = false;
                 }
 
                 else if (Car_DepartureEnd != Road)

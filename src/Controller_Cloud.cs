@@ -42,9 +42,9 @@ public class Controller_Cloud : MonoBehaviour
 
     IEnumerator CloudMoveMoveCoroutine()
     {
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             Vector3 dir = TargetPosition.transform.position - transform.position;
             Vector3 direction = dir.normalized;
@@ -58,7 +58,7 @@ public class Controller_Cloud : MonoBehaviour
             else
             {
                 direction = direction * distance;
-                isTrue = false;
+                isMoving = false;
             }
             transform.position += direction;
 

@@ -80,9 +80,9 @@ public class Controller_Person : MonoBehaviour
     }
     IEnumerator PersonMoveCoroutine()
     {
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             Vector3 dir = Road.transform.position - transform.position;
             Vector3 direction = dir.normalized;
@@ -109,7 +109,7 @@ public class Controller_Person : MonoBehaviour
                     {
                         direction = direction * distance;
                         IamArrived();
-                        isTrue = false;
+                        isMoving = false;
                     }
                 }
                 // Not an else: IamArrived clears isDeparture and pools the person within the same
@@ -127,7 +127,7 @@ public class Controller_Person : MonoBehaviour
                     {
                         direction = direction * distance;
                         IamArrived();
-                        isTrue = false;
+                        isMoving = false;
                     }
                 }
             }

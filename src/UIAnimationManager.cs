@@ -326,9 +326,9 @@ public class UIAnimationManager : MonoBehaviour
     /// </summary>
     IEnumerator MovingPanel(Transform Panel, Transform Target)
     {
-        bool isTrue = true;
+        bool isMoving = true;
 
-        while (isTrue)
+        while (isMoving)
         {
             Vector3 dirVec = Target.position - Panel.position;
             Vector3 direction = dirVec.normalized;
@@ -341,7 +341,7 @@ public class UIAnimationManager : MonoBehaviour
             else
             {
                 direction *= dirVecMag;
-                isTrue = false;
+                isMoving = false;
             }
 
             Panel.position += direction;
